@@ -188,7 +188,7 @@ public class DriverInput : MonoBehaviour
                     Vehicle.ShiftDown = true;
                     }
                 }
-            else if (Input.GetTouch(0).position.x > 0.22f * Screen.width && Input.GetTouch(0).position.y > 0.395f * Screen.height && Input.GetTouch(0).position.y < 0.3f * Screen.height && Input.GetTouch(0).phase == TouchPhase.Stationary)
+            else if (Input.GetTouch(0).position.x > 0.22f * Screen.width && Input.GetTouch(0).position.x < 0.375f * Screen.width && Input.GetTouch(0).position.y < 0.3f * Screen.height && Input.GetTouch(0).phase == TouchPhase.Stationary)
                 {
                 ShiftIcon = true;
                 }

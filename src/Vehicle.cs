@@ -191,6 +191,15 @@ public partial class Vehicle : Photon.MonoBehaviour
     /// </summary>
     private void Dyno()
     {
+        DynoRule(VehicleID, out hpnew, out tqnew, out rpmnew);
+        DynoSounds();
+    }
+
+    /// <summary>
+    /// The horsepower, torque and rev-limit part of Dyno, which EngineMenu shares.
+    /// </summary>
+    public static void DynoRule(string VehicleID, out int hpnew, out int tqnew, out int rpmnew)
+    {
         // The stock values are reset first, so calling this again after an upgrade change does not
         // stack on the previous result.
         hpnew = 250;
@@ -446,6 +455,10 @@ public partial class Vehicle : Photon.MonoBehaviour
             tqnew = System.Convert.ToInt32((tqnew * .185f)) * 10; 
             rpmnew = rpmnew + 1000;
         }
+    }
+
+    private void DynoSounds()
+    {
         // This must stay after the scaling step, because the 1000 horsepower check reads the
         // scaled value. Codes "3", "4", "7" and "8" take the turbo idle clip whatever the
         // horsepower.
