@@ -23,7 +23,7 @@ namespace UnityEngine
         public string style;
         public Rect rect;
 
-        public override string ToString() => kind + " \"" + text + "\" [" + style + "] at " + rect;
+        public override string ToString() => kind + " \"" + text?.Replace("\n", "\\n") + "\" [" + style + "] at " + rect;
     }
 
     public static class GUI

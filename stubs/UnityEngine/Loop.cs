@@ -36,7 +36,8 @@ namespace UnityEngine
             {
                 behaviour.Call("Update");
             }
-            foreach (var invocation in invokes.Where(invocation => invocation.due <= Time.time).ToList())
+            // Half a millisecond of slack, so that frames adding up to the time are not a frame late.
+            foreach (var invocation in invokes.Where(invocation => invocation.due <= Time.time + 0.0005f).ToList())
             {
                 invocation.due += invocation.repeatRate;
                 invocation.target.Call(invocation.method);
