@@ -82,12 +82,12 @@ namespace PlayFab
             var account = accounts.FirstOrDefault(item => item.Username == request.Username);
             if (account == null)
             {
-                errorCallback(Fail(PlayFabErrorCode.InvalidUsername, "Username", "User not found"));
+                Answer(errorCallback, Fail(PlayFabErrorCode.InvalidUsername, "Username", "User not found"));
                 return;
             }
             if (account.Password != request.Password)
             {
-                errorCallback(Fail(PlayFabErrorCode.InvalidPassword, "Password", "Invalid username or password"));
+                Answer(errorCallback, Fail(PlayFabErrorCode.InvalidPassword, "Password", "Invalid username or password"));
                 return;
             }
             signedIn = account;
@@ -103,48 +103,48 @@ namespace PlayFab
                     },
                 };
             }
-            resultCallback(result);
+            Answer(resultCallback, result);
         }
 
         public static void UpdatePlayerStatistics(UpdatePlayerStatisticsRequest request, Action<UpdatePlayerStatisticsResult> resultCallback, Action<PlayFabError> errorCallback)
         {
             if (signedIn == null)
             {
-                errorCallback(Fail(PlayFabErrorCode.NotAuthenticated, "Session", "Not signed in"));
+                Answer(errorCallback, Fail(PlayFabErrorCode.NotAuthenticated, "Session", "Not signed in"));
                 return;
             }
             request.Statistics.ForEach(statistic => signedIn.Statistics[statistic.StatisticName] = statistic.Value);
-            resultCallback(new UpdatePlayerStatisticsResult());
+            Answer(resultCallback, new UpdatePlayerStatisticsResult());
         }
 
         public static void GetLeaderboard(GetLeaderboardRequest request, Action<GetLeaderboardResult> resultCallback, Action<PlayFabError> errorCallback)
         {
             var ranking = Ranking(request.StatisticName);
-            resultCallback(new GetLeaderboardResult { Leaderboard = ranking.Take(request.MaxResultsCount ?? 100).ToList() });
+            Answer(resultCallback, new GetLeaderboardResult { Leaderboard = ranking.Take(request.MaxResultsCount ?? 100).ToList() });
         }
 
         public static void GetLeaderboardAroundPlayer(GetLeaderboardAroundPlayerRequest request, Action<GetLeaderboardAroundPlayerResult> resultCallback, Action<PlayFabError> errorCallback)
         {
             if (signedIn == null)
             {
-                errorCallback(Fail(PlayFabErrorCode.NotAuthenticated, "Session", "Not signed in"));
+                Answer(errorCallback, Fail(PlayFabErrorCode.NotAuthenticated, "Session", "Not signed in"));
                 return;
             }
             var ranking = Ranking(request.StatisticName);
             var count = request.MaxResultsCount ?? 10;
             var place = ranking.FindIndex(entry => entry.PlayFabId == signedIn.PlayFabId);
             var first = Math.Max(0, Math.Min((place < 0 ? ranking.Count : place) - count / 2, ranking.Count - count));
-            resultCallback(new GetLeaderboardAroundPlayerResult { Leaderboard = ranking.Skip(first).Take(count).ToList() });
+            Answer(resultCallback, new GetLeaderboardAroundPlayerResult { Leaderboard = ranking.Skip(first).Take(count).ToList() });
         }
 
         public static void GetTitleNews(GetTitleNewsRequest request, Action<GetTitleNewsResult> resultCallback, Action<PlayFabError> errorCallback)
         {
-            resultCallback(new GetTitleNewsResult { News = news.ToList() });
+            Answer(resultCallback, new GetTitleNewsResult { News = news.ToList() });
         }
 
         public static void GetTitleData(GetTitleDataRequest request, Action<GetTitleDataResult> resultCallback, Action<PlayFabError> errorCallback)
         {
-            resultCallback(new GetTitleDataResult { Data = new Dictionary<string, string>(titleData) });
+            Answer(resultCallback, new GetTitleDataResult { Data = new Dictionary<string, string>(titleData) });
         }
 
         /// <summary>Renames the signed-in player, if any, and answers the new name.</summary>
@@ -154,7 +154,7 @@ namespace PlayFab
             {
                 signedIn.DisplayName = request.DisplayName;
             }
-            resultCallback(new UpdateUserTitleDisplayNameResult { DisplayName = request.DisplayName });
+            Answer(resultCallback, new UpdateUserTitleDisplayNameResult { DisplayName = request.DisplayName });
         }
 
         public static void GetUserData(GetUserDataRequest request, Action<GetUserDataResult> resultCallback, Action<PlayFabError> errorCallback)
@@ -162,11 +162,11 @@ namespace PlayFab
             var account = accounts.FirstOrDefault(item => item.PlayFabId == request.PlayFabId);
             if (account == null)
             {
-                errorCallback(Fail(PlayFabErrorCode.InvalidParams, "PlayFabId", "Player not found"));
+                Answer(errorCallback, Fail(PlayFabErrorCode.InvalidParams, "PlayFabId", "Player not found"));
                 return;
             }
             var data = account.Data.Where(pair => request.Keys == null || request.Keys.Contains(pair.Key));
-            resultCallback(new GetUserDataResult { Data = data.ToDictionary(pair => pair.Key, pair => pair.Value) });
+            Answer(resultCallback, new GetUserDataResult { Data = data.ToDictionary(pair => pair.Key, pair => pair.Value) });
         }
 
         /// <summary>The players holding the statistic, highest first, Position counted from 0.</summary>
@@ -176,6 +176,22 @@ namespace PlayFab
                 .OrderByDescending(account => account.Statistics[statisticName])
                 .Select((account, position) => new PlayerLeaderboardEntry { PlayFabId = account.PlayFabId, DisplayName = account.DisplayName, Position = position, StatValue = account.Statistics[statisticName] })
                 .ToList();
+        }
+
+        /// <summary>
+        /// Hands the answer to the caller's callback. The service answers after the call has
+        /// returned, so an exception in the callback is only logged and does not reach the caller.
+        /// </summary>
+        private static void Answer<T>(Action<T> callback, T answer)
+        {
+            try
+            {
+                callback(answer);
+            }
+            catch (Exception e)
+            {
+                UnityEngine.Debug.LogError(callback.Method.Name + ": " + e.GetType().Name + ": " + e.Message);
+            }
         }
 
         private static PlayFabError Fail(PlayFabErrorCode code, string field, string message)
