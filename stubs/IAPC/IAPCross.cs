@@ -73,13 +73,13 @@ namespace IAPC.Android.Core
         {
             products = productIds.Select(id => new SkuDetail { ProductId = id }).ToList();
             IsConnected = true;
-            OnConnectCompleteEvent?.Invoke(new IAPCrossResult(true, "Connected"));
+            OnConnectCompleteEvent?.Invoke(Log("Connect", new IAPCrossResult(true, "Connected")));
         }
 
         /// <summary>Reports the purchases owned and not yet consumed.</summary>
         public void LoadInventory()
         {
-            OnInventoryLoadCompleteEvent?.Invoke(new IAPCrossResult(IsConnected, IsConnected ? "Inventory loaded" : "Not connected"), owned.ToList(), products.ToList());
+            OnInventoryLoadCompleteEvent?.Invoke(Log("LoadInventory", new IAPCrossResult(IsConnected, IsConnected ? owned.Count + " purchases owned" : "Not connected")), owned.ToList(), products.ToList());
         }
 
         public void Purchase(string productId, string payload)
@@ -93,7 +93,7 @@ namespace IAPC.Android.Core
             {
                 owned.Add(purchase);
             }
-            OnPurchaseCompleteEvent?.Invoke(result, purchase);
+            OnPurchaseCompleteEvent?.Invoke(Log("Purchase " + productId, result), purchase);
         }
 
         /// <summary>Uses up an owned purchase; one that is not owned cannot be consumed.</summary>
@@ -101,7 +101,17 @@ namespace IAPC.Android.Core
         {
             var purchase = owned.FirstOrDefault(item => item.ProductId == productId);
             owned.Remove(purchase);
-            OnConsumeCompleteEvent?.Invoke(new IAPCrossResult(purchase != null, purchase != null ? "Consumed" : "Not owned"), purchase ?? new Purchase { ProductId = productId });
+            OnConsumeCompleteEvent?.Invoke(Log("Consume " + productId, new IAPCrossResult(purchase != null, purchase != null ? "Consumed" : "Not owned")), purchase ?? new Purchase { ProductId = productId });
+        }
+
+        /// <summary>With debug on, each answer is printed.</summary>
+        private IAPCrossResult Log(string call, IAPCrossResult result)
+        {
+            if (IsDebugEnable)
+            {
+                System.Console.WriteLine("IAPCross " + call + ": " + result.Message);
+            }
+            return result;
         }
 
         public void Dispose()
