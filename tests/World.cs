@@ -14,6 +14,52 @@ using Xunit;
 /// </summary>
 static class World
 {
+    /// <summary>A car: transmission 1 with its gear block at 51, exhaust layout 2 at 92.</summary>
+    public const string Car = "010000000000000000000000000000000000000000000000000132521521001001001000000000000000000000002000";
+
+    /// <summary>Body colour (0.8, 0.1, 0.1), decal 5 in all six slots, trim 2.</summary>
+    public static readonly string Paint = "080001000100" + string.Concat(Enumerable.Repeat("0510001000100010000001000000", 6)) + "2";
+
+    /// <summary>The example's scene with the car in the garage, its screen drawn once.</summary>
+    public static void Garage(string screen = "")
+    {
+        Reset();
+        Memory.CarIndex = 0;
+        Memory.VehicleID = Car;
+        Memory.PaintID = Paint;
+        Memory.VehiclePartsInventory = new string('0', 96);
+        Memory.PremiumWheels = new string('0', 13);
+        Memory.GameScreen = screen;
+        Scene.Build();
+        Frames(2);
+    }
+
+    public static void Frames(int count = 1, float deltaTime = 0.02f)
+    {
+        for (var i = 0; i < count; i++)
+        {
+            Loop.Frame(deltaTime);
+        }
+    }
+
+    /// <summary>
+    /// Clicks the button the last frame drew with that text or style (the INDEXth of them), then
+    /// draws the screen the click left.
+    /// </summary>
+    public static void Press(string text, int index = 0)
+    {
+        var button = GUI.LastFrame.Where(drawn => drawn.kind == "Button" && (drawn.text == text || drawn.style == text)).ElementAt(index);
+        GUI.Click(button.rect.x + button.rect.width / 2, button.rect.y + button.rect.height / 2);
+        Frames(2);
+    }
+
+    public static bool Shows(string text) => GUI.LastFrame.Any(drawn => drawn.text == text);
+
+    /// <summary>ID with DIGITS written from AT on.</summary>
+    public static string With(string id, int at, string digits) => id.Substring(0, at) + digits + id.Substring(at + digits.Length);
+
+    public static GameObject Find(string name) => Loop.Objects.First(gameObject => gameObject.name == name);
+
     public static void Reset()
     {
         Loop.Clear();
