@@ -20,8 +20,11 @@ static class World
     /// <summary>Body colour (0.8, 0.1, 0.1), decal 5 in all six slots, trim 2.</summary>
     public static readonly string Paint = "080001000100" + string.Concat(Enumerable.Repeat("0510001000100010000001000000", 6)) + "2";
 
-    /// <summary>The example's scene with the car in the garage, its screen drawn once.</summary>
-    public static void Garage(string screen = "")
+    /// <summary>
+    /// The example's scene with the car in the garage, after SETUP has set what the game had
+    /// saved before the level loads; its screen drawn once.
+    /// </summary>
+    public static void Garage(string screen = "", Action setup = null)
     {
         Reset();
         Memory.CarIndex = 0;
@@ -30,6 +33,7 @@ static class World
         Memory.VehiclePartsInventory = new string('0', 96);
         Memory.PremiumWheels = new string('0', 13);
         Memory.GameScreen = screen;
+        setup?.Invoke();
         Scene.Build();
         Frames(2);
     }
@@ -57,6 +61,11 @@ static class World
 
     /// <summary>ID with DIGITS written from AT on.</summary>
     public static string With(string id, int at, string digits) => id.Substring(0, at) + digits + id.Substring(at + digits.Length);
+
+    public static void Touch(float x, float y, TouchPhase phase, int taps = 1)
+    {
+        Input.AddTouch(new UnityEngine.Touch { position = new Vector2(x, y), phase = phase, tapCount = taps });
+    }
 
     public static GameObject Find(string name) => Loop.Objects.First(gameObject => gameObject.name == name);
 
