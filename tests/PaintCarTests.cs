@@ -1,16 +1,9 @@
-using System.Linq;
 using UnityEngine;
 using Xunit;
 using static World;
 
 public class PaintCarTests
 {
-    /// <summary>A paint string: BODY, FIRST in the lettering 1 slot, decal 5 in the other five.</summary>
-    private static string PaintOf(string body, string first = "05", string trim = "2", string place = "10000001000000")
-    {
-        return body + first + "100010001000" + place + string.Concat(Enumerable.Repeat("05100010001000" + place, 5)) + trim;
-    }
-
     private static Material Material(string car, string part) => Find(car).transform.Find(part).gameObject.GetComponent<Renderer>().material;
 
     [Fact]

@@ -18,7 +18,13 @@ static class World
     public const string Car = "010000000000000000000000000000000000000000000000000132521521001001001000000000000000000000002000";
 
     /// <summary>Body colour (0.8, 0.1, 0.1), decal 5 in all six slots, trim 2.</summary>
-    public static readonly string Paint = "080001000100" + string.Concat(Enumerable.Repeat("0510001000100010000001000000", 6)) + "2";
+    public static readonly string Paint = PaintOf("080001000100");
+
+    /// <summary>A paint string: BODY, FIRST in the lettering 1 slot, decal 5 in the other five.</summary>
+    public static string PaintOf(string body, string first = "05", string trim = "2", string place = "10000001000000")
+    {
+        return body + first + "100010001000" + place + string.Concat(Enumerable.Repeat("05100010001000" + place, 5)) + trim;
+    }
 
     /// <summary>
     /// The example's scene with the car in the garage, after SETUP has set what the game had
