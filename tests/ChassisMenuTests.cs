@@ -147,6 +147,10 @@ public class ChassisMenuTests
         Memory.ModCash = 1000;
         Memory.GoldCash = 1;
         World.Frames(2);
+        World.Press("RightArrow", frames: 1);
+        Assert.True(World.Shows("Premium Wheel 1") && World.Shows("$1 Gold"));
+        World.Press("LeftArrow", frames: 1);
+        Assert.True(World.Shows("Standard Wheel 1") && World.Shows("$500 Cash"));
         World.Press("Purchase");
         Assert.Equal("10", Digits(41, 2));
         Assert.Equal("1", Memory.PremiumWheels.Substring(0, 1));

@@ -53,14 +53,14 @@ static class World
     }
 
     /// <summary>
-    /// Clicks the button the last frame drew with that text or style (the INDEXth of them), then
-    /// draws the screen the click left.
+    /// Clicks the button the last frame drew with that text or style (the INDEXth of them) in the
+    /// next of FRAMES frames, so the last one draws the screen the click left.
     /// </summary>
-    public static void Press(string text, int index = 0)
+    public static void Press(string text, int index = 0, int frames = 2)
     {
         var button = GUI.LastFrame.Where(drawn => drawn.kind == "Button" && (drawn.text == text || drawn.style == text)).ElementAt(index);
         GUI.Click(button.rect.x + button.rect.width / 2, button.rect.y + button.rect.height / 2);
-        Frames(2);
+        Frames(frames);
     }
 
     public static bool Shows(string text) => GUI.LastFrame.Any(drawn => drawn.text == text);

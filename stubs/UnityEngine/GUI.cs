@@ -1,5 +1,5 @@
-// Stand-in for the game engine's immediate-mode GUI: it draws nothing, it records what each frame
-// would draw and answers a button with the host's pending click.
+// Stand-in for the game engine's immediate-mode GUI: it draws nothing, it records what each frame's
+// last OnGUI pass would draw and answers a button with the host's pending click.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -62,7 +62,11 @@ namespace UnityEngine
             pendingClick = new Vector2(x, y);
         }
 
-        internal static void BeginFrame()
+        /// <summary>
+        /// Starts an OnGUI pass, dropping what the pass before drew: the first pass of a frame gets
+        /// the host's click, the next one none.
+        /// </summary>
+        internal static void BeginPass()
         {
             drawing = new List<Drawn>();
             click = pendingClick;

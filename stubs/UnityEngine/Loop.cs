@@ -43,11 +43,16 @@ namespace UnityEngine
                 invocation.target.Call(invocation.method);
             }
 
-            GUI.BeginFrame();
-            foreach (var behaviour in Behaviours().Where(behaviour => behaviour.started))
+            // As the engine calls OnGUI once for each event: a pass for the frame's input (the
+            // host's click), then a pass to repaint, which is what the frame drew.
+            for (var pass = 0; pass < 2; pass++)
             {
-                GUI.matrix = Matrix4x4.identity;
-                behaviour.Call("OnGUI");
+                GUI.BeginPass();
+                foreach (var behaviour in Behaviours().Where(behaviour => behaviour.started))
+                {
+                    GUI.matrix = Matrix4x4.identity;
+                    behaviour.Call("OnGUI");
+                }
             }
             GUI.EndFrame();
             Input.EndFrame();
