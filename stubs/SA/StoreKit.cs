@@ -31,6 +31,11 @@ namespace SA.Common.Models
 
     public class Result
     {
+        /// <summary>Made by the store alone, so no script can hand the game an answer.</summary>
+        internal Result()
+        {
+        }
+
         public Error Error { get; set; }
         public bool IsSucceeded => Error == null;
     }
@@ -54,16 +59,27 @@ namespace SA.IOSNative.StoreKit
 
     public class PurchaseResult : Result
     {
+        internal PurchaseResult()
+        {
+        }
+
         public PurchaseState State { get; set; }
         public string ProductIdentifier { get; set; }
     }
 
     public class RestoreResult : Result
     {
+        internal RestoreResult()
+        {
+        }
     }
 
     public class VerificationResponse
     {
+        internal VerificationResponse()
+        {
+        }
+
         public int Status { get; set; }
     }
 
