@@ -14,9 +14,11 @@ public static class Memory
 	public static int CarIndex = 99;
 	public static string VehicleID = "00";
 	public static string VehicleDescription = string.Empty;
-	public static string VehiclePartsInventory = string.Empty;
+	/// <summary>What the car owns, one digit a field as in VehicleID; nothing at first.</summary>
+	public static string VehiclePartsInventory = new string('0', 96);
 	public static string PaintID = string.Empty;
-	public static string PremiumWheels = string.Empty;
+	/// <summary>One ownership flag a wheel index; none owned at first.</summary>
+	public static string PremiumWheels = new string('0', 13);
 	public static int PartIndex = 1;
 	public static int Horsepower;
 	public static bool LockedCar;

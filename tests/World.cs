@@ -36,8 +36,6 @@ static class World
         Memory.CarIndex = 0;
         Memory.VehicleID = Car;
         Memory.PaintID = Paint;
-        Memory.VehiclePartsInventory = new string('0', 96);
-        Memory.PremiumWheels = new string('0', 13);
         Memory.GameScreen = screen;
         setup?.Invoke();
         Scene.Build();
