@@ -33,6 +33,19 @@ public class ChassisMenu : MonoBehaviour
 			// rebuild.
 			ChassisMenu.VehicleIDOld = ChassisMenu.VehicleID;
 		}
+		// A fitted part is owned: the inventory digit of each field the screens read (wheelie
+		// bars, cage, brakes, suspension, transmission) is raised to the fitted digit, so a part
+		// bought and then removed can be installed again.
+		if (Memory.CarIndex != 99 && Memory.VehicleID.Substring(0, 2) != "00")
+		{
+			foreach (int num in new int[] { 39, 40, 44, 50, 51 })
+			{
+				if (Convert.ToInt32(Memory.VehicleID.Substring(num, 1)) > Convert.ToInt32(Memory.VehiclePartsInventory.Substring(num, 1)))
+				{
+					Memory.VehiclePartsInventory = Memory.VehiclePartsInventory.Substring(0, num) + Memory.VehicleID.Substring(num, 1) + Memory.VehiclePartsInventory.Substring(num + 1, Memory.VehiclePartsInventory.Length - num - 1);
+				}
+			}
+		}
 	}
 
 	/// <summary>
@@ -830,9 +843,9 @@ public class ChassisMenu : MonoBehaviour
 				else if (GUI.Button(new Rect(0.05f * (float)Screen.width, 0.405f * (float)Screen.height, 0.02f * (float)Screen.width, 0.02f * (float)Screen.width), string.Empty, "OptionOff") | GUI.Button(new Rect(0.075f * (float)Screen.width, 0.3975f * (float)Screen.height, 0.15f * (float)Screen.width, 0.05f * (float)Screen.height), "+2 inches", "Specifications"))
 				{
 					Memory.PartIndex = 1;
-					// The commit threshold is 5 for both double and single bars, so the double
-					// bars' heights commit only when the owned value at 39 is 5 or more.
-					if (Convert.ToInt32(Memory.VehiclePartsInventory.Substring(39, 1)) >= 5)
+					// Any owned wheelie bar, 1 or more at 39, lets the double bars' heights commit.
+					// The single bars below need 5 or more.
+					if (Convert.ToInt32(Memory.VehiclePartsInventory.Substring(39, 1)) >= 1)
 					{
 						Memory.VehicleID = Memory.VehicleID.Substring(0, 39) + Memory.PartIndex.ToString("0") + Memory.VehicleID.Substring(40, Memory.VehicleID.Length - 40);
 					}
@@ -845,7 +858,7 @@ public class ChassisMenu : MonoBehaviour
 				else if (GUI.Button(new Rect(0.05f * (float)Screen.width, 0.46f * (float)Screen.height, 0.02f * (float)Screen.width, 0.02f * (float)Screen.width), string.Empty, "OptionOff") | GUI.Button(new Rect(0.075f * (float)Screen.width, 0.4525f * (float)Screen.height, 0.15f * (float)Screen.width, 0.05f * (float)Screen.height), "+4 inches", "Specifications"))
 				{
 					Memory.PartIndex = 2;
-					if (Convert.ToInt32(Memory.VehiclePartsInventory.Substring(39, 1)) >= 5)
+					if (Convert.ToInt32(Memory.VehiclePartsInventory.Substring(39, 1)) >= 1)
 					{
 						Memory.VehicleID = Memory.VehicleID.Substring(0, 39) + Memory.PartIndex.ToString("0") + Memory.VehicleID.Substring(40, Memory.VehicleID.Length - 40);
 					}
@@ -858,7 +871,7 @@ public class ChassisMenu : MonoBehaviour
 				else if (GUI.Button(new Rect(0.05f * (float)Screen.width, 0.515f * (float)Screen.height, 0.02f * (float)Screen.width, 0.02f * (float)Screen.width), string.Empty, "OptionOff") | GUI.Button(new Rect(0.075f * (float)Screen.width, 0.5075f * (float)Screen.height, 0.15f * (float)Screen.width, 0.05f * (float)Screen.height), "+6 inches", "Specifications"))
 				{
 					Memory.PartIndex = 3;
-					if (Convert.ToInt32(Memory.VehiclePartsInventory.Substring(39, 1)) >= 5)
+					if (Convert.ToInt32(Memory.VehiclePartsInventory.Substring(39, 1)) >= 1)
 					{
 						Memory.VehicleID = Memory.VehicleID.Substring(0, 39) + Memory.PartIndex.ToString("0") + Memory.VehicleID.Substring(40, Memory.VehicleID.Length - 40);
 					}
@@ -871,7 +884,7 @@ public class ChassisMenu : MonoBehaviour
 				else if (GUI.Button(new Rect(0.05f * (float)Screen.width, 0.57f * (float)Screen.height, 0.02f * (float)Screen.width, 0.02f * (float)Screen.width), string.Empty, "OptionOff") | GUI.Button(new Rect(0.075f * (float)Screen.width, 0.5625f * (float)Screen.height, 0.15f * (float)Screen.width, 0.05f * (float)Screen.height), "+8 inches", "Specifications"))
 				{
 					Memory.PartIndex = 4;
-					if (Convert.ToInt32(Memory.VehiclePartsInventory.Substring(39, 1)) >= 5)
+					if (Convert.ToInt32(Memory.VehiclePartsInventory.Substring(39, 1)) >= 1)
 					{
 						Memory.VehicleID = Memory.VehicleID.Substring(0, 39) + Memory.PartIndex.ToString("0") + Memory.VehicleID.Substring(40, Memory.VehicleID.Length - 40);
 					}
@@ -1200,6 +1213,8 @@ public class ChassisMenu : MonoBehaviour
 						{
 							Memory.ModCash -= 2500;
 							Memory.VehicleID = Memory.VehicleID.Substring(0, 44) + "4" + Memory.VehicleID.Substring(45, Memory.VehicleID.Length - 45);
+							ChassisMenu.VehicleID = Memory.VehicleID.Substring(0, 44) + "4" + Memory.VehicleID.Substring(45, Memory.VehicleID.Length - 45);
+							Memory.PartIndex = 3;
 						}
 						else if (Memory.GoldCash >= 5)
 						{
@@ -1274,6 +1289,8 @@ public class ChassisMenu : MonoBehaviour
 						{
 							Memory.ModCash -= 5000;
 							Memory.VehicleID = Memory.VehicleID.Substring(0, 44) + "5" + Memory.VehicleID.Substring(45, Memory.VehicleID.Length - 45);
+							ChassisMenu.VehicleID = Memory.VehicleID.Substring(0, 44) + "5" + Memory.VehicleID.Substring(45, Memory.VehicleID.Length - 45);
+							Memory.PartIndex = 3;
 						}
 						else if (Memory.GoldCash >= 10)
 						{

@@ -5,8 +5,10 @@ public class ChassisMenuTests
 {
     private static string Digits(int at, int count = 1) => Memory.VehicleID.Substring(at, count);
 
+    private static string LeftCarDigit(int at) => World.Find("LeftCar").GetComponent<Vehicle>().VehicleID.Substring(at, 1);
+
     [Fact]
-    public void Cage_screen_buys_with_gold_removes_and_sends_a_short_player_to_gold()
+    public void Cage_screen_buys_with_gold_owns_the_part_removes_and_sends_a_short_player_to_gold()
     {
         World.Garage("ChassisCage");
         Memory.GoldCash = 1;
@@ -17,12 +19,17 @@ public class ChassisMenuTests
         World.Press("Purchase");
         Assert.Equal(0, Memory.GoldCash);
         Assert.Equal("1", Digits(40));
-        World.Frames(2);
-        Assert.Equal("1", World.Find("LeftCar").GetComponent<Vehicle>().VehicleID.Substring(40, 1));
+        Assert.True(World.Shows("Installed") && World.Shows("Remove"));
+        Assert.Equal("1", LeftCarDigit(40));
 
         World.Press("Remove");
         Assert.Equal("0", Digits(40));
+        World.Press("Install");
+        Assert.Equal("1", Digits(40));
+        Assert.Equal((0, 1000), (Memory.GoldCash, Memory.ModCash));
 
+        World.Press("RightArrow");
+        Assert.True(World.Shows("Roll Cage"));
         World.Press("Purchase");
         Assert.Equal(1000, Memory.ModCash);
         Assert.Equal("Not Enough Cash. Would You Like To Add Gold Coins?", MainMenu.PopUpText);
@@ -53,6 +60,7 @@ public class ChassisMenuTests
         Assert.Equal(0, Memory.ModCash);
         Assert.Equal("7", Digits(40));
 
+        Memory.VehicleID = World.With(Memory.VehicleID, 40, "0");
         Memory.VehiclePartsInventory = World.With(Memory.VehiclePartsInventory, 40, "0");
         Memory.PartIndex = 4;
         World.Frames();
@@ -69,7 +77,7 @@ public class ChassisMenuTests
     }
 
     [Fact]
-    public void Suspension_variants_commit_at_once_only_when_the_family_is_owned()
+    public void Suspension_variants_commit_at_once_only_when_the_family_is_owned_as_after_a_purchase()
     {
         World.Garage("ChassisSuspension");
         Memory.PartIndex = 2;
@@ -92,10 +100,17 @@ public class ChassisMenuTests
         World.Press("Purchase");
         Assert.Equal(0, Memory.GoldCash);
         Assert.Equal("5", Digits(50));
+        World.Press("Slicks, w. bars");
+        Assert.Equal("9", Digits(50));
+
+        World.Press("LeftArrow");
+        World.Press("Install");
+        Assert.Equal("2", Digits(50));
+        Assert.Equal(0, Memory.GoldCash);
     }
 
     [Fact]
-    public void Wheelie_bars_buy_remove_and_change_height_when_owned()
+    public void Wheelie_bars_buy_remove_install_again_and_change_height_when_owned()
     {
         World.Garage("ChassisBars");
         Memory.GoldCash = 1;
@@ -104,9 +119,15 @@ public class ChassisMenuTests
         Assert.Equal("1", Digits(39));
         World.Press("Remove");
         Assert.Equal("0", Digits(39));
+        World.Press("Install");
+        Assert.Equal("1", Digits(39));
+        Assert.Equal(0, Memory.GoldCash);
+
+        World.Press("+8 inches");
+        Assert.Equal("4", Digits(39));
 
         World.Press("RightArrow");
-        Assert.Equal(5, Memory.PartIndex);
+        Assert.Equal(8, Memory.PartIndex);
         Memory.VehiclePartsInventory = World.With(Memory.VehiclePartsInventory, 39, "5");
         World.Frames();
         World.Press("+6 inches");
@@ -114,30 +135,31 @@ public class ChassisMenuTests
     }
 
     [Fact]
-    public void Brakes_screen_buys_single_and_dual_chutes_and_brake_packages()
+    public void Brakes_screen_buys_a_brake_package_and_chutes_and_a_removed_chute_installs_again()
     {
         World.Garage("ChassisBrakes");
-        Memory.GoldCash = 15;
+        Memory.ModCash = 3000;
         World.Frames();
+        Assert.True(World.Shows("Disk Brake Upgrade"));
+        World.Press("Purchase", 1);
+        Assert.Equal("1", Digits(44));
+
         World.Press("Purchase");
         Assert.Equal("4", Digits(44));
+        Assert.Equal(0, Memory.ModCash);
         Assert.Equal(3, Memory.PartIndex);
+        Assert.Equal("4", LeftCarDigit(44));
 
+        Memory.GoldCash = 10;
         World.Press("RightArrow");
         World.Press("Purchase");
         Assert.Equal("5", Digits(44));
         Assert.Equal(0, Memory.GoldCash);
         World.Press("Remove");
         Assert.Equal("4", Digits(44));
-
-        World.Press("LeftArrow");
-        Memory.PartIndex = 1;
-        Memory.ModCash = 500;
-        World.Frames();
-        Assert.True(World.Shows("Disk Brake Upgrade"));
-        World.Press("Purchase");
-        Assert.Equal("1", Digits(44));
-        Assert.Equal(0, Memory.ModCash);
+        World.Press("Install");
+        Assert.Equal("5", Digits(44));
+        Assert.Equal((0, 0), (Memory.GoldCash, Memory.ModCash));
     }
 
     [Fact]
@@ -173,7 +195,7 @@ public class ChassisMenuTests
     }
 
     [Fact]
-    public void Transmission_screen_buys_a_module_removes_it_and_resets_the_gears()
+    public void Transmission_screen_buys_a_module_removes_and_installs_it_again_and_resets_the_gears()
     {
         World.Garage("ChassisTrans");
         Memory.VehicleID = World.With(Memory.VehicleID, 53, "999");
@@ -192,6 +214,10 @@ public class ChassisMenuTests
         World.Press("Remove");
         Assert.Equal(5, Memory.PartIndex);
         Assert.Equal("53252152100100100100", Digits(51, 20));
+        World.Press("RightArrow", 1);
+        World.Press("Install");
+        Assert.Equal("63252152100100100100", Digits(51, 20));
+        Assert.Equal(0, Memory.GoldCash);
     }
 
     [Fact]
