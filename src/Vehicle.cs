@@ -163,6 +163,8 @@ public partial class Vehicle : Photon.MonoBehaviour
                 {
                     Destroy(FireL1);
                     Destroy(FireR1);
+                    Destroy(FireL2);
+                    Destroy(FireR2);
                     if (VehicleID.Substring(95, 1) == "1" || VehicleID.Substring(95, 1) == "2")
                     {
                         FireL1 = Instantiate(Resources.Load("ExhaustFlameBlueOff"), FireL1Location.transform.position, FireL1Location.transform.rotation) as GameObject;

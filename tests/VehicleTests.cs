@@ -54,6 +54,7 @@ public class VehicleTests
         Input.ReleaseKey("UpArrow");
         Frames(2);
         Assert.Equal("FireL1 (a copy of ExhaustFlameBlueOff)", Flame("FireL1"));
+        Assert.DoesNotContain(Find("LeftCar").transform.Cast<Transform>(), child => child.gameObject.ToString().EndsWith("On)"));
 
         Rebuild(With(With(Car, 92, "4"), 95, "0"));
         Input.PressKey("UpArrow");
