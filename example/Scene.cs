@@ -75,23 +75,33 @@ public static class Scene
         vehicle.FireR3Location = Part(car, "FireR3Location");
         vehicle.FireR4Location = Part(car, "FireR4Location");
 
-        vehicle.wheelfrontL = Part(car, "wheelfrontL");
-        vehicle.wheelfrontR = Part(car, "wheelfrontR");
-        vehicle.wheelrearL = Part(car, "wheelrearL");
-        vehicle.wheelrearR = Part(car, "wheelrearR");
-        vehicle.tirerearL = Part(car, "tirerearL");
-        vehicle.tirerearR = Part(car, "tirerearR");
-        vehicle.Hood = Part(car, "Hood");
-        vehicle.BoostMesh = Part(car, "BoostMesh");
-        vehicle.Wheelie = Part(car, "Wheelie");
-        vehicle.Engine = Part(car, "Engine");
-        vehicle.Headers = Part(car, "Headers");
-        vehicle.Cage = Part(car, "Cage");
-        vehicle.Chute = Part(car, "Chute");
-        vehicle.LicensePlate = Part(car, "LicensePlate");
-        vehicle.Driver = Part(car, "Driver");
-        vehicle.Dashboard = Part(car, "Dashboard");
+        // The parts the car holds are loose objects beside it, which Vehicle.OnDestroy takes with
+        // the car; only Scoop and Wing are its children, as PaintCar paints them there.
+        vehicle.wheelfrontL = Loose(car, "wheelfrontL");
+        vehicle.wheelfrontR = Loose(car, "wheelfrontR");
+        vehicle.wheelrearL = Loose(car, "wheelrearL");
+        vehicle.wheelrearR = Loose(car, "wheelrearR");
+        vehicle.tirerearL = Loose(car, "tirerearL");
+        vehicle.tirerearR = Loose(car, "tirerearR");
+        vehicle.Hood = Loose(car, "Hood");
+        vehicle.BoostMesh = Loose(car, "BoostMesh");
+        vehicle.Wheelie = Loose(car, "Wheelie");
+        vehicle.Engine = Loose(car, "Engine");
+        vehicle.Headers = Loose(car, "Headers");
+        vehicle.Cage = Loose(car, "Cage");
+        vehicle.Chute = Loose(car, "Chute");
+        vehicle.LicensePlate = Loose(car, "LicensePlate");
+        vehicle.Driver = Loose(car, "Driver");
+        vehicle.Dashboard = Loose(car, "Dashboard");
         return car;
+    }
+
+    /// <summary>A part the car holds but not as its child: "CAR-NAME", at the car's position.</summary>
+    private static GameObject Loose(GameObject car, string name)
+    {
+        var part = new GameObject(car.name + "-" + name);
+        part.transform.position = car.transform.position;
+        return part;
     }
 
     private static GameObject Part(GameObject car, string name, string tag = "Untagged")

@@ -121,12 +121,13 @@ public class VehicleTests
     public void A_destroyed_car_takes_the_parts_it_holds_with_it()
     {
         Garage();
-        var hood = new GameObject("LooseHood");
-        LeftCar.Hood = hood;
+        var held = typeof(Vehicle).GetFields().Where(field => field.FieldType == typeof(GameObject)).Select(field => (GameObject)field.GetValue(LeftCar)).ToList();
+        Assert.Null(LeftCar.Hood.transform.parent);
         var body = Find("LeftCar").transform.Find("Body").gameObject;
+        var rightHood = Find("RightCar").GetComponent<Vehicle>().Hood;
         Object.Destroy(Find("LeftCar"));
-        Assert.DoesNotContain(hood, Loop.Objects);
+        Assert.All(held, part => Assert.DoesNotContain(part, Loop.Objects));
         Assert.DoesNotContain(body, Loop.Objects);
-        Assert.Contains(Find("RightCar"), Loop.Objects);
+        Assert.Contains(rightHood, Loop.Objects);
     }
 }
