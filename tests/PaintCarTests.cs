@@ -64,6 +64,9 @@ public class PaintCarTests
         Assert.Equal(181, Memory.PaintID.Length);
         Assert.Equal(0.5f, Material("LeftCar", "Body").GetColor("_BodyColor").r);
         Assert.Equal("Lettering12", Material("LeftCar", "Body").GetTexture("_Lettering1").name);
+        PaintCar.Lettering1 = 0;
+        Frames();
+        Assert.Equal("Lettering00", Material("LeftCar", "Body").GetTexture("_Lettering1").name);
 
         Memory.PaintID = PaintOf("020002000200");
         PaintCar.RepaintCar = true;
