@@ -56,8 +56,16 @@ public class HeaderTests
         Assert.Equal(new Header().invalidUsername, ErrorLabel());
     }
 
+    /// <summary>Registers through the stand-in with Header's own handlers, as the registration form would.</summary>
+    private static void Register(string username, string password)
+    {
+        var header = Find("Garage").GetComponent<Header>();
+        var onError = (System.Action<PlayFabError>)System.Delegate.CreateDelegate(typeof(System.Action<PlayFabError>), header, "OnPlayFabError");
+        PlayFabClientAPI.RegisterPlayFabUser(new RegisterPlayFabUserRequest { Username = username, Email = username + "@example.com", Password = password }, header.OnRegisterResult, onError);
+    }
+
     [Fact]
-    public void A_registration_renames_the_player_signs_in_and_reads_the_tables()
+    public void A_registration_signs_the_player_in_renames_it_and_reads_the_tables()
     {
         Garage("Main", () =>
         {
@@ -65,13 +73,31 @@ public class HeaderTests
             PlayFabClientAPI.SetStatistic("amy", "TheList", 3);
             PlayFabClientAPI.AddNews("Welcome");
         });
-        Find("Garage").GetComponent<Header>().OnRegisterResult(new RegisterPlayFabUserResult { Username = "Danny" });
-        Assert.Equal("Danny", Memory.UserName);
-        Assert.Equal("Display Name Updated To Danny", ErrorLabel());
+        Register("danny", "secret9");
+        Assert.Equal("danny", Memory.UserName);
+        Assert.Equal("Display Name Updated To danny", ErrorLabel());
         Assert.Equal(1, Memory.LoggedIn);
         Assert.Equal(1, PlayerPrefs.GetInt("SignedUp", 0));
         Assert.Equal(0u, Header.TheListHighScores["Amy"]);
+        Assert.Equal(0u, Header.TheListMyScores["Amy"]);
         Assert.Equal("Welcome", Memory.News);
+
+        Memory.ListRacing = true;
+        Memory.TheListNumber = 40;
+        Frames(15, 1);
+        Assert.Equal(0u, Header.TheListHighScores["danny"]);
+        Assert.Equal(0u, Header.TheListMyScores["danny"]);
+    }
+
+    [Fact]
+    public void A_taken_name_or_a_short_password_leaves_the_player_signed_out_with_its_error()
+    {
+        Garage("Main", () => PlayFabClientAPI.AddAccount("amy", "pw", "Amy", "amy@example.com"));
+        Register("amy", "secret9");
+        Assert.Equal(new Header().usernameNotAvailable, ErrorLabel());
+        Register("danny", "short");
+        Assert.Equal(new Header().invalidPassword, ErrorLabel());
+        Assert.Equal(0, Memory.LoggedIn);
     }
 
     [Fact]

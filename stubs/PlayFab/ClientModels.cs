@@ -43,8 +43,16 @@ namespace PlayFab.ClientModels
         public GetPlayerCombinedInfoResultPayload InfoResultPayload { get; set; }
     }
 
+    public class RegisterPlayFabUserRequest
+    {
+        public string Username { get; set; }
+        public string Email { get; set; }
+        public string Password { get; set; }
+    }
+
     public class RegisterPlayFabUserResult
     {
+        public string PlayFabId { get; set; }
         public string Username { get; set; }
     }
 

@@ -77,6 +77,27 @@ namespace PlayFab
 
         // The client calls
 
+        /// <summary>
+        /// Adds an account with a username of 3–24 characters, a password of 6–24 and a username
+        /// and email no other account has, and signs it in.
+        /// </summary>
+        public static void RegisterPlayFabUser(RegisterPlayFabUserRequest request, Action<RegisterPlayFabUserResult> resultCallback, Action<PlayFabError> errorCallback)
+        {
+            var error = (request.Username?.Length ?? 0) is < 3 or > 24 ? Fail(PlayFabErrorCode.InvalidParams, "Username", "Username must be 3 to 24 characters")
+                : (request.Password?.Length ?? 0) is < 6 or > 24 ? Fail(PlayFabErrorCode.InvalidParams, "Password", "Password must be 6 to 24 characters")
+                : accounts.Exists(account => account.Username == request.Username) ? Fail(PlayFabErrorCode.UsernameNotAvailable, "Username", "Username not available")
+                : request.Email != null && accounts.Exists(account => account.Email == request.Email) ? Fail(PlayFabErrorCode.EmailAddressNotAvailable, "Email", "Email address not available")
+                : null;
+            if (error != null)
+            {
+                Answer(errorCallback, error);
+                return;
+            }
+            AddAccount(request.Username, request.Password, null, request.Email);
+            signedIn = accounts[^1];
+            Answer(resultCallback, new RegisterPlayFabUserResult { PlayFabId = signedIn.PlayFabId, Username = signedIn.Username });
+        }
+
         public static void LoginWithPlayFab(LoginWithPlayFabRequest request, Action<LoginResult> resultCallback, Action<PlayFabError> errorCallback, object customData, Dictionary<string, string> extraHeaders)
         {
             var account = accounts.FirstOrDefault(item => item.Username == request.Username);
@@ -108,9 +129,8 @@ namespace PlayFab
 
         public static void UpdatePlayerStatistics(UpdatePlayerStatisticsRequest request, Action<UpdatePlayerStatisticsResult> resultCallback, Action<PlayFabError> errorCallback)
         {
-            if (signedIn == null)
+            if (SignedOut(errorCallback))
             {
-                Answer(errorCallback, Fail(PlayFabErrorCode.NotAuthenticated, "Session", "Not signed in"));
                 return;
             }
             request.Statistics.ForEach(statistic => signedIn.Statistics[statistic.StatisticName] = statistic.Value);
@@ -125,9 +145,8 @@ namespace PlayFab
 
         public static void GetLeaderboardAroundPlayer(GetLeaderboardAroundPlayerRequest request, Action<GetLeaderboardAroundPlayerResult> resultCallback, Action<PlayFabError> errorCallback)
         {
-            if (signedIn == null)
+            if (SignedOut(errorCallback))
             {
-                Answer(errorCallback, Fail(PlayFabErrorCode.NotAuthenticated, "Session", "Not signed in"));
                 return;
             }
             var ranking = Ranking(request.StatisticName);
@@ -147,13 +166,14 @@ namespace PlayFab
             Answer(resultCallback, new GetTitleDataResult { Data = new Dictionary<string, string>(titleData) });
         }
 
-        /// <summary>Renames the signed-in player, if any, and answers the new name.</summary>
+        /// <summary>Renames the signed-in player and answers the new name.</summary>
         public static void UpdateUserTitleDisplayName(UpdateUserTitleDisplayNameRequest request, Action<UpdateUserTitleDisplayNameResult> resultCallback, Action<PlayFabError> errorCallback)
         {
-            if (signedIn != null)
+            if (SignedOut(errorCallback))
             {
-                signedIn.DisplayName = request.DisplayName;
+                return;
             }
+            signedIn.DisplayName = request.DisplayName;
             Answer(resultCallback, new UpdateUserTitleDisplayNameResult { DisplayName = request.DisplayName });
         }
 
@@ -192,6 +212,16 @@ namespace PlayFab
             {
                 UnityEngine.Debug.LogError(callback.Method.Name + ": " + e.GetType().Name + ": " + e.Message);
             }
+        }
+
+        /// <summary>True, after answering NotAuthenticated, when nobody is signed in.</summary>
+        private static bool SignedOut(Action<PlayFabError> errorCallback)
+        {
+            if (signedIn == null)
+            {
+                Answer(errorCallback, Fail(PlayFabErrorCode.NotAuthenticated, "Session", "Not signed in"));
+            }
+            return signedIn == null;
         }
 
         private static PlayFabError Fail(PlayFabErrorCode code, string field, string message)
