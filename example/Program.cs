@@ -250,7 +250,8 @@ public static class Program
 
     /// <summary>
     /// TEXT read as TYPE: a number, true or false, an enum's name, a scene object's name for a
-    /// GameObject or an Object, or for any other class MEMBER=VALUE pairs split by commas.
+    /// GameObject or an Object, Type.Method for a delegate (a method of the first scene component of
+    /// that type), or for any other class MEMBER=VALUE pairs split by commas.
     /// </summary>
     private static object Value(string text, Type type)
     {
@@ -265,6 +266,13 @@ public static class Program
         if (type == typeof(GameObject) || type == typeof(UnityEngine.Object))
         {
             return Find(text);
+        }
+        if (typeof(Delegate).IsAssignableFrom(type))
+        {
+            var parts = text.Split('.');
+            var owner = Type(parts[0]);
+            var method = owner.GetMethod(parts[1], Flags(owner)) ?? throw new ArgumentException("no method " + text);
+            return method.CreateDelegate(type, First(owner));
         }
         if (type.IsClass)
         {
