@@ -15,6 +15,7 @@ public class PaintCar : Photon.MonoBehaviour
     private Shader shaderBody;
 
     public static bool RepaintCar = false;
+    private static int RepaintCount;
 
     public static float ColorRed = 0.2f;
     public static float ColorGreen = 0.3f;
@@ -522,10 +523,13 @@ public class PaintCar : Photon.MonoBehaviour
 
 			Paint();
 
-			// The flag is cleared straight away, so one request gives exactly one repaint, even
-			// though every PaintCar instance reads the same static flag. The first instance to
-			// reach this line consumes the request for all of them.
-			RepaintCar = false;
+			// Every PaintCar instance reads the same static flag, so it is cleared once each of
+			// them has repainted for the request.
+			if (++RepaintCount >= FindObjectsOfType<PaintCar>().Length)
+			{
+				RepaintCar = false;
+				RepaintCount = 0;
+			}
 
 			ColorRedOld = ColorRed;
 			ColorGreenOld = ColorGreen;

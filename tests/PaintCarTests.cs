@@ -116,5 +116,14 @@ public class PaintCarTests
         Race("Battle", 1, "Right", "3");
         Assert.Equal(new Color(0.3f, 0.3f, 0.3f), Body("RightCar"));
         Assert.Equal(new Color(0.9f, 0.9f, 0.9f), Body("LeftCar"));
+
+        // A forced repaint reaches every car: the rival's new paint shows, and the player's stays.
+        Race("x275 Race", 3);
+        Memory.CompetitorPaintID = backup3;
+        PaintCar.RepaintCar = true;
+        World.Frames();
+        Assert.Equal(new Color(0.3f, 0.3f, 0.3f), Body("RightCar"));
+        Assert.Equal(new Color(0.8f, 0.1f, 0.1f), Body("LeftCar"));
+        Assert.False(PaintCar.RepaintCar);
     }
 }
