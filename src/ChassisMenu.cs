@@ -1569,6 +1569,11 @@ public class ChassisMenu : MonoBehaviour
 				}
 			}
 			// Rear tires use ChassisMenu.PartIndex, 1–3, which is stored at 43 as PartNumber 0–2.
+			// The transmission's module browser shares it up to 4, which is brought back to 3.
+			if (ChassisMenu.PartIndex > 3)
+			{
+				ChassisMenu.PartIndex = 3;
+			}
 			GUI.Label(new Rect(0.828f * (float)Screen.width, 0.155f * (float)Screen.height, 0.12f * (float)Screen.width, 0.11f * (float)Screen.height * 1.78f), string.Empty, "Tires" + ChassisMenu.PartIndex.ToString("0"));
 			GUI.Label(new Rect(0.8f * (float)Screen.width, 0.0925f * (float)Screen.height, 0.195f * (float)Screen.width, 0.05f * (float)Screen.height), "Rear Tires", "MainTitle");
 			if (ChassisMenu.PartIndex > 1 && GUI.Button(new Rect(0.769f * (float)Screen.width, 0.365f * (float)Screen.height, (float)(Screen.width / 21), (float)(Screen.height / 5)), string.Empty, "LeftArrow"))

@@ -192,6 +192,16 @@ public class ChassisMenuTests
         World.Press("Purchase");
         Assert.Equal("2", Digits(43));
         Assert.Equal(0, Memory.ModCash);
+
+        // The transmission's module browser shares the selector and goes up to 4.
+        Memory.GameScreen = "ChassisTrans";
+        World.Frames();
+        World.Press("RightArrow");
+        Assert.Equal(4, ChassisMenu.PartIndex);
+        Memory.GameScreen = "ChassisTires";
+        Memory.ModCash = 2000;
+        World.Frames(2);
+        Assert.True(World.Shows("Drag Slicks") && !World.Shows("Purchase"));
     }
 
     [Fact]
