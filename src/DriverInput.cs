@@ -133,9 +133,7 @@ public class DriverInput : MonoBehaviour
                 }
 
 
-            // Lifting the finger in the brake zone clears the transmission brake, but the
-            // ShowTransBrake block further down sets it again from position, and that block wins
-            // whenever it runs.
+            // Lifting the finger in the brake zone clears the transmission brake.
             if (Vehicle.TransBrake == true)
                 {
                 if (Input.GetTouch(0).position.x > 0.0f * Screen.width)
@@ -274,14 +272,14 @@ public class DriverInput : MonoBehaviour
                 }
 
             // When the transmission brake is offered, it is true exactly while the finger is
-            // inside the brake zone. Any other position clears it.
+            // inside the brake zone and not lifting. Any other position clears it.
             if (Vehicle.ShowTransBrake == true)
                 {
                 if (Input.GetTouch(0).position.x > 0.0f * Screen.width)
                     {
                     if (Input.GetTouch(0).position.x < 0.2f * Screen.width)
                         {
-                        if (Input.GetTouch(0).position.y < 0.3f * Screen.height)
+                        if (Input.GetTouch(0).position.y < 0.3f * Screen.height && Input.GetTouch(0).phase != TouchPhase.Ended)
                             {
                             Vehicle.TransBrake = true;
                             }
