@@ -201,7 +201,7 @@ public partial class Header : MonoBehaviour
 
     void validatePassword()
     {
-        isPassword = passwordField == confirmPasswordField && !(emailField.Length <= 0);
+        isPassword = passwordField == confirmPasswordField && !(passwordField.Length <= 0);
     }
 
     public void OnRegisterResult(RegisterPlayFabUserResult result)
@@ -239,9 +239,9 @@ public partial class Header : MonoBehaviour
 
         PlayerPrefs.SetString("LoginName", LoginName);
         PlayerPrefs.SetString("passwordField", passwordField);
-        PlayerPrefs.SetString("UserName", Memory.UserName);
 
         Memory.UserName = result.InfoResultPayload.AccountInfo.TitleInfo.DisplayName;
+        PlayerPrefs.SetString("UserName", Memory.UserName);
         emailField = result.InfoResultPayload.AccountInfo.PrivateInfo.Email;
 
         errorLabel = string.Empty;
@@ -268,9 +268,9 @@ public partial class Header : MonoBehaviour
 
         PlayerPrefs.SetString("LoginName", LoginName);
         PlayerPrefs.SetString("passwordField", passwordField);
-        PlayerPrefs.SetString("UserName", Memory.UserName);
 
         Memory.UserName = result.InfoResultPayload.AccountInfo.TitleInfo.DisplayName;
+        PlayerPrefs.SetString("UserName", Memory.UserName);
         emailField = result.InfoResultPayload.AccountInfo.PrivateInfo.Email;
 
         errorLabel = string.Empty;
