@@ -125,9 +125,8 @@ public partial class Header : MonoBehaviour
 		{
 			PlayFabClientAPI.GetTitleNews(new GetTitleNewsRequest(),
 				(result) => { 
-					// Index zero is read without a count check, so an empty news list throws
-					// inside this callback and Memory.News keeps its previous text.
-					Memory.News = result.News[0].Body;
+					// An empty news list gives empty news.
+					Memory.News = result.News.Count > 0 ? result.News[0].Body : string.Empty;
 				
 					// Bodies are joined with one newline each, oldest order as returned; three
 					// items give "a\nb\nc" with no trailing newline.
