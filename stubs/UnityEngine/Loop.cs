@@ -70,8 +70,7 @@ namespace UnityEngine
 
         private static List<MonoBehaviour> Behaviours()
         {
-            return objects.ToList().SelectMany(gameObject => gameObject.components.OfType<MonoBehaviour>())
-                .Where(behaviour => behaviour.enabled && !behaviour.destroyed).ToList();
+            return Object.FindObjectsOfType<MonoBehaviour>().Where(behaviour => behaviour.enabled).ToList();
         }
     }
 }
