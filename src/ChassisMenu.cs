@@ -175,8 +175,8 @@ public class ChassisMenu : MonoBehaviour
 		// committed car, which drops any browsed but unbought part.
 		if (Memory.GameScreen != "ChassisMenu")
 		{
-			GUI.Label(new Rect(0.012f * (float)Screen.width, 0.08f * (float)Screen.height, 0.2f * (float)Screen.width, 0.66f * (float)Screen.height), string.Empty, "PartsFrameReversed");
-			GUI.Label(new Rect(0.788f * (float)Screen.width, 0.08f * (float)Screen.height, 0.2f * (float)Screen.width, 0.66f * (float)Screen.height), string.Empty, "PartsFrame");
+			GUI.Label(new Rect(0.012f * Screen.width, 0.08f * Screen.height, 0.2f * Screen.width, 0.66f * Screen.height), string.Empty, "PartsFrameReversed");
+			GUI.Label(new Rect(0.788f * Screen.width, 0.08f * Screen.height, 0.2f * Screen.width, 0.66f * Screen.height), string.Empty, "PartsFrame");
 		}
 		else
 		{
@@ -184,17 +184,17 @@ public class ChassisMenu : MonoBehaviour
 		}
 		if (Memory.GameScreen == "ChassisCage")
 		{
-			GUI.Label(new Rect(0.01f * (float)Screen.width, 0.0925f * (float)Screen.height, 0.195f * (float)Screen.width, 0.05f * (float)Screen.height), "Details", "MainTitle");
-			GUI.Label(new Rect(0.015f * (float)Screen.width, 0.18f * (float)Screen.height, 0.195f * (float)Screen.width, 0.25f * (float)Screen.height), "Roll Bars & Cages Stiffen Chassis, Improve Launches & Lower Elapsed Times.", "MainTitle");
-			GUI.Label(new Rect(0.012f * (float)Screen.width, 0.44f * (float)Screen.height, 0.2f * (float)Screen.width, 0.05f * (float)Screen.height), "Paint Options", "MainTitle");
+			GUI.Label(new Rect(0.01f * Screen.width, 0.0925f * Screen.height, 0.195f * Screen.width, 0.05f * Screen.height), "Details", "MainTitle");
+			GUI.Label(new Rect(0.015f * Screen.width, 0.18f * Screen.height, 0.195f * Screen.width, 0.25f * Screen.height), "Roll Bars & Cages Stiffen Chassis, Improve Launches & Lower Elapsed Times.", "MainTitle");
+			GUI.Label(new Rect(0.012f * Screen.width, 0.44f * Screen.height, 0.2f * Screen.width, 0.05f * Screen.height), "Paint Options", "MainTitle");
 			// Cage items 1–9 form three tiers of three paints: 1/4/7 Gray, 2/5/8 Black and 3/6/9
 			// Body Color. Each paint button moves to the same tier in the new paint.
 			if (Memory.PartIndex == 1 || Memory.PartIndex == 4 || Memory.PartIndex == 7)
 			{
-				GUI.Label(new Rect(0.03f * (float)Screen.width, 0.515f * (float)Screen.height, 0.02f * (float)Screen.width, 0.02f * (float)Screen.width), string.Empty, "OptionOn");
-				GUI.Label(new Rect(0.055f * (float)Screen.width, 0.5075f * (float)Screen.height, 0.15f * (float)Screen.width, 0.05f * (float)Screen.height), "Gray / Silver", "Specifications");
+				GUI.Label(new Rect(0.03f * Screen.width, 0.515f * Screen.height, 0.02f * Screen.width, 0.02f * Screen.width), string.Empty, "OptionOn");
+				GUI.Label(new Rect(0.055f * Screen.width, 0.5075f * Screen.height, 0.15f * Screen.width, 0.05f * Screen.height), "Gray / Silver", "Specifications");
 			}
-			else if (GUI.Button(new Rect(0.03f * (float)Screen.width, 0.515f * (float)Screen.height, 0.02f * (float)Screen.width, 0.02f * (float)Screen.width), string.Empty, "OptionOff") | GUI.Button(new Rect(0.055f * (float)Screen.width, 0.5075f * (float)Screen.height, 0.15f * (float)Screen.width, 0.05f * (float)Screen.height), "Gray / Silver", "Specifications"))
+			else if (GUI.Button(new Rect(0.03f * Screen.width, 0.515f * Screen.height, 0.02f * Screen.width, 0.02f * Screen.width), string.Empty, "OptionOff") | GUI.Button(new Rect(0.055f * Screen.width, 0.5075f * Screen.height, 0.15f * Screen.width, 0.05f * Screen.height), "Gray / Silver", "Specifications"))
 			{
 				if (Memory.PartIndex == 2 || Memory.PartIndex == 3)
 				{
@@ -211,10 +211,10 @@ public class ChassisMenu : MonoBehaviour
 			}
 			if (Memory.PartIndex == 2 || Memory.PartIndex == 5 || Memory.PartIndex == 8)
 			{
-				GUI.Label(new Rect(0.03f * (float)Screen.width, 0.57f * (float)Screen.height, 0.02f * (float)Screen.width, 0.02f * (float)Screen.width), string.Empty, "OptionOn");
-				GUI.Label(new Rect(0.055f * (float)Screen.width, 0.5625f * (float)Screen.height, 0.15f * (float)Screen.width, 0.05f * (float)Screen.height), "Stealth Black", "Specifications");
+				GUI.Label(new Rect(0.03f * Screen.width, 0.57f * Screen.height, 0.02f * Screen.width, 0.02f * Screen.width), string.Empty, "OptionOn");
+				GUI.Label(new Rect(0.055f * Screen.width, 0.5625f * Screen.height, 0.15f * Screen.width, 0.05f * Screen.height), "Stealth Black", "Specifications");
 			}
-			else if (GUI.Button(new Rect(0.03f * (float)Screen.width, 0.57f * (float)Screen.height, 0.02f * (float)Screen.width, 0.02f * (float)Screen.width), string.Empty, "OptionOff") | GUI.Button(new Rect(0.055f * (float)Screen.width, 0.5625f * (float)Screen.height, 0.15f * (float)Screen.width, 0.05f * (float)Screen.height), "Stealth Black", "Specifications"))
+			else if (GUI.Button(new Rect(0.03f * Screen.width, 0.57f * Screen.height, 0.02f * Screen.width, 0.02f * Screen.width), string.Empty, "OptionOff") | GUI.Button(new Rect(0.055f * Screen.width, 0.5625f * Screen.height, 0.15f * Screen.width, 0.05f * Screen.height), "Stealth Black", "Specifications"))
 			{
 				if (Memory.PartIndex == 1 || Memory.PartIndex == 3)
 				{
@@ -231,10 +231,10 @@ public class ChassisMenu : MonoBehaviour
 			}
 			if (Memory.PartIndex == 3 || Memory.PartIndex == 6 || Memory.PartIndex == 9)
 			{
-				GUI.Label(new Rect(0.03f * (float)Screen.width, 0.625f * (float)Screen.height, 0.02f * (float)Screen.width, 0.02f * (float)Screen.width), string.Empty, "OptionOn");
-				GUI.Label(new Rect(0.055f * (float)Screen.width, 0.6175f * (float)Screen.height, 0.15f * (float)Screen.width, 0.05f * (float)Screen.height), "Body Color", "Specifications");
+				GUI.Label(new Rect(0.03f * Screen.width, 0.625f * Screen.height, 0.02f * Screen.width, 0.02f * Screen.width), string.Empty, "OptionOn");
+				GUI.Label(new Rect(0.055f * Screen.width, 0.6175f * Screen.height, 0.15f * Screen.width, 0.05f * Screen.height), "Body Color", "Specifications");
 			}
-			else if (GUI.Button(new Rect(0.03f * (float)Screen.width, 0.625f * (float)Screen.height, 0.02f * (float)Screen.width, 0.02f * (float)Screen.width), string.Empty, "OptionOff") | GUI.Button(new Rect(0.055f * (float)Screen.width, 0.6175f * (float)Screen.height, 0.15f * (float)Screen.width, 0.05f * (float)Screen.height), "Body Color", "Specifications"))
+			else if (GUI.Button(new Rect(0.03f * Screen.width, 0.625f * Screen.height, 0.02f * Screen.width, 0.02f * Screen.width), string.Empty, "OptionOff") | GUI.Button(new Rect(0.055f * Screen.width, 0.6175f * Screen.height, 0.15f * Screen.width, 0.05f * Screen.height), "Body Color", "Specifications"))
 			{
 				if (Memory.PartIndex == 1 || Memory.PartIndex == 2)
 				{
@@ -265,20 +265,20 @@ public class ChassisMenu : MonoBehaviour
 			}
 			if (num < 3)
 			{
-				GUI.Label(new Rect(0.803f * (float)Screen.width, 0.16f * (float)Screen.height, 0.17f * (float)Screen.width, 0.11f * (float)Screen.height * 1.78f), string.Empty, "Chassis" + num.ToString("0"));
+				GUI.Label(new Rect(0.803f * Screen.width, 0.16f * Screen.height, 0.17f * Screen.width, 0.11f * Screen.height * 1.78f), string.Empty, "Chassis" + num.ToString("0"));
 			}
 			else
 			{
-				GUI.Label(new Rect(0.803f * (float)Screen.width, 0.165f * (float)Screen.height, 0.17f * (float)Screen.width, 0.1f * (float)Screen.height * 1.78f), string.Empty, "Chassis" + num.ToString("0"));
+				GUI.Label(new Rect(0.803f * Screen.width, 0.165f * Screen.height, 0.17f * Screen.width, 0.1f * Screen.height * 1.78f), string.Empty, "Chassis" + num.ToString("0"));
 			}
-			GUI.Label(new Rect(0.8f * (float)Screen.width, 0.0925f * (float)Screen.height, 0.195f * (float)Screen.width, 0.05f * (float)Screen.height), "Chassis / Cage", "MainTitle");
+			GUI.Label(new Rect(0.8f * Screen.width, 0.0925f * Screen.height, 0.195f * Screen.width, 0.05f * Screen.height), "Chassis / Cage", "MainTitle");
 			// The arrows step by 3, changing tier and keeping the paint. The limits keep the index
 			// between 1 and 9.
-			if (Memory.PartIndex > 3 && GUI.Button(new Rect(0.769f * (float)Screen.width, 0.365f * (float)Screen.height, (float)(Screen.width / 21), (float)(Screen.height / 5)), string.Empty, "LeftArrow"))
+			if (Memory.PartIndex > 3 && GUI.Button(new Rect(0.769f * Screen.width, 0.365f * Screen.height, Screen.width / 21, Screen.height / 5), string.Empty, "LeftArrow"))
 			{
 				Memory.PartIndex -= 3;
 			}
-			if (Memory.PartIndex < 7 && GUI.Button(new Rect(0.96f * (float)Screen.width, 0.365f * (float)Screen.height, (float)(Screen.width / 21), (float)(Screen.height / 5)), string.Empty, "RightArrow"))
+			if (Memory.PartIndex < 7 && GUI.Button(new Rect(0.96f * Screen.width, 0.365f * Screen.height, Screen.width / 21, Screen.height / 5), string.Empty, "RightArrow"))
 			{
 				Memory.PartIndex += 3;
 			}
@@ -303,23 +303,23 @@ public class ChassisMenu : MonoBehaviour
 				this.CashPrice = 20000;
 			}
 			bool flag = false;
-			GUI.Label(new Rect(0.788f * (float)Screen.width, 0.365f * (float)Screen.height, 0.2f * (float)Screen.width, 0.05f * (float)Screen.height), this.PartName, "PartsText");
+			GUI.Label(new Rect(0.788f * Screen.width, 0.365f * Screen.height, 0.2f * Screen.width, 0.05f * Screen.height), this.PartName, "PartsText");
 			// Inventory at 40 holds the highest cage index owned. Rounding it up to a whole tier
 			// lets any paint of an owned tier be installed for free. For example, an inventory
 			// value of 4 gives ceil(4/3)*3 = 6, so items 1–6 show Install.
-			if (Mathf.Ceil((float)Convert.ToInt32(Memory.VehiclePartsInventory.Substring(40, 1)) / 3f) * 3f >= (float)Memory.PartIndex && Memory.VehicleID.Substring(40, 1) != Memory.PartIndex.ToString("0"))
+			if (Mathf.Ceil(Convert.ToInt32(Memory.VehiclePartsInventory.Substring(40, 1)) / 3f) * 3f >= Memory.PartIndex && Memory.VehicleID.Substring(40, 1) != Memory.PartIndex.ToString("0"))
 			{
 				flag = true;
-				GUI.Label(new Rect(0.807f * (float)Screen.width, 0.48f * (float)Screen.height, 0.16f * (float)Screen.width, 0.075f * (float)Screen.height), "Inventory", "PartsText");
-				if (GUI.Button(new Rect(0.817f * (float)Screen.width, 0.545f * (float)Screen.height, 0.14f * (float)Screen.width, 0.075f * (float)Screen.height), "Install", "PartsButton"))
+				GUI.Label(new Rect(0.807f * Screen.width, 0.48f * Screen.height, 0.16f * Screen.width, 0.075f * Screen.height), "Inventory", "PartsText");
+				if (GUI.Button(new Rect(0.817f * Screen.width, 0.545f * Screen.height, 0.14f * Screen.width, 0.075f * Screen.height), "Install", "PartsButton"))
 				{
 					Memory.VehicleID = Memory.VehicleID.Substring(0, 40) + Memory.PartIndex.ToString("0") + Memory.VehicleID.Substring(41, Memory.VehicleID.Length - 41);
 				}
 			}
-			else if (Memory.GoldCash >= this.GoldPrice && Mathf.Ceil((float)Convert.ToInt32(Memory.VehiclePartsInventory.Substring(40, 1)) / 3f) * 3f < (float)Memory.PartIndex)
+			else if (Memory.GoldCash >= this.GoldPrice && Mathf.Ceil(Convert.ToInt32(Memory.VehiclePartsInventory.Substring(40, 1)) / 3f) * 3f < Memory.PartIndex)
 			{
-				GUI.Label(new Rect(0.807f * (float)Screen.width, 0.42f * (float)Screen.height, 0.16f * (float)Screen.width, 0.075f * (float)Screen.height), "$" + this.GoldPrice + " Gold", "GoldLabel");
-				if (GUI.Button(new Rect(0.817f * (float)Screen.width, 0.485f * (float)Screen.height, 0.14f * (float)Screen.width, 0.075f * (float)Screen.height), "Purchase", "PartsButton"))
+				GUI.Label(new Rect(0.807f * Screen.width, 0.42f * Screen.height, 0.16f * Screen.width, 0.075f * Screen.height), "$" + this.GoldPrice + " Gold", "GoldLabel");
+				if (GUI.Button(new Rect(0.817f * Screen.width, 0.485f * Screen.height, 0.14f * Screen.width, 0.075f * Screen.height), "Purchase", "PartsButton"))
 				{
 					Memory.GoldCash -= this.GoldPrice;
 					Memory.VehicleID = Memory.VehicleID.Substring(0, 40) + Memory.PartIndex.ToString("0") + Memory.VehicleID.Substring(41, Memory.VehicleID.Length - 41);
@@ -328,8 +328,8 @@ public class ChassisMenu : MonoBehaviour
 			else if (Memory.VehicleID.Substring(40, 1) == Memory.PartIndex.ToString("0"))
 			{
 				flag = true;
-				GUI.Label(new Rect(0.807f * (float)Screen.width, 0.48f * (float)Screen.height, 0.16f * (float)Screen.width, 0.075f * (float)Screen.height), "Installed", "PartsText");
-				if (GUI.Button(new Rect(0.817f * (float)Screen.width, 0.545f * (float)Screen.height, 0.14f * (float)Screen.width, 0.075f * (float)Screen.height), "Remove", "PartsButton"))
+				GUI.Label(new Rect(0.807f * Screen.width, 0.48f * Screen.height, 0.16f * Screen.width, 0.075f * Screen.height), "Installed", "PartsText");
+				if (GUI.Button(new Rect(0.817f * Screen.width, 0.545f * Screen.height, 0.14f * Screen.width, 0.075f * Screen.height), "Remove", "PartsButton"))
 				{
 					// Remove writes "0", meaning no cage.
 					Memory.VehicleID = Memory.VehicleID.Substring(0, 40) + "0" + Memory.VehicleID.Substring(41, Memory.VehicleID.Length - 41);
@@ -337,8 +337,8 @@ public class ChassisMenu : MonoBehaviour
 			}
 			else
 			{
-				GUI.Label(new Rect(0.807f * (float)Screen.width, 0.42f * (float)Screen.height, 0.16f * (float)Screen.width, 0.075f * (float)Screen.height), "$" + this.GoldPrice + " Gold", "GoldLabel");
-				if (GUI.Button(new Rect(0.817f * (float)Screen.width, 0.485f * (float)Screen.height, 0.14f * (float)Screen.width, 0.075f * (float)Screen.height), "Add Gold", "PartsButton"))
+				GUI.Label(new Rect(0.807f * Screen.width, 0.42f * Screen.height, 0.16f * Screen.width, 0.075f * Screen.height), "$" + this.GoldPrice + " Gold", "GoldLabel");
+				if (GUI.Button(new Rect(0.817f * Screen.width, 0.485f * Screen.height, 0.14f * Screen.width, 0.075f * Screen.height), "Add Gold", "PartsButton"))
 				{
 					Memory.GameScreen = "Gold";
 				}
@@ -348,13 +348,13 @@ public class ChassisMenu : MonoBehaviour
 			{
 				return;
 			}
-			GUI.Label(new Rect(0.807f * (float)Screen.width, 0.563f * (float)Screen.height, 0.16f * (float)Screen.width, 0.075f * (float)Screen.height), "$" + this.CashPrice + " Cash", "CashLabel");
+			GUI.Label(new Rect(0.807f * Screen.width, 0.563f * Screen.height, 0.16f * Screen.width, 0.075f * Screen.height), "$" + this.CashPrice + " Cash", "CashLabel");
 			// Cash purchase is offered up to one tier past what is owned. For example, an
 			// inventory value of 4 gives 6 + 4 = 10, which is above every index, so all are
 			// buyable. An inventory value of 0 gives 0 + 4, so only tier 1 (items 1–3) is buyable.
-			if (Mathf.Ceil((float)Convert.ToInt32(Memory.VehiclePartsInventory.Substring(40, 1)) / 3f) * 3f + 4f > (float)Memory.PartIndex)
+			if (Mathf.Ceil(Convert.ToInt32(Memory.VehiclePartsInventory.Substring(40, 1)) / 3f) * 3f + 4f > Memory.PartIndex)
 			{
-				if (GUI.Button(new Rect(0.817f * (float)Screen.width, 0.628f * (float)Screen.height, 0.14f * (float)Screen.width, 0.075f * (float)Screen.height), "Purchase", "PartsButton"))
+				if (GUI.Button(new Rect(0.817f * Screen.width, 0.628f * Screen.height, 0.14f * Screen.width, 0.075f * Screen.height), "Purchase", "PartsButton"))
 				{
 					// Cash is checked only on the click. With too little cash the pop-up suggests
 					// gold, and whether it says to use gold or add gold depends on the gold
@@ -376,39 +376,39 @@ public class ChassisMenu : MonoBehaviour
 			}
 			else if (Memory.VehicleID.Substring(40, 1) != Memory.PartIndex.ToString("0"))
 			{
-				GUI.Label(new Rect(0.817f * (float)Screen.width, 0.628f * (float)Screen.height, 0.14f * (float)Screen.width, 0.075f * (float)Screen.height), "Locked", "PartsButton");
+				GUI.Label(new Rect(0.817f * Screen.width, 0.628f * Screen.height, 0.14f * Screen.width, 0.075f * Screen.height), "Locked", "PartsButton");
 			}
 		}
 		else if (Memory.GameScreen == "ChassisSuspension")
 		{
-			GUI.Label(new Rect(0.01f * (float)Screen.width, 0.0925f * (float)Screen.height, 0.195f * (float)Screen.width, 0.05f * (float)Screen.height), "Description", "MainTitle");
+			GUI.Label(new Rect(0.01f * Screen.width, 0.0925f * Screen.height, 0.195f * Screen.width, 0.05f * Screen.height), "Description", "MainTitle");
 			// Suspension items: 1 is slapper bars, 2–4 are ladder-bar variants, and 5–9 are
 			// four-link variants. The variants are tunings of one purchased part, not separate
 			// purchases.
 			if (Memory.PartIndex == 1)
 			{
-				GUI.Label(new Rect(0.025f * (float)Screen.width, 0.11f * (float)Screen.height, 0.175f * (float)Screen.width, 0.6f * (float)Screen.height), "Bolt On Traction\nBars / Lift Bars Prevent Suspension Binding & Wheel Hop.\n\n No Tuning Options.", "MainBody");
+				GUI.Label(new Rect(0.025f * Screen.width, 0.11f * Screen.height, 0.175f * Screen.width, 0.6f * Screen.height), "Bolt On Traction\nBars / Lift Bars Prevent Suspension Binding & Wheel Hop.\n\n No Tuning Options.", "MainBody");
 			}
 			else if (Memory.PartIndex > 1 && Memory.PartIndex < 5)
 			{
-				GUI.Label(new Rect(0.025f * (float)Screen.width, 0.17f * (float)Screen.height, 0.175f * (float)Screen.width, 0.6f * (float)Screen.height), "Basic Weld In Rear Suspension System. Simple Yet Effective.", "MainTitle");
-				GUI.Label(new Rect(0.025f * (float)Screen.width, 0.365f * (float)Screen.height, 0.175f * (float)Screen.width, 0.6f * (float)Screen.height), "Limited Tuning and Adjustability.", "MainTitle");
+				GUI.Label(new Rect(0.025f * Screen.width, 0.17f * Screen.height, 0.175f * Screen.width, 0.6f * Screen.height), "Basic Weld In Rear Suspension System. Simple Yet Effective.", "MainTitle");
+				GUI.Label(new Rect(0.025f * Screen.width, 0.365f * Screen.height, 0.175f * Screen.width, 0.6f * Screen.height), "Limited Tuning and Adjustability.", "MainTitle");
 			}
 			else
 			{
-				GUI.Label(new Rect(0.025f * (float)Screen.width, 0.185f * (float)Screen.height, 0.175f * (float)Screen.width, 0.6f * (float)Screen.height), "Advanced Rear Suspension System.", "MainTitle");
+				GUI.Label(new Rect(0.025f * Screen.width, 0.185f * Screen.height, 0.175f * Screen.width, 0.6f * Screen.height), "Advanced Rear Suspension System.", "MainTitle");
 			}
 			if (Memory.PartIndex == 1)
 			{
-				GUI.Label(new Rect(0.803f * (float)Screen.width, 0.16f * (float)Screen.height, 0.17f * (float)Screen.width, 0.1f * (float)Screen.height * 1.78f), string.Empty, "Suspension1");
+				GUI.Label(new Rect(0.803f * Screen.width, 0.16f * Screen.height, 0.17f * Screen.width, 0.1f * Screen.height * 1.78f), string.Empty, "Suspension1");
 			}
 			else if (Memory.PartIndex > 1 && Memory.PartIndex < 5)
 			{
-				GUI.Label(new Rect(0.803f * (float)Screen.width, 0.185f * (float)Screen.height, 0.17f * (float)Screen.width, 0.08f * (float)Screen.height * 1.78f), string.Empty, "Suspension2");
+				GUI.Label(new Rect(0.803f * Screen.width, 0.185f * Screen.height, 0.17f * Screen.width, 0.08f * Screen.height * 1.78f), string.Empty, "Suspension2");
 			}
 			else
 			{
-				GUI.Label(new Rect(0.803f * (float)Screen.width, 0.16f * (float)Screen.height, 0.17f * (float)Screen.width, 0.1f * (float)Screen.height * 1.78f), string.Empty, "Suspension3");
+				GUI.Label(new Rect(0.803f * Screen.width, 0.16f * Screen.height, 0.17f * Screen.width, 0.1f * Screen.height * 1.78f), string.Empty, "Suspension3");
 			}
 			// Choosing a variant commits it immediately when the owned suspension level at 50
 			// already reaches that part family, 2 for ladder and 5 for four-link. Otherwise it
@@ -417,10 +417,10 @@ public class ChassisMenu : MonoBehaviour
 			{
 				if (Memory.PartIndex == 2)
 				{
-					GUI.Label(new Rect(0.03f * (float)Screen.width, 0.515f * (float)Screen.height, 0.02f * (float)Screen.width, 0.02f * (float)Screen.width), string.Empty, "OptionOn");
-					GUI.Label(new Rect(0.055f * (float)Screen.width, 0.5075f * (float)Screen.height, 0.15f * (float)Screen.width, 0.05f * (float)Screen.height), "Safe (All Tires)", "Specifications");
+					GUI.Label(new Rect(0.03f * Screen.width, 0.515f * Screen.height, 0.02f * Screen.width, 0.02f * Screen.width), string.Empty, "OptionOn");
+					GUI.Label(new Rect(0.055f * Screen.width, 0.5075f * Screen.height, 0.15f * Screen.width, 0.05f * Screen.height), "Safe (All Tires)", "Specifications");
 				}
-				else if (GUI.Button(new Rect(0.03f * (float)Screen.width, 0.515f * (float)Screen.height, 0.02f * (float)Screen.width, 0.02f * (float)Screen.width), string.Empty, "OptionOff") | GUI.Button(new Rect(0.055f * (float)Screen.width, 0.5075f * (float)Screen.height, 0.15f * (float)Screen.width, 0.05f * (float)Screen.height), "Safe (All Tires)", "Specifications"))
+				else if (GUI.Button(new Rect(0.03f * Screen.width, 0.515f * Screen.height, 0.02f * Screen.width, 0.02f * Screen.width), string.Empty, "OptionOff") | GUI.Button(new Rect(0.055f * Screen.width, 0.5075f * Screen.height, 0.15f * Screen.width, 0.05f * Screen.height), "Safe (All Tires)", "Specifications"))
 				{
 					Memory.PartIndex = 2;
 					if (Convert.ToInt32(Memory.VehiclePartsInventory.Substring(50, 1)) >= 2)
@@ -430,10 +430,10 @@ public class ChassisMenu : MonoBehaviour
 				}
 				if (Memory.PartIndex == 3)
 				{
-					GUI.Label(new Rect(0.03f * (float)Screen.width, 0.57f * (float)Screen.height, 0.02f * (float)Screen.width, 0.02f * (float)Screen.width), string.Empty, "OptionOn");
-					GUI.Label(new Rect(0.055f * (float)Screen.width, 0.5625f * (float)Screen.height, 0.15f * (float)Screen.width, 0.05f * (float)Screen.height), "Soft Hit (Radial)", "Specifications");
+					GUI.Label(new Rect(0.03f * Screen.width, 0.57f * Screen.height, 0.02f * Screen.width, 0.02f * Screen.width), string.Empty, "OptionOn");
+					GUI.Label(new Rect(0.055f * Screen.width, 0.5625f * Screen.height, 0.15f * Screen.width, 0.05f * Screen.height), "Soft Hit (Radial)", "Specifications");
 				}
-				else if (GUI.Button(new Rect(0.03f * (float)Screen.width, 0.57f * (float)Screen.height, 0.02f * (float)Screen.width, 0.02f * (float)Screen.width), string.Empty, "OptionOff") | GUI.Button(new Rect(0.055f * (float)Screen.width, 0.5625f * (float)Screen.height, 0.15f * (float)Screen.width, 0.05f * (float)Screen.height), "Soft Hit (Radial)", "Specifications"))
+				else if (GUI.Button(new Rect(0.03f * Screen.width, 0.57f * Screen.height, 0.02f * Screen.width, 0.02f * Screen.width), string.Empty, "OptionOff") | GUI.Button(new Rect(0.055f * Screen.width, 0.5625f * Screen.height, 0.15f * Screen.width, 0.05f * Screen.height), "Soft Hit (Radial)", "Specifications"))
 				{
 					Memory.PartIndex = 3;
 					if (Convert.ToInt32(Memory.VehiclePartsInventory.Substring(50, 1)) >= 2)
@@ -443,10 +443,10 @@ public class ChassisMenu : MonoBehaviour
 				}
 				if (Memory.PartIndex == 4)
 				{
-					GUI.Label(new Rect(0.03f * (float)Screen.width, 0.625f * (float)Screen.height, 0.02f * (float)Screen.width, 0.02f * (float)Screen.width), string.Empty, "OptionOn");
-					GUI.Label(new Rect(0.055f * (float)Screen.width, 0.6175f * (float)Screen.height, 0.15f * (float)Screen.width, 0.05f * (float)Screen.height), "Hard Hit (Slicks)", "Specifications");
+					GUI.Label(new Rect(0.03f * Screen.width, 0.625f * Screen.height, 0.02f * Screen.width, 0.02f * Screen.width), string.Empty, "OptionOn");
+					GUI.Label(new Rect(0.055f * Screen.width, 0.6175f * Screen.height, 0.15f * Screen.width, 0.05f * Screen.height), "Hard Hit (Slicks)", "Specifications");
 				}
-				else if (GUI.Button(new Rect(0.03f * (float)Screen.width, 0.625f * (float)Screen.height, 0.02f * (float)Screen.width, 0.02f * (float)Screen.width), string.Empty, "OptionOff") | GUI.Button(new Rect(0.055f * (float)Screen.width, 0.6175f * (float)Screen.height, 0.15f * (float)Screen.width, 0.05f * (float)Screen.height), "Hard Hit (Slicks)", "Specifications"))
+				else if (GUI.Button(new Rect(0.03f * Screen.width, 0.625f * Screen.height, 0.02f * Screen.width, 0.02f * Screen.width), string.Empty, "OptionOff") | GUI.Button(new Rect(0.055f * Screen.width, 0.6175f * Screen.height, 0.15f * Screen.width, 0.05f * Screen.height), "Hard Hit (Slicks)", "Specifications"))
 				{
 					Memory.PartIndex = 4;
 					if (Convert.ToInt32(Memory.VehiclePartsInventory.Substring(50, 1)) >= 2)
@@ -459,10 +459,10 @@ public class ChassisMenu : MonoBehaviour
 			{
 				if (Memory.PartIndex == 5)
 				{
-					GUI.Label(new Rect(0.03f * (float)Screen.width, 0.35f * (float)Screen.height, 0.02f * (float)Screen.width, 0.02f * (float)Screen.width), string.Empty, "OptionOn");
-					GUI.Label(new Rect(0.055f * (float)Screen.width, 0.3425f * (float)Screen.height, 0.15f * (float)Screen.width, 0.05f * (float)Screen.height), "Safe All Tires", "Specifications");
+					GUI.Label(new Rect(0.03f * Screen.width, 0.35f * Screen.height, 0.02f * Screen.width, 0.02f * Screen.width), string.Empty, "OptionOn");
+					GUI.Label(new Rect(0.055f * Screen.width, 0.3425f * Screen.height, 0.15f * Screen.width, 0.05f * Screen.height), "Safe All Tires", "Specifications");
 				}
-				else if (GUI.Button(new Rect(0.03f * (float)Screen.width, 0.35f * (float)Screen.height, 0.02f * (float)Screen.width, 0.02f * (float)Screen.width), string.Empty, "OptionOff") | GUI.Button(new Rect(0.055f * (float)Screen.width, 0.3425f * (float)Screen.height, 0.15f * (float)Screen.width, 0.05f * (float)Screen.height), "Safe All Tires", "Specifications"))
+				else if (GUI.Button(new Rect(0.03f * Screen.width, 0.35f * Screen.height, 0.02f * Screen.width, 0.02f * Screen.width), string.Empty, "OptionOff") | GUI.Button(new Rect(0.055f * Screen.width, 0.3425f * Screen.height, 0.15f * Screen.width, 0.05f * Screen.height), "Safe All Tires", "Specifications"))
 				{
 					Memory.PartIndex = 5;
 					if (Convert.ToInt32(Memory.VehiclePartsInventory.Substring(50, 1)) >= 5)
@@ -472,10 +472,10 @@ public class ChassisMenu : MonoBehaviour
 				}
 				if (Memory.PartIndex == 6)
 				{
-					GUI.Label(new Rect(0.03f * (float)Screen.width, 0.405f * (float)Screen.height, 0.02f * (float)Screen.width, 0.02f * (float)Screen.width), string.Empty, "OptionOn");
-					GUI.Label(new Rect(0.055f * (float)Screen.width, 0.3975f * (float)Screen.height, 0.15f * (float)Screen.width, 0.05f * (float)Screen.height), "Radials, no bars", "Specifications");
+					GUI.Label(new Rect(0.03f * Screen.width, 0.405f * Screen.height, 0.02f * Screen.width, 0.02f * Screen.width), string.Empty, "OptionOn");
+					GUI.Label(new Rect(0.055f * Screen.width, 0.3975f * Screen.height, 0.15f * Screen.width, 0.05f * Screen.height), "Radials, no bars", "Specifications");
 				}
-				else if (GUI.Button(new Rect(0.03f * (float)Screen.width, 0.405f * (float)Screen.height, 0.02f * (float)Screen.width, 0.02f * (float)Screen.width), string.Empty, "OptionOff") | GUI.Button(new Rect(0.055f * (float)Screen.width, 0.3975f * (float)Screen.height, 0.15f * (float)Screen.width, 0.05f * (float)Screen.height), "Radials, no bars", "Specifications"))
+				else if (GUI.Button(new Rect(0.03f * Screen.width, 0.405f * Screen.height, 0.02f * Screen.width, 0.02f * Screen.width), string.Empty, "OptionOff") | GUI.Button(new Rect(0.055f * Screen.width, 0.3975f * Screen.height, 0.15f * Screen.width, 0.05f * Screen.height), "Radials, no bars", "Specifications"))
 				{
 					Memory.PartIndex = 6;
 					if (Convert.ToInt32(Memory.VehiclePartsInventory.Substring(50, 1)) >= 5)
@@ -485,10 +485,10 @@ public class ChassisMenu : MonoBehaviour
 				}
 				if (Memory.PartIndex == 7)
 				{
-					GUI.Label(new Rect(0.03f * (float)Screen.width, 0.46f * (float)Screen.height, 0.02f * (float)Screen.width, 0.02f * (float)Screen.width), string.Empty, "OptionOn");
-					GUI.Label(new Rect(0.055f * (float)Screen.width, 0.4525f * (float)Screen.height, 0.15f * (float)Screen.width, 0.05f * (float)Screen.height), "Radials, w. bars", "Specifications");
+					GUI.Label(new Rect(0.03f * Screen.width, 0.46f * Screen.height, 0.02f * Screen.width, 0.02f * Screen.width), string.Empty, "OptionOn");
+					GUI.Label(new Rect(0.055f * Screen.width, 0.4525f * Screen.height, 0.15f * Screen.width, 0.05f * Screen.height), "Radials, w. bars", "Specifications");
 				}
-				else if (GUI.Button(new Rect(0.03f * (float)Screen.width, 0.46f * (float)Screen.height, 0.02f * (float)Screen.width, 0.02f * (float)Screen.width), string.Empty, "OptionOff") | GUI.Button(new Rect(0.055f * (float)Screen.width, 0.4525f * (float)Screen.height, 0.15f * (float)Screen.width, 0.05f * (float)Screen.height), "Radials, w. bars", "Specifications"))
+				else if (GUI.Button(new Rect(0.03f * Screen.width, 0.46f * Screen.height, 0.02f * Screen.width, 0.02f * Screen.width), string.Empty, "OptionOff") | GUI.Button(new Rect(0.055f * Screen.width, 0.4525f * Screen.height, 0.15f * Screen.width, 0.05f * Screen.height), "Radials, w. bars", "Specifications"))
 				{
 					Memory.PartIndex = 7;
 					if (Convert.ToInt32(Memory.VehiclePartsInventory.Substring(50, 1)) >= 5)
@@ -498,10 +498,10 @@ public class ChassisMenu : MonoBehaviour
 				}
 				if (Memory.PartIndex == 8)
 				{
-					GUI.Label(new Rect(0.03f * (float)Screen.width, 0.515f * (float)Screen.height, 0.02f * (float)Screen.width, 0.02f * (float)Screen.width), string.Empty, "OptionOn");
-					GUI.Label(new Rect(0.055f * (float)Screen.width, 0.5075f * (float)Screen.height, 0.15f * (float)Screen.width, 0.05f * (float)Screen.height), "Slicks, no bars", "Specifications");
+					GUI.Label(new Rect(0.03f * Screen.width, 0.515f * Screen.height, 0.02f * Screen.width, 0.02f * Screen.width), string.Empty, "OptionOn");
+					GUI.Label(new Rect(0.055f * Screen.width, 0.5075f * Screen.height, 0.15f * Screen.width, 0.05f * Screen.height), "Slicks, no bars", "Specifications");
 				}
-				else if (GUI.Button(new Rect(0.03f * (float)Screen.width, 0.515f * (float)Screen.height, 0.02f * (float)Screen.width, 0.02f * (float)Screen.width), string.Empty, "OptionOff") | GUI.Button(new Rect(0.055f * (float)Screen.width, 0.5075f * (float)Screen.height, 0.15f * (float)Screen.width, 0.05f * (float)Screen.height), "Slicks, no bars", "Specifications"))
+				else if (GUI.Button(new Rect(0.03f * Screen.width, 0.515f * Screen.height, 0.02f * Screen.width, 0.02f * Screen.width), string.Empty, "OptionOff") | GUI.Button(new Rect(0.055f * Screen.width, 0.5075f * Screen.height, 0.15f * Screen.width, 0.05f * Screen.height), "Slicks, no bars", "Specifications"))
 				{
 					Memory.PartIndex = 8;
 					if (Convert.ToInt32(Memory.VehiclePartsInventory.Substring(50, 1)) >= 5)
@@ -511,10 +511,10 @@ public class ChassisMenu : MonoBehaviour
 				}
 				if (Memory.PartIndex == 9)
 				{
-					GUI.Label(new Rect(0.03f * (float)Screen.width, 0.57f * (float)Screen.height, 0.02f * (float)Screen.width, 0.02f * (float)Screen.width), string.Empty, "OptionOn");
-					GUI.Label(new Rect(0.055f * (float)Screen.width, 0.5625f * (float)Screen.height, 0.15f * (float)Screen.width, 0.05f * (float)Screen.height), "Slicks, w. bars", "Specifications");
+					GUI.Label(new Rect(0.03f * Screen.width, 0.57f * Screen.height, 0.02f * Screen.width, 0.02f * Screen.width), string.Empty, "OptionOn");
+					GUI.Label(new Rect(0.055f * Screen.width, 0.5625f * Screen.height, 0.15f * Screen.width, 0.05f * Screen.height), "Slicks, w. bars", "Specifications");
 				}
-				else if (GUI.Button(new Rect(0.03f * (float)Screen.width, 0.57f * (float)Screen.height, 0.02f * (float)Screen.width, 0.02f * (float)Screen.width), string.Empty, "OptionOff") | GUI.Button(new Rect(0.055f * (float)Screen.width, 0.5625f * (float)Screen.height, 0.15f * (float)Screen.width, 0.05f * (float)Screen.height), "Slicks, w. bars", "Specifications"))
+				else if (GUI.Button(new Rect(0.03f * Screen.width, 0.57f * Screen.height, 0.02f * Screen.width, 0.02f * Screen.width), string.Empty, "OptionOff") | GUI.Button(new Rect(0.055f * Screen.width, 0.5625f * Screen.height, 0.15f * Screen.width, 0.05f * Screen.height), "Slicks, w. bars", "Specifications"))
 				{
 					Memory.PartIndex = 9;
 					if (Convert.ToInt32(Memory.VehiclePartsInventory.Substring(50, 1)) >= 5)
@@ -522,12 +522,12 @@ public class ChassisMenu : MonoBehaviour
 						Memory.VehicleID = Memory.VehicleID.Substring(0, 50) + Memory.PartIndex.ToString("0") + Memory.VehicleID.Substring(51, Memory.VehicleID.Length - 51);
 					}
 				}
-				GUI.Label(new Rect(0.025f * (float)Screen.width, 0.64f * (float)Screen.height, 0.175f * (float)Screen.width, 0.05f * (float)Screen.height), "(W = Wheelie Bars)", "MainTitle");
+				GUI.Label(new Rect(0.025f * Screen.width, 0.64f * Screen.height, 0.175f * Screen.width, 0.05f * Screen.height), "(W = Wheelie Bars)", "MainTitle");
 			}
-			GUI.Label(new Rect(0.8f * (float)Screen.width, 0.0925f * (float)Screen.height, 0.195f * (float)Screen.width, 0.05f * (float)Screen.height), "Rear Suspension", "MainTitle");
+			GUI.Label(new Rect(0.8f * Screen.width, 0.0925f * Screen.height, 0.195f * Screen.width, 0.05f * Screen.height), "Rear Suspension", "MainTitle");
 			// Stepping back from a four-link lands on the ladder variant currently installed, or
 			// on variant 2 when none is installed, so browsing keeps the player's tuning.
-			if (Memory.PartIndex > 1 && GUI.Button(new Rect(0.769f * (float)Screen.width, 0.365f * (float)Screen.height, (float)(Screen.width / 21), (float)(Screen.height / 5)), string.Empty, "LeftArrow"))
+			if (Memory.PartIndex > 1 && GUI.Button(new Rect(0.769f * Screen.width, 0.365f * Screen.height, Screen.width / 21, Screen.height / 5), string.Empty, "LeftArrow"))
 			{
 				if (Memory.PartIndex > 1 && Memory.PartIndex < 5)
 				{
@@ -552,7 +552,7 @@ public class ChassisMenu : MonoBehaviour
 			}
 			// Stepping forward likewise restores the installed variant of the next family,
 			// defaulting to its first variant.
-			if (Memory.PartIndex < 5 && GUI.Button(new Rect(0.96f * (float)Screen.width, 0.365f * (float)Screen.height, (float)(Screen.width / 21), (float)(Screen.height / 5)), string.Empty, "RightArrow"))
+			if (Memory.PartIndex < 5 && GUI.Button(new Rect(0.96f * Screen.width, 0.365f * Screen.height, Screen.width / 21, Screen.height / 5), string.Empty, "RightArrow"))
 			{
 				if (Memory.PartIndex == 1)
 				{
@@ -622,7 +622,7 @@ public class ChassisMenu : MonoBehaviour
 				this.CashPrice = 5000;
 			}
 			bool flag2 = false;
-			GUI.Label(new Rect(0.788f * (float)Screen.width, 0.365f * (float)Screen.height, 0.2f * (float)Screen.width, 0.05f * (float)Screen.height), this.PartName, "PartsText");
+			GUI.Label(new Rect(0.788f * Screen.width, 0.365f * Screen.height, 0.2f * Screen.width, 0.05f * Screen.height), this.PartName, "PartsText");
 			if (Memory.PartIndex == 1)
 			{
 				// For slapper bars, ownership is a numeric compare. For the ladder and four-link
@@ -630,16 +630,16 @@ public class ChassisMenu : MonoBehaviour
 				if (Convert.ToInt32(Memory.VehiclePartsInventory.Substring(50, 1)) >= Memory.PartIndex && Memory.VehicleID.Substring(50, 1) != Memory.PartIndex.ToString("0"))
 				{
 					flag2 = true;
-					GUI.Label(new Rect(0.807f * (float)Screen.width, 0.48f * (float)Screen.height, 0.16f * (float)Screen.width, 0.075f * (float)Screen.height), "Inventory", "PartsText");
-					if (GUI.Button(new Rect(0.817f * (float)Screen.width, 0.545f * (float)Screen.height, 0.14f * (float)Screen.width, 0.075f * (float)Screen.height), "Install", "PartsButton"))
+					GUI.Label(new Rect(0.807f * Screen.width, 0.48f * Screen.height, 0.16f * Screen.width, 0.075f * Screen.height), "Inventory", "PartsText");
+					if (GUI.Button(new Rect(0.817f * Screen.width, 0.545f * Screen.height, 0.14f * Screen.width, 0.075f * Screen.height), "Install", "PartsButton"))
 					{
 						Memory.VehicleID = Memory.VehicleID.Substring(0, 50) + Memory.PartIndex.ToString("0") + Memory.VehicleID.Substring(51, Memory.VehicleID.Length - 51);
 					}
 				}
 				else if (Memory.GoldCash >= this.GoldPrice && Memory.VehicleID.Substring(50, 1) != Memory.PartIndex.ToString("0"))
 				{
-					GUI.Label(new Rect(0.807f * (float)Screen.width, 0.42f * (float)Screen.height, 0.16f * (float)Screen.width, 0.075f * (float)Screen.height), "$" + this.GoldPrice + " Gold", "GoldLabel");
-					if (GUI.Button(new Rect(0.817f * (float)Screen.width, 0.485f * (float)Screen.height, 0.14f * (float)Screen.width, 0.075f * (float)Screen.height), "Purchase", "PartsButton"))
+					GUI.Label(new Rect(0.807f * Screen.width, 0.42f * Screen.height, 0.16f * Screen.width, 0.075f * Screen.height), "$" + this.GoldPrice + " Gold", "GoldLabel");
+					if (GUI.Button(new Rect(0.817f * Screen.width, 0.485f * Screen.height, 0.14f * Screen.width, 0.075f * Screen.height), "Purchase", "PartsButton"))
 					{
 						Memory.GoldCash -= this.GoldPrice;
 						Memory.VehicleID = Memory.VehicleID.Substring(0, 50) + Memory.PartIndex.ToString("0") + Memory.VehicleID.Substring(51, Memory.VehicleID.Length - 51);
@@ -648,13 +648,13 @@ public class ChassisMenu : MonoBehaviour
 				else if (Memory.VehicleID.Substring(50, 1) == Memory.PartIndex.ToString("0"))
 				{
 					flag2 = true;
-					GUI.Label(new Rect(0.807f * (float)Screen.width, 0.48f * (float)Screen.height, 0.16f * (float)Screen.width, 0.075f * (float)Screen.height), "Owned", "PartsText");
-					GUI.Label(new Rect(0.817f * (float)Screen.width, 0.545f * (float)Screen.height, 0.14f * (float)Screen.width, 0.075f * (float)Screen.height), "Installed", "PartsButton");
+					GUI.Label(new Rect(0.807f * Screen.width, 0.48f * Screen.height, 0.16f * Screen.width, 0.075f * Screen.height), "Owned", "PartsText");
+					GUI.Label(new Rect(0.817f * Screen.width, 0.545f * Screen.height, 0.14f * Screen.width, 0.075f * Screen.height), "Installed", "PartsButton");
 				}
 				else
 				{
-					GUI.Label(new Rect(0.807f * (float)Screen.width, 0.42f * (float)Screen.height, 0.16f * (float)Screen.width, 0.075f * (float)Screen.height), "$" + this.GoldPrice + " Gold", "GoldLabel");
-					if (GUI.Button(new Rect(0.817f * (float)Screen.width, 0.485f * (float)Screen.height, 0.14f * (float)Screen.width, 0.075f * (float)Screen.height), "Add Gold", "PartsButton"))
+					GUI.Label(new Rect(0.807f * Screen.width, 0.42f * Screen.height, 0.16f * Screen.width, 0.075f * Screen.height), "$" + this.GoldPrice + " Gold", "GoldLabel");
+					if (GUI.Button(new Rect(0.817f * Screen.width, 0.485f * Screen.height, 0.14f * Screen.width, 0.075f * Screen.height), "Add Gold", "PartsButton"))
 					{
 						Memory.GameScreen = "Gold";
 					}
@@ -663,12 +663,12 @@ public class ChassisMenu : MonoBehaviour
 				{
 					return;
 				}
-				GUI.Label(new Rect(0.807f * (float)Screen.width, 0.563f * (float)Screen.height, 0.16f * (float)Screen.width, 0.075f * (float)Screen.height), "$" + this.CashPrice + " Cash", "CashLabel");
+				GUI.Label(new Rect(0.807f * Screen.width, 0.563f * Screen.height, 0.16f * Screen.width, 0.075f * Screen.height), "$" + this.CashPrice + " Cash", "CashLabel");
 				// Cash purchase of the slapper bars needs the owned level plus 1 to reach index 1.
 				// With an owned level of 0 this holds, so it is always open.
 				if (Convert.ToInt32(Memory.VehiclePartsInventory.Substring(50, 1)) + 1 >= Memory.PartIndex)
 				{
-					if (GUI.Button(new Rect(0.817f * (float)Screen.width, 0.628f * (float)Screen.height, 0.14f * (float)Screen.width, 0.075f * (float)Screen.height), "Purchase", "PartsButton"))
+					if (GUI.Button(new Rect(0.817f * Screen.width, 0.628f * Screen.height, 0.14f * Screen.width, 0.075f * Screen.height), "Purchase", "PartsButton"))
 					{
 						if (Memory.ModCash >= this.CashPrice)
 						{
@@ -687,11 +687,11 @@ public class ChassisMenu : MonoBehaviour
 				}
 				else if (Memory.VehicleID.Substring(50, 1) != Memory.PartIndex.ToString("0"))
 				{
-					GUI.Label(new Rect(0.817f * (float)Screen.width, 0.628f * (float)Screen.height, 0.14f * (float)Screen.width, 0.075f * (float)Screen.height), "Locked", "PartsButton");
+					GUI.Label(new Rect(0.817f * Screen.width, 0.628f * Screen.height, 0.14f * Screen.width, 0.075f * Screen.height), "Locked", "PartsButton");
 				}
 				else
 				{
-					GUI.Label(new Rect(0.817f * (float)Screen.width, 0.628f * (float)Screen.height, 0.14f * (float)Screen.width, 0.075f * (float)Screen.height), "Installed", "PartsButton");
+					GUI.Label(new Rect(0.817f * Screen.width, 0.628f * Screen.height, 0.14f * Screen.width, 0.075f * Screen.height), "Installed", "PartsButton");
 				}
 			}
 			else if (Memory.PartIndex == 2 || Memory.PartIndex == 3 || Memory.PartIndex == 4)
@@ -699,16 +699,16 @@ public class ChassisMenu : MonoBehaviour
 				if (Convert.ToInt32(Memory.VehiclePartsInventory.Substring(50, 1)) >= 2 && Memory.VehicleID.Substring(50, 1) != "2" && Memory.VehicleID.Substring(50, 1) != "3" && Memory.VehicleID.Substring(50, 1) != "4")
 				{
 					flag2 = true;
-					GUI.Label(new Rect(0.807f * (float)Screen.width, 0.48f * (float)Screen.height, 0.16f * (float)Screen.width, 0.075f * (float)Screen.height), "Inventory", "PartsText");
-					if (GUI.Button(new Rect(0.817f * (float)Screen.width, 0.545f * (float)Screen.height, 0.14f * (float)Screen.width, 0.075f * (float)Screen.height), "Install", "PartsButton"))
+					GUI.Label(new Rect(0.807f * Screen.width, 0.48f * Screen.height, 0.16f * Screen.width, 0.075f * Screen.height), "Inventory", "PartsText");
+					if (GUI.Button(new Rect(0.817f * Screen.width, 0.545f * Screen.height, 0.14f * Screen.width, 0.075f * Screen.height), "Install", "PartsButton"))
 					{
 						Memory.VehicleID = Memory.VehicleID.Substring(0, 50) + Memory.PartIndex.ToString("0") + Memory.VehicleID.Substring(51, Memory.VehicleID.Length - 51);
 					}
 				}
 				else if (Memory.GoldCash >= this.GoldPrice && Memory.VehicleID.Substring(50, 1) != "2" && Memory.VehicleID.Substring(50, 1) != "3" && Memory.VehicleID.Substring(50, 1) != "4")
 				{
-					GUI.Label(new Rect(0.807f * (float)Screen.width, 0.42f * (float)Screen.height, 0.16f * (float)Screen.width, 0.075f * (float)Screen.height), "$" + this.GoldPrice + " Gold", "GoldLabel");
-					if (GUI.Button(new Rect(0.817f * (float)Screen.width, 0.485f * (float)Screen.height, 0.14f * (float)Screen.width, 0.075f * (float)Screen.height), "Purchase", "PartsButton"))
+					GUI.Label(new Rect(0.807f * Screen.width, 0.42f * Screen.height, 0.16f * Screen.width, 0.075f * Screen.height), "$" + this.GoldPrice + " Gold", "GoldLabel");
+					if (GUI.Button(new Rect(0.817f * Screen.width, 0.485f * Screen.height, 0.14f * Screen.width, 0.075f * Screen.height), "Purchase", "PartsButton"))
 					{
 						Memory.GoldCash -= this.GoldPrice;
 						Memory.VehicleID = Memory.VehicleID.Substring(0, 50) + Memory.PartIndex.ToString("0") + Memory.VehicleID.Substring(51, Memory.VehicleID.Length - 51);
@@ -717,13 +717,13 @@ public class ChassisMenu : MonoBehaviour
 				else if (Memory.VehicleID.Substring(50, 1) == "2" || Memory.VehicleID.Substring(50, 1) == "3" || Memory.VehicleID.Substring(50, 1) == "4")
 				{
 					flag2 = true;
-					GUI.Label(new Rect(0.807f * (float)Screen.width, 0.48f * (float)Screen.height, 0.16f * (float)Screen.width, 0.075f * (float)Screen.height), "Owned", "PartsText");
-					GUI.Label(new Rect(0.817f * (float)Screen.width, 0.545f * (float)Screen.height, 0.14f * (float)Screen.width, 0.075f * (float)Screen.height), "Installed", "PartsButton");
+					GUI.Label(new Rect(0.807f * Screen.width, 0.48f * Screen.height, 0.16f * Screen.width, 0.075f * Screen.height), "Owned", "PartsText");
+					GUI.Label(new Rect(0.817f * Screen.width, 0.545f * Screen.height, 0.14f * Screen.width, 0.075f * Screen.height), "Installed", "PartsButton");
 				}
 				else
 				{
-					GUI.Label(new Rect(0.807f * (float)Screen.width, 0.42f * (float)Screen.height, 0.16f * (float)Screen.width, 0.075f * (float)Screen.height), "$" + this.GoldPrice + " Gold", "GoldLabel");
-					if (GUI.Button(new Rect(0.817f * (float)Screen.width, 0.485f * (float)Screen.height, 0.14f * (float)Screen.width, 0.075f * (float)Screen.height), "Add Gold", "PartsButton"))
+					GUI.Label(new Rect(0.807f * Screen.width, 0.42f * Screen.height, 0.16f * Screen.width, 0.075f * Screen.height), "$" + this.GoldPrice + " Gold", "GoldLabel");
+					if (GUI.Button(new Rect(0.817f * Screen.width, 0.485f * Screen.height, 0.14f * Screen.width, 0.075f * Screen.height), "Add Gold", "PartsButton"))
 					{
 						Memory.GameScreen = "Gold";
 					}
@@ -732,13 +732,13 @@ public class ChassisMenu : MonoBehaviour
 				{
 					return;
 				}
-				GUI.Label(new Rect(0.807f * (float)Screen.width, 0.563f * (float)Screen.height, 0.16f * (float)Screen.width, 0.075f * (float)Screen.height), "$" + this.CashPrice + " Cash", "CashLabel");
+				GUI.Label(new Rect(0.807f * Screen.width, 0.563f * Screen.height, 0.16f * Screen.width, 0.075f * Screen.height), "$" + this.CashPrice + " Cash", "CashLabel");
 				// Ladder bars are locked for cash only while nothing is owned at 50.
 				if (Memory.VehiclePartsInventory.Substring(50, 1) == "0")
 				{
-					GUI.Label(new Rect(0.817f * (float)Screen.width, 0.628f * (float)Screen.height, 0.14f * (float)Screen.width, 0.075f * (float)Screen.height), "Locked", "PartsButton");
+					GUI.Label(new Rect(0.817f * Screen.width, 0.628f * Screen.height, 0.14f * Screen.width, 0.075f * Screen.height), "Locked", "PartsButton");
 				}
-				else if (GUI.Button(new Rect(0.817f * (float)Screen.width, 0.628f * (float)Screen.height, 0.14f * (float)Screen.width, 0.075f * (float)Screen.height), "Purchase", "PartsButton"))
+				else if (GUI.Button(new Rect(0.817f * Screen.width, 0.628f * Screen.height, 0.14f * Screen.width, 0.075f * Screen.height), "Purchase", "PartsButton"))
 				{
 					if (Memory.ModCash >= this.CashPrice)
 					{
@@ -760,16 +760,16 @@ public class ChassisMenu : MonoBehaviour
 				if (Convert.ToInt32(Memory.VehiclePartsInventory.Substring(50, 1)) >= 5 && Memory.VehicleID.Substring(50, 1) != "5" && Memory.VehicleID.Substring(50, 1) != "6" && Memory.VehicleID.Substring(50, 1) != "7" && Memory.VehicleID.Substring(50, 1) != "8" && Memory.VehicleID.Substring(50, 1) != "9")
 				{
 					flag2 = true;
-					GUI.Label(new Rect(0.807f * (float)Screen.width, 0.48f * (float)Screen.height, 0.16f * (float)Screen.width, 0.075f * (float)Screen.height), "Inventory", "PartsText");
-					if (GUI.Button(new Rect(0.817f * (float)Screen.width, 0.545f * (float)Screen.height, 0.14f * (float)Screen.width, 0.075f * (float)Screen.height), "Install", "PartsButton"))
+					GUI.Label(new Rect(0.807f * Screen.width, 0.48f * Screen.height, 0.16f * Screen.width, 0.075f * Screen.height), "Inventory", "PartsText");
+					if (GUI.Button(new Rect(0.817f * Screen.width, 0.545f * Screen.height, 0.14f * Screen.width, 0.075f * Screen.height), "Install", "PartsButton"))
 					{
 						Memory.VehicleID = Memory.VehicleID.Substring(0, 50) + Memory.PartIndex.ToString("0") + Memory.VehicleID.Substring(51, Memory.VehicleID.Length - 51);
 					}
 				}
 				else if (Memory.GoldCash >= this.GoldPrice && Memory.VehicleID.Substring(50, 1) != "5" && Memory.VehicleID.Substring(50, 1) != "6" && Memory.VehicleID.Substring(50, 1) != "7" && Memory.VehicleID.Substring(50, 1) != "8" && Memory.VehicleID.Substring(50, 1) != "9")
 				{
-					GUI.Label(new Rect(0.807f * (float)Screen.width, 0.42f * (float)Screen.height, 0.16f * (float)Screen.width, 0.075f * (float)Screen.height), "$" + this.GoldPrice + " Gold", "GoldLabel");
-					if (GUI.Button(new Rect(0.817f * (float)Screen.width, 0.485f * (float)Screen.height, 0.14f * (float)Screen.width, 0.075f * (float)Screen.height), "Purchase", "PartsButton"))
+					GUI.Label(new Rect(0.807f * Screen.width, 0.42f * Screen.height, 0.16f * Screen.width, 0.075f * Screen.height), "$" + this.GoldPrice + " Gold", "GoldLabel");
+					if (GUI.Button(new Rect(0.817f * Screen.width, 0.485f * Screen.height, 0.14f * Screen.width, 0.075f * Screen.height), "Purchase", "PartsButton"))
 					{
 						Memory.GoldCash -= this.GoldPrice;
 						Memory.VehicleID = Memory.VehicleID.Substring(0, 50) + Memory.PartIndex.ToString("0") + Memory.VehicleID.Substring(51, Memory.VehicleID.Length - 51);
@@ -778,13 +778,13 @@ public class ChassisMenu : MonoBehaviour
 				else if (Memory.VehicleID.Substring(50, 1) == "5" || Memory.VehicleID.Substring(50, 1) == "6" || Memory.VehicleID.Substring(50, 1) == "7" || Memory.VehicleID.Substring(50, 1) == "8" || Memory.VehicleID.Substring(50, 1) == "9")
 				{
 					flag2 = true;
-					GUI.Label(new Rect(0.807f * (float)Screen.width, 0.48f * (float)Screen.height, 0.16f * (float)Screen.width, 0.075f * (float)Screen.height), "Owned", "PartsText");
-					GUI.Label(new Rect(0.817f * (float)Screen.width, 0.545f * (float)Screen.height, 0.14f * (float)Screen.width, 0.075f * (float)Screen.height), "Installed", "PartsButton");
+					GUI.Label(new Rect(0.807f * Screen.width, 0.48f * Screen.height, 0.16f * Screen.width, 0.075f * Screen.height), "Owned", "PartsText");
+					GUI.Label(new Rect(0.817f * Screen.width, 0.545f * Screen.height, 0.14f * Screen.width, 0.075f * Screen.height), "Installed", "PartsButton");
 				}
 				else
 				{
-					GUI.Label(new Rect(0.807f * (float)Screen.width, 0.42f * (float)Screen.height, 0.16f * (float)Screen.width, 0.075f * (float)Screen.height), "$" + this.GoldPrice + " Gold", "GoldLabel");
-					if (GUI.Button(new Rect(0.817f * (float)Screen.width, 0.485f * (float)Screen.height, 0.14f * (float)Screen.width, 0.075f * (float)Screen.height), "Add Gold", "PartsButton"))
+					GUI.Label(new Rect(0.807f * Screen.width, 0.42f * Screen.height, 0.16f * Screen.width, 0.075f * Screen.height), "$" + this.GoldPrice + " Gold", "GoldLabel");
+					if (GUI.Button(new Rect(0.817f * Screen.width, 0.485f * Screen.height, 0.14f * Screen.width, 0.075f * Screen.height), "Add Gold", "PartsButton"))
 					{
 						Memory.GameScreen = "Gold";
 					}
@@ -793,14 +793,14 @@ public class ChassisMenu : MonoBehaviour
 				{
 					return;
 				}
-				GUI.Label(new Rect(0.807f * (float)Screen.width, 0.563f * (float)Screen.height, 0.16f * (float)Screen.width, 0.075f * (float)Screen.height), "$" + this.CashPrice + " Cash", "CashLabel");
+				GUI.Label(new Rect(0.807f * Screen.width, 0.563f * Screen.height, 0.16f * Screen.width, 0.075f * Screen.height), "$" + this.CashPrice + " Cash", "CashLabel");
 				// Four-link is locked for cash while the owned level is 0 or 1, so it needs at
 				// least the ladder level.
 				if (Memory.VehiclePartsInventory.Substring(50, 1) == "0" || Memory.VehiclePartsInventory.Substring(50, 1) == "1")
 				{
-					GUI.Label(new Rect(0.817f * (float)Screen.width, 0.628f * (float)Screen.height, 0.14f * (float)Screen.width, 0.075f * (float)Screen.height), "Locked", "PartsButton");
+					GUI.Label(new Rect(0.817f * Screen.width, 0.628f * Screen.height, 0.14f * Screen.width, 0.075f * Screen.height), "Locked", "PartsButton");
 				}
-				else if (GUI.Button(new Rect(0.817f * (float)Screen.width, 0.628f * (float)Screen.height, 0.14f * (float)Screen.width, 0.075f * (float)Screen.height), "Purchase", "PartsButton"))
+				else if (GUI.Button(new Rect(0.817f * Screen.width, 0.628f * Screen.height, 0.14f * Screen.width, 0.075f * Screen.height), "Purchase", "PartsButton"))
 				{
 					if (Memory.ModCash >= this.CashPrice)
 					{
@@ -824,23 +824,23 @@ public class ChassisMenu : MonoBehaviour
 			// inches. As with suspension, a height choice commits at once if the part is owned.
 			if (Memory.PartIndex < 5)
 			{
-				GUI.Label(new Rect(0.803f * (float)Screen.width, 0.18f * (float)Screen.height, 0.17f * (float)Screen.width, 0.08f * (float)Screen.height * 1.78f), string.Empty, "Wheelie1");
+				GUI.Label(new Rect(0.803f * Screen.width, 0.18f * Screen.height, 0.17f * Screen.width, 0.08f * Screen.height * 1.78f), string.Empty, "Wheelie1");
 			}
 			else
 			{
-				GUI.Label(new Rect(0.803f * (float)Screen.width, 0.16f * (float)Screen.height, 0.17f * (float)Screen.width, 0.1f * (float)Screen.height * 1.78f), string.Empty, "Wheelie2");
+				GUI.Label(new Rect(0.803f * Screen.width, 0.16f * Screen.height, 0.17f * Screen.width, 0.1f * Screen.height * 1.78f), string.Empty, "Wheelie2");
 			}
-			GUI.Label(new Rect(0.8f * (float)Screen.width, 0.0925f * (float)Screen.height, 0.195f * (float)Screen.width, 0.05f * (float)Screen.height), "Wheelie Bars", "MainTitle");
-			GUI.Label(new Rect(0.01f * (float)Screen.width, 0.0925f * (float)Screen.height, 0.195f * (float)Screen.width, 0.05f * (float)Screen.height), "Description", "MainTitle");
-			GUI.Label(new Rect(0.025f * (float)Screen.width, 0.23f * (float)Screen.height, 0.175f * (float)Screen.width, 0.6f * (float)Screen.height), "Wheelie Bar Height Adjustment Setting.", "MainTitle");
+			GUI.Label(new Rect(0.8f * Screen.width, 0.0925f * Screen.height, 0.195f * Screen.width, 0.05f * Screen.height), "Wheelie Bars", "MainTitle");
+			GUI.Label(new Rect(0.01f * Screen.width, 0.0925f * Screen.height, 0.195f * Screen.width, 0.05f * Screen.height), "Description", "MainTitle");
+			GUI.Label(new Rect(0.025f * Screen.width, 0.23f * Screen.height, 0.175f * Screen.width, 0.6f * Screen.height), "Wheelie Bar Height Adjustment Setting.", "MainTitle");
 			if (Memory.PartIndex < 5)
 			{
 				if (Memory.PartIndex == 1)
 				{
-					GUI.Label(new Rect(0.05f * (float)Screen.width, 0.405f * (float)Screen.height, 0.02f * (float)Screen.width, 0.02f * (float)Screen.width), string.Empty, "OptionOn");
-					GUI.Label(new Rect(0.075f * (float)Screen.width, 0.3975f * (float)Screen.height, 0.15f * (float)Screen.width, 0.05f * (float)Screen.height), "+2 inches", "Specifications");
+					GUI.Label(new Rect(0.05f * Screen.width, 0.405f * Screen.height, 0.02f * Screen.width, 0.02f * Screen.width), string.Empty, "OptionOn");
+					GUI.Label(new Rect(0.075f * Screen.width, 0.3975f * Screen.height, 0.15f * Screen.width, 0.05f * Screen.height), "+2 inches", "Specifications");
 				}
-				else if (GUI.Button(new Rect(0.05f * (float)Screen.width, 0.405f * (float)Screen.height, 0.02f * (float)Screen.width, 0.02f * (float)Screen.width), string.Empty, "OptionOff") | GUI.Button(new Rect(0.075f * (float)Screen.width, 0.3975f * (float)Screen.height, 0.15f * (float)Screen.width, 0.05f * (float)Screen.height), "+2 inches", "Specifications"))
+				else if (GUI.Button(new Rect(0.05f * Screen.width, 0.405f * Screen.height, 0.02f * Screen.width, 0.02f * Screen.width), string.Empty, "OptionOff") | GUI.Button(new Rect(0.075f * Screen.width, 0.3975f * Screen.height, 0.15f * Screen.width, 0.05f * Screen.height), "+2 inches", "Specifications"))
 				{
 					Memory.PartIndex = 1;
 					// Any owned wheelie bar, 1 or more at 39, lets the double bars' heights commit.
@@ -852,10 +852,10 @@ public class ChassisMenu : MonoBehaviour
 				}
 				if (Memory.PartIndex == 2)
 				{
-					GUI.Label(new Rect(0.05f * (float)Screen.width, 0.46f * (float)Screen.height, 0.02f * (float)Screen.width, 0.02f * (float)Screen.width), string.Empty, "OptionOn");
-					GUI.Label(new Rect(0.075f * (float)Screen.width, 0.4525f * (float)Screen.height, 0.15f * (float)Screen.width, 0.05f * (float)Screen.height), "+4 inches", "Specifications");
+					GUI.Label(new Rect(0.05f * Screen.width, 0.46f * Screen.height, 0.02f * Screen.width, 0.02f * Screen.width), string.Empty, "OptionOn");
+					GUI.Label(new Rect(0.075f * Screen.width, 0.4525f * Screen.height, 0.15f * Screen.width, 0.05f * Screen.height), "+4 inches", "Specifications");
 				}
-				else if (GUI.Button(new Rect(0.05f * (float)Screen.width, 0.46f * (float)Screen.height, 0.02f * (float)Screen.width, 0.02f * (float)Screen.width), string.Empty, "OptionOff") | GUI.Button(new Rect(0.075f * (float)Screen.width, 0.4525f * (float)Screen.height, 0.15f * (float)Screen.width, 0.05f * (float)Screen.height), "+4 inches", "Specifications"))
+				else if (GUI.Button(new Rect(0.05f * Screen.width, 0.46f * Screen.height, 0.02f * Screen.width, 0.02f * Screen.width), string.Empty, "OptionOff") | GUI.Button(new Rect(0.075f * Screen.width, 0.4525f * Screen.height, 0.15f * Screen.width, 0.05f * Screen.height), "+4 inches", "Specifications"))
 				{
 					Memory.PartIndex = 2;
 					if (Convert.ToInt32(Memory.VehiclePartsInventory.Substring(39, 1)) >= 1)
@@ -865,10 +865,10 @@ public class ChassisMenu : MonoBehaviour
 				}
 				if (Memory.PartIndex == 3)
 				{
-					GUI.Label(new Rect(0.05f * (float)Screen.width, 0.515f * (float)Screen.height, 0.02f * (float)Screen.width, 0.02f * (float)Screen.width), string.Empty, "OptionOn");
-					GUI.Label(new Rect(0.075f * (float)Screen.width, 0.5075f * (float)Screen.height, 0.15f * (float)Screen.width, 0.05f * (float)Screen.height), "+6 inches", "Specifications");
+					GUI.Label(new Rect(0.05f * Screen.width, 0.515f * Screen.height, 0.02f * Screen.width, 0.02f * Screen.width), string.Empty, "OptionOn");
+					GUI.Label(new Rect(0.075f * Screen.width, 0.5075f * Screen.height, 0.15f * Screen.width, 0.05f * Screen.height), "+6 inches", "Specifications");
 				}
-				else if (GUI.Button(new Rect(0.05f * (float)Screen.width, 0.515f * (float)Screen.height, 0.02f * (float)Screen.width, 0.02f * (float)Screen.width), string.Empty, "OptionOff") | GUI.Button(new Rect(0.075f * (float)Screen.width, 0.5075f * (float)Screen.height, 0.15f * (float)Screen.width, 0.05f * (float)Screen.height), "+6 inches", "Specifications"))
+				else if (GUI.Button(new Rect(0.05f * Screen.width, 0.515f * Screen.height, 0.02f * Screen.width, 0.02f * Screen.width), string.Empty, "OptionOff") | GUI.Button(new Rect(0.075f * Screen.width, 0.5075f * Screen.height, 0.15f * Screen.width, 0.05f * Screen.height), "+6 inches", "Specifications"))
 				{
 					Memory.PartIndex = 3;
 					if (Convert.ToInt32(Memory.VehiclePartsInventory.Substring(39, 1)) >= 1)
@@ -878,10 +878,10 @@ public class ChassisMenu : MonoBehaviour
 				}
 				if (Memory.PartIndex == 4)
 				{
-					GUI.Label(new Rect(0.05f * (float)Screen.width, 0.57f * (float)Screen.height, 0.02f * (float)Screen.width, 0.02f * (float)Screen.width), string.Empty, "OptionOn");
-					GUI.Label(new Rect(0.075f * (float)Screen.width, 0.5625f * (float)Screen.height, 0.15f * (float)Screen.width, 0.05f * (float)Screen.height), "+8 inches", "Specifications");
+					GUI.Label(new Rect(0.05f * Screen.width, 0.57f * Screen.height, 0.02f * Screen.width, 0.02f * Screen.width), string.Empty, "OptionOn");
+					GUI.Label(new Rect(0.075f * Screen.width, 0.5625f * Screen.height, 0.15f * Screen.width, 0.05f * Screen.height), "+8 inches", "Specifications");
 				}
-				else if (GUI.Button(new Rect(0.05f * (float)Screen.width, 0.57f * (float)Screen.height, 0.02f * (float)Screen.width, 0.02f * (float)Screen.width), string.Empty, "OptionOff") | GUI.Button(new Rect(0.075f * (float)Screen.width, 0.5625f * (float)Screen.height, 0.15f * (float)Screen.width, 0.05f * (float)Screen.height), "+8 inches", "Specifications"))
+				else if (GUI.Button(new Rect(0.05f * Screen.width, 0.57f * Screen.height, 0.02f * Screen.width, 0.02f * Screen.width), string.Empty, "OptionOff") | GUI.Button(new Rect(0.075f * Screen.width, 0.5625f * Screen.height, 0.15f * Screen.width, 0.05f * Screen.height), "+8 inches", "Specifications"))
 				{
 					Memory.PartIndex = 4;
 					if (Convert.ToInt32(Memory.VehiclePartsInventory.Substring(39, 1)) >= 1)
@@ -894,10 +894,10 @@ public class ChassisMenu : MonoBehaviour
 			{
 				if (Memory.PartIndex == 5)
 				{
-					GUI.Label(new Rect(0.05f * (float)Screen.width, 0.405f * (float)Screen.height, 0.02f * (float)Screen.width, 0.02f * (float)Screen.width), string.Empty, "OptionOn");
-					GUI.Label(new Rect(0.075f * (float)Screen.width, 0.3975f * (float)Screen.height, 0.15f * (float)Screen.width, 0.05f * (float)Screen.height), "+2 inches", "Specifications");
+					GUI.Label(new Rect(0.05f * Screen.width, 0.405f * Screen.height, 0.02f * Screen.width, 0.02f * Screen.width), string.Empty, "OptionOn");
+					GUI.Label(new Rect(0.075f * Screen.width, 0.3975f * Screen.height, 0.15f * Screen.width, 0.05f * Screen.height), "+2 inches", "Specifications");
 				}
-				else if (GUI.Button(new Rect(0.05f * (float)Screen.width, 0.405f * (float)Screen.height, 0.02f * (float)Screen.width, 0.02f * (float)Screen.width), string.Empty, "OptionOff") | GUI.Button(new Rect(0.075f * (float)Screen.width, 0.3975f * (float)Screen.height, 0.15f * (float)Screen.width, 0.05f * (float)Screen.height), "+2 inches", "Specifications"))
+				else if (GUI.Button(new Rect(0.05f * Screen.width, 0.405f * Screen.height, 0.02f * Screen.width, 0.02f * Screen.width), string.Empty, "OptionOff") | GUI.Button(new Rect(0.075f * Screen.width, 0.3975f * Screen.height, 0.15f * Screen.width, 0.05f * Screen.height), "+2 inches", "Specifications"))
 				{
 					Memory.PartIndex = 5;
 					if (Convert.ToInt32(Memory.VehiclePartsInventory.Substring(39, 1)) >= 5)
@@ -907,10 +907,10 @@ public class ChassisMenu : MonoBehaviour
 				}
 				if (Memory.PartIndex == 6)
 				{
-					GUI.Label(new Rect(0.05f * (float)Screen.width, 0.46f * (float)Screen.height, 0.02f * (float)Screen.width, 0.02f * (float)Screen.width), string.Empty, "OptionOn");
-					GUI.Label(new Rect(0.075f * (float)Screen.width, 0.4525f * (float)Screen.height, 0.15f * (float)Screen.width, 0.05f * (float)Screen.height), "+4 inches", "Specifications");
+					GUI.Label(new Rect(0.05f * Screen.width, 0.46f * Screen.height, 0.02f * Screen.width, 0.02f * Screen.width), string.Empty, "OptionOn");
+					GUI.Label(new Rect(0.075f * Screen.width, 0.4525f * Screen.height, 0.15f * Screen.width, 0.05f * Screen.height), "+4 inches", "Specifications");
 				}
-				else if (GUI.Button(new Rect(0.05f * (float)Screen.width, 0.46f * (float)Screen.height, 0.02f * (float)Screen.width, 0.02f * (float)Screen.width), string.Empty, "OptionOff") | GUI.Button(new Rect(0.075f * (float)Screen.width, 0.4525f * (float)Screen.height, 0.15f * (float)Screen.width, 0.05f * (float)Screen.height), "+4 inches", "Specifications"))
+				else if (GUI.Button(new Rect(0.05f * Screen.width, 0.46f * Screen.height, 0.02f * Screen.width, 0.02f * Screen.width), string.Empty, "OptionOff") | GUI.Button(new Rect(0.075f * Screen.width, 0.4525f * Screen.height, 0.15f * Screen.width, 0.05f * Screen.height), "+4 inches", "Specifications"))
 				{
 					Memory.PartIndex = 6;
 					if (Convert.ToInt32(Memory.VehiclePartsInventory.Substring(39, 1)) >= 5)
@@ -920,10 +920,10 @@ public class ChassisMenu : MonoBehaviour
 				}
 				if (Memory.PartIndex == 7)
 				{
-					GUI.Label(new Rect(0.05f * (float)Screen.width, 0.515f * (float)Screen.height, 0.02f * (float)Screen.width, 0.02f * (float)Screen.width), string.Empty, "OptionOn");
-					GUI.Label(new Rect(0.075f * (float)Screen.width, 0.5075f * (float)Screen.height, 0.15f * (float)Screen.width, 0.05f * (float)Screen.height), "+6 inches", "Specifications");
+					GUI.Label(new Rect(0.05f * Screen.width, 0.515f * Screen.height, 0.02f * Screen.width, 0.02f * Screen.width), string.Empty, "OptionOn");
+					GUI.Label(new Rect(0.075f * Screen.width, 0.5075f * Screen.height, 0.15f * Screen.width, 0.05f * Screen.height), "+6 inches", "Specifications");
 				}
-				else if (GUI.Button(new Rect(0.05f * (float)Screen.width, 0.515f * (float)Screen.height, 0.02f * (float)Screen.width, 0.02f * (float)Screen.width), string.Empty, "OptionOff") | GUI.Button(new Rect(0.075f * (float)Screen.width, 0.5075f * (float)Screen.height, 0.15f * (float)Screen.width, 0.05f * (float)Screen.height), "+6 inches", "Specifications"))
+				else if (GUI.Button(new Rect(0.05f * Screen.width, 0.515f * Screen.height, 0.02f * Screen.width, 0.02f * Screen.width), string.Empty, "OptionOff") | GUI.Button(new Rect(0.075f * Screen.width, 0.5075f * Screen.height, 0.15f * Screen.width, 0.05f * Screen.height), "+6 inches", "Specifications"))
 				{
 					Memory.PartIndex = 7;
 					if (Convert.ToInt32(Memory.VehiclePartsInventory.Substring(39, 1)) >= 5)
@@ -933,10 +933,10 @@ public class ChassisMenu : MonoBehaviour
 				}
 				if (Memory.PartIndex == 8)
 				{
-					GUI.Label(new Rect(0.05f * (float)Screen.width, 0.57f * (float)Screen.height, 0.02f * (float)Screen.width, 0.02f * (float)Screen.width), string.Empty, "OptionOn");
-					GUI.Label(new Rect(0.075f * (float)Screen.width, 0.5625f * (float)Screen.height, 0.15f * (float)Screen.width, 0.05f * (float)Screen.height), "+8 inches", "Specifications");
+					GUI.Label(new Rect(0.05f * Screen.width, 0.57f * Screen.height, 0.02f * Screen.width, 0.02f * Screen.width), string.Empty, "OptionOn");
+					GUI.Label(new Rect(0.075f * Screen.width, 0.5625f * Screen.height, 0.15f * Screen.width, 0.05f * Screen.height), "+8 inches", "Specifications");
 				}
-				else if (GUI.Button(new Rect(0.05f * (float)Screen.width, 0.57f * (float)Screen.height, 0.02f * (float)Screen.width, 0.02f * (float)Screen.width), string.Empty, "OptionOff") | GUI.Button(new Rect(0.075f * (float)Screen.width, 0.5625f * (float)Screen.height, 0.15f * (float)Screen.width, 0.05f * (float)Screen.height), "+8 inches", "Specifications"))
+				else if (GUI.Button(new Rect(0.05f * Screen.width, 0.57f * Screen.height, 0.02f * Screen.width, 0.02f * Screen.width), string.Empty, "OptionOff") | GUI.Button(new Rect(0.075f * Screen.width, 0.5625f * Screen.height, 0.15f * Screen.width, 0.05f * Screen.height), "+8 inches", "Specifications"))
 				{
 					Memory.PartIndex = 8;
 					if (Convert.ToInt32(Memory.VehiclePartsInventory.Substring(39, 1)) >= 5)
@@ -947,7 +947,7 @@ public class ChassisMenu : MonoBehaviour
 			}
 			// Switching between double and single restores the installed height of the other type,
 			// or otherwise keeps the same height slot by stepping 4.
-			if (Memory.PartIndex > 4 && GUI.Button(new Rect(0.769f * (float)Screen.width, 0.365f * (float)Screen.height, (float)(Screen.width / 21), (float)(Screen.height / 5)), string.Empty, "LeftArrow"))
+			if (Memory.PartIndex > 4 && GUI.Button(new Rect(0.769f * Screen.width, 0.365f * Screen.height, Screen.width / 21, Screen.height / 5), string.Empty, "LeftArrow"))
 			{
 				if (Memory.VehicleID.Substring(39, 1) == "1")
 				{
@@ -970,7 +970,7 @@ public class ChassisMenu : MonoBehaviour
 					Memory.PartIndex -= 4;
 				}
 			}
-			if (Memory.PartIndex < 5 && GUI.Button(new Rect(0.96f * (float)Screen.width, 0.365f * (float)Screen.height, (float)(Screen.width / 21), (float)(Screen.height / 5)), string.Empty, "RightArrow"))
+			if (Memory.PartIndex < 5 && GUI.Button(new Rect(0.96f * Screen.width, 0.365f * Screen.height, Screen.width / 21, Screen.height / 5), string.Empty, "RightArrow"))
 			{
 				if (Memory.VehicleID.Substring(39, 1) == "5")
 				{
@@ -1007,7 +1007,7 @@ public class ChassisMenu : MonoBehaviour
 				this.CashPrice = 500;
 			}
 			bool flag3 = false;
-			GUI.Label(new Rect(0.788f * (float)Screen.width, 0.365f * (float)Screen.height, 0.2f * (float)Screen.width, 0.05f * (float)Screen.height), this.PartName, "PartsText");
+			GUI.Label(new Rect(0.788f * Screen.width, 0.365f * Screen.height, 0.2f * Screen.width, 0.05f * Screen.height), this.PartName, "PartsText");
 			if (Memory.PartIndex < 5)
 			{
 				// Inventory values 1–8 count as owning the double bar, and 9 is excluded. The
@@ -1015,16 +1015,16 @@ public class ChassisMenu : MonoBehaviour
 				if (Convert.ToInt32(Memory.VehiclePartsInventory.Substring(39, 1)) >= 1 && Convert.ToInt32(Memory.VehiclePartsInventory.Substring(39, 1)) < 9 && Memory.VehicleID.Substring(39, 1) != "1" && Memory.VehicleID.Substring(39, 1) != "2" && Memory.VehicleID.Substring(39, 1) != "3" && Memory.VehicleID.Substring(39, 1) != "4")
 				{
 					flag3 = true;
-					GUI.Label(new Rect(0.807f * (float)Screen.width, 0.48f * (float)Screen.height, 0.16f * (float)Screen.width, 0.075f * (float)Screen.height), "Inventory", "PartsText");
-					if (GUI.Button(new Rect(0.817f * (float)Screen.width, 0.545f * (float)Screen.height, 0.14f * (float)Screen.width, 0.075f * (float)Screen.height), "Install", "PartsButton"))
+					GUI.Label(new Rect(0.807f * Screen.width, 0.48f * Screen.height, 0.16f * Screen.width, 0.075f * Screen.height), "Inventory", "PartsText");
+					if (GUI.Button(new Rect(0.817f * Screen.width, 0.545f * Screen.height, 0.14f * Screen.width, 0.075f * Screen.height), "Install", "PartsButton"))
 					{
 						Memory.VehicleID = Memory.VehicleID.Substring(0, 39) + Memory.PartIndex.ToString("0") + Memory.VehicleID.Substring(40, Memory.VehicleID.Length - 40);
 					}
 				}
 				else if (Memory.GoldCash >= this.GoldPrice && Memory.VehicleID.Substring(39, 1) != "1" && Memory.VehicleID.Substring(39, 1) != "2" && Memory.VehicleID.Substring(39, 1) != "3" && Memory.VehicleID.Substring(39, 1) != "4")
 				{
-					GUI.Label(new Rect(0.807f * (float)Screen.width, 0.42f * (float)Screen.height, 0.16f * (float)Screen.width, 0.075f * (float)Screen.height), "$" + this.GoldPrice + " Gold", "GoldLabel");
-					if (GUI.Button(new Rect(0.817f * (float)Screen.width, 0.485f * (float)Screen.height, 0.14f * (float)Screen.width, 0.075f * (float)Screen.height), "Purchase", "PartsButton"))
+					GUI.Label(new Rect(0.807f * Screen.width, 0.42f * Screen.height, 0.16f * Screen.width, 0.075f * Screen.height), "$" + this.GoldPrice + " Gold", "GoldLabel");
+					if (GUI.Button(new Rect(0.817f * Screen.width, 0.485f * Screen.height, 0.14f * Screen.width, 0.075f * Screen.height), "Purchase", "PartsButton"))
 					{
 						Memory.GoldCash -= this.GoldPrice;
 						Memory.VehicleID = Memory.VehicleID.Substring(0, 39) + Memory.PartIndex.ToString("0") + Memory.VehicleID.Substring(40, Memory.VehicleID.Length - 40);
@@ -1033,8 +1033,8 @@ public class ChassisMenu : MonoBehaviour
 				else if (Memory.VehicleID.Substring(39, 1) == "1" || Memory.VehicleID.Substring(39, 1) == "2" || Memory.VehicleID.Substring(39, 1) == "3" || Memory.VehicleID.Substring(39, 1) == "4")
 				{
 					flag3 = true;
-					GUI.Label(new Rect(0.807f * (float)Screen.width, 0.48f * (float)Screen.height, 0.16f * (float)Screen.width, 0.075f * (float)Screen.height), "Owned", "PartsText");
-					if (GUI.Button(new Rect(0.817f * (float)Screen.width, 0.545f * (float)Screen.height, 0.14f * (float)Screen.width, 0.075f * (float)Screen.height), "Remove", "PartsButton"))
+					GUI.Label(new Rect(0.807f * Screen.width, 0.48f * Screen.height, 0.16f * Screen.width, 0.075f * Screen.height), "Owned", "PartsText");
+					if (GUI.Button(new Rect(0.817f * Screen.width, 0.545f * Screen.height, 0.14f * Screen.width, 0.075f * Screen.height), "Remove", "PartsButton"))
 					{
 						// Remove writes "0", meaning no wheelie bar.
 						Memory.VehicleID = Memory.VehicleID.Substring(0, 39) + "0" + Memory.VehicleID.Substring(40, Memory.VehicleID.Length - 40);
@@ -1042,8 +1042,8 @@ public class ChassisMenu : MonoBehaviour
 				}
 				else
 				{
-					GUI.Label(new Rect(0.807f * (float)Screen.width, 0.42f * (float)Screen.height, 0.16f * (float)Screen.width, 0.075f * (float)Screen.height), "$" + this.GoldPrice + " Gold", "GoldLabel");
-					if (GUI.Button(new Rect(0.817f * (float)Screen.width, 0.485f * (float)Screen.height, 0.14f * (float)Screen.width, 0.075f * (float)Screen.height), "Add Gold", "PartsButton"))
+					GUI.Label(new Rect(0.807f * Screen.width, 0.42f * Screen.height, 0.16f * Screen.width, 0.075f * Screen.height), "$" + this.GoldPrice + " Gold", "GoldLabel");
+					if (GUI.Button(new Rect(0.817f * Screen.width, 0.485f * Screen.height, 0.14f * Screen.width, 0.075f * Screen.height), "Add Gold", "PartsButton"))
 					{
 						Memory.GameScreen = "Gold";
 					}
@@ -1052,8 +1052,8 @@ public class ChassisMenu : MonoBehaviour
 				{
 					return;
 				}
-				GUI.Label(new Rect(0.807f * (float)Screen.width, 0.563f * (float)Screen.height, 0.16f * (float)Screen.width, 0.075f * (float)Screen.height), "$" + this.CashPrice + " Cash", "CashLabel");
-				if (Memory.VehicleID.Substring(39, 1) != "1" && Memory.VehicleID.Substring(39, 1) != "2" && Memory.VehicleID.Substring(39, 1) != "3" && Memory.VehicleID.Substring(39, 1) != "4" && GUI.Button(new Rect(0.817f * (float)Screen.width, 0.628f * (float)Screen.height, 0.14f * (float)Screen.width, 0.075f * (float)Screen.height), "Purchase", "PartsButton"))
+				GUI.Label(new Rect(0.807f * Screen.width, 0.563f * Screen.height, 0.16f * Screen.width, 0.075f * Screen.height), "$" + this.CashPrice + " Cash", "CashLabel");
+				if (Memory.VehicleID.Substring(39, 1) != "1" && Memory.VehicleID.Substring(39, 1) != "2" && Memory.VehicleID.Substring(39, 1) != "3" && Memory.VehicleID.Substring(39, 1) != "4" && GUI.Button(new Rect(0.817f * Screen.width, 0.628f * Screen.height, 0.14f * Screen.width, 0.075f * Screen.height), "Purchase", "PartsButton"))
 				{
 					if (Memory.ModCash >= this.CashPrice)
 					{
@@ -1075,16 +1075,16 @@ public class ChassisMenu : MonoBehaviour
 				if (Convert.ToInt32(Memory.VehiclePartsInventory.Substring(39, 1)) >= 5 && Convert.ToInt32(Memory.VehiclePartsInventory.Substring(39, 1)) < 9 && Memory.VehicleID.Substring(39, 1) != "5" && Memory.VehicleID.Substring(39, 1) != "6" && Memory.VehicleID.Substring(39, 1) != "7" && Memory.VehicleID.Substring(39, 1) != "8")
 				{
 					flag3 = true;
-					GUI.Label(new Rect(0.807f * (float)Screen.width, 0.48f * (float)Screen.height, 0.16f * (float)Screen.width, 0.075f * (float)Screen.height), "Inventory", "PartsText");
-					if (GUI.Button(new Rect(0.817f * (float)Screen.width, 0.545f * (float)Screen.height, 0.14f * (float)Screen.width, 0.075f * (float)Screen.height), "Install", "PartsButton"))
+					GUI.Label(new Rect(0.807f * Screen.width, 0.48f * Screen.height, 0.16f * Screen.width, 0.075f * Screen.height), "Inventory", "PartsText");
+					if (GUI.Button(new Rect(0.817f * Screen.width, 0.545f * Screen.height, 0.14f * Screen.width, 0.075f * Screen.height), "Install", "PartsButton"))
 					{
 						Memory.VehicleID = Memory.VehicleID.Substring(0, 39) + Memory.PartIndex.ToString("0") + Memory.VehicleID.Substring(40, Memory.VehicleID.Length - 40);
 					}
 				}
 				else if (Memory.GoldCash >= this.GoldPrice && Memory.VehicleID.Substring(39, 1) != "5" && Memory.VehicleID.Substring(39, 1) != "6" && Memory.VehicleID.Substring(39, 1) != "7" && Memory.VehicleID.Substring(39, 1) != "8")
 				{
-					GUI.Label(new Rect(0.807f * (float)Screen.width, 0.42f * (float)Screen.height, 0.16f * (float)Screen.width, 0.075f * (float)Screen.height), "$" + this.GoldPrice + " Gold", "GoldLabel");
-					if (GUI.Button(new Rect(0.817f * (float)Screen.width, 0.485f * (float)Screen.height, 0.14f * (float)Screen.width, 0.075f * (float)Screen.height), "Purchase", "PartsButton"))
+					GUI.Label(new Rect(0.807f * Screen.width, 0.42f * Screen.height, 0.16f * Screen.width, 0.075f * Screen.height), "$" + this.GoldPrice + " Gold", "GoldLabel");
+					if (GUI.Button(new Rect(0.817f * Screen.width, 0.485f * Screen.height, 0.14f * Screen.width, 0.075f * Screen.height), "Purchase", "PartsButton"))
 					{
 						Memory.GoldCash -= this.GoldPrice;
 						Memory.VehicleID = Memory.VehicleID.Substring(0, 39) + Memory.PartIndex.ToString("0") + Memory.VehicleID.Substring(40, Memory.VehicleID.Length - 40);
@@ -1093,16 +1093,16 @@ public class ChassisMenu : MonoBehaviour
 				else if (Memory.VehicleID.Substring(39, 1) == "5" || Memory.VehicleID.Substring(39, 1) == "6" || Memory.VehicleID.Substring(39, 1) == "7" || Memory.VehicleID.Substring(39, 1) == "8")
 				{
 					flag3 = true;
-					GUI.Label(new Rect(0.807f * (float)Screen.width, 0.48f * (float)Screen.height, 0.16f * (float)Screen.width, 0.075f * (float)Screen.height), "Owned", "PartsText");
-					if (GUI.Button(new Rect(0.817f * (float)Screen.width, 0.545f * (float)Screen.height, 0.14f * (float)Screen.width, 0.075f * (float)Screen.height), "Remove", "PartsButton"))
+					GUI.Label(new Rect(0.807f * Screen.width, 0.48f * Screen.height, 0.16f * Screen.width, 0.075f * Screen.height), "Owned", "PartsText");
+					if (GUI.Button(new Rect(0.817f * Screen.width, 0.545f * Screen.height, 0.14f * Screen.width, 0.075f * Screen.height), "Remove", "PartsButton"))
 					{
 						Memory.VehicleID = Memory.VehicleID.Substring(0, 39) + "0" + Memory.VehicleID.Substring(40, Memory.VehicleID.Length - 40);
 					}
 				}
 				else
 				{
-					GUI.Label(new Rect(0.807f * (float)Screen.width, 0.42f * (float)Screen.height, 0.16f * (float)Screen.width, 0.075f * (float)Screen.height), "$" + this.GoldPrice + " Gold", "GoldLabel");
-					if (GUI.Button(new Rect(0.817f * (float)Screen.width, 0.485f * (float)Screen.height, 0.14f * (float)Screen.width, 0.075f * (float)Screen.height), "Add Gold", "PartsButton"))
+					GUI.Label(new Rect(0.807f * Screen.width, 0.42f * Screen.height, 0.16f * Screen.width, 0.075f * Screen.height), "$" + this.GoldPrice + " Gold", "GoldLabel");
+					if (GUI.Button(new Rect(0.817f * Screen.width, 0.485f * Screen.height, 0.14f * Screen.width, 0.075f * Screen.height), "Add Gold", "PartsButton"))
 					{
 						Memory.GameScreen = "Gold";
 					}
@@ -1111,8 +1111,8 @@ public class ChassisMenu : MonoBehaviour
 				{
 					return;
 				}
-				GUI.Label(new Rect(0.807f * (float)Screen.width, 0.563f * (float)Screen.height, 0.16f * (float)Screen.width, 0.075f * (float)Screen.height), "$" + this.CashPrice + " Cash", "CashLabel");
-				if (Memory.VehicleID.Substring(39, 1) != "5" && Memory.VehicleID.Substring(39, 1) != "6" && Memory.VehicleID.Substring(39, 1) != "7" && Memory.VehicleID.Substring(39, 1) != "8" && GUI.Button(new Rect(0.817f * (float)Screen.width, 0.628f * (float)Screen.height, 0.14f * (float)Screen.width, 0.075f * (float)Screen.height), "Purchase", "PartsButton"))
+				GUI.Label(new Rect(0.807f * Screen.width, 0.563f * Screen.height, 0.16f * Screen.width, 0.075f * Screen.height), "$" + this.CashPrice + " Cash", "CashLabel");
+				if (Memory.VehicleID.Substring(39, 1) != "5" && Memory.VehicleID.Substring(39, 1) != "6" && Memory.VehicleID.Substring(39, 1) != "7" && Memory.VehicleID.Substring(39, 1) != "8" && GUI.Button(new Rect(0.817f * Screen.width, 0.628f * Screen.height, 0.14f * Screen.width, 0.075f * Screen.height), "Purchase", "PartsButton"))
 				{
 					if (Memory.ModCash >= this.CashPrice)
 					{
@@ -1139,20 +1139,20 @@ public class ChassisMenu : MonoBehaviour
 			// ChuteType is a per-instance view toggle (1 single, 2 dual). It is not saved.
 			if (this.ChuteType == 1)
 			{
-				if (GUI.Button(new Rect(0.183f * (float)Screen.width, 0.365f * (float)Screen.height, (float)(Screen.width / 21), (float)(Screen.height / 5)), string.Empty, "RightArrow"))
+				if (GUI.Button(new Rect(0.183f * Screen.width, 0.365f * Screen.height, Screen.width / 21, Screen.height / 5), string.Empty, "RightArrow"))
 				{
 					this.ChuteType = 2;
 				}
-				GUI.Label(new Rect(0.052f * (float)Screen.width, 0.155f * (float)Screen.height, 0.11f * (float)Screen.width, 0.11f * (float)Screen.height * 1.78f), string.Empty, "Brakes4");
-				GUI.Label(new Rect(0.005f * (float)Screen.width, 0.0925f * (float)Screen.height, 0.195f * (float)Screen.width, 0.05f * (float)Screen.height), "Single Parachute", "MainTitle");
-				GUI.Label(new Rect(0.012f * (float)Screen.width, 0.365f * (float)Screen.height, 0.2f * (float)Screen.width, 0.05f * (float)Screen.height), "Required > 150 mph", "PartsText");
+				GUI.Label(new Rect(0.052f * Screen.width, 0.155f * Screen.height, 0.11f * Screen.width, 0.11f * Screen.height * 1.78f), string.Empty, "Brakes4");
+				GUI.Label(new Rect(0.005f * Screen.width, 0.0925f * Screen.height, 0.195f * Screen.width, 0.05f * Screen.height), "Single Parachute", "MainTitle");
+				GUI.Label(new Rect(0.012f * Screen.width, 0.365f * Screen.height, 0.2f * Screen.width, 0.05f * Screen.height), "Required > 150 mph", "PartsText");
 				// Inventory 4 or 5 covers the single chute, so owning dual chutes also makes the
 				// single chute installable.
 				if (Convert.ToInt32(Memory.VehiclePartsInventory.Substring(44, 1)) == 4 && Memory.VehicleID.Substring(44, 1) != "4")
 				{
 					flag4 = true;
-					GUI.Label(new Rect(0.033f * (float)Screen.width, 0.48f * (float)Screen.height, 0.16f * (float)Screen.width, 0.075f * (float)Screen.height), "Inventory", "PartsText");
-					if (GUI.Button(new Rect(0.043f * (float)Screen.width, 0.545f * (float)Screen.height, 0.14f * (float)Screen.width, 0.075f * (float)Screen.height), "Install", "PartsButton"))
+					GUI.Label(new Rect(0.033f * Screen.width, 0.48f * Screen.height, 0.16f * Screen.width, 0.075f * Screen.height), "Inventory", "PartsText");
+					if (GUI.Button(new Rect(0.043f * Screen.width, 0.545f * Screen.height, 0.14f * Screen.width, 0.075f * Screen.height), "Install", "PartsButton"))
 					{
 						Memory.VehicleID = Memory.VehicleID.Substring(0, 44) + "4" + Memory.VehicleID.Substring(45, Memory.VehicleID.Length - 45);
 						ChassisMenu.VehicleID = Memory.VehicleID.Substring(0, 44) + "4" + Memory.VehicleID.Substring(45, Memory.VehicleID.Length - 45);
@@ -1164,8 +1164,8 @@ public class ChassisMenu : MonoBehaviour
 				else if (Convert.ToInt32(Memory.VehiclePartsInventory.Substring(44, 1)) == 5 && Memory.VehicleID.Substring(44, 1) != "4")
 				{
 					flag4 = true;
-					GUI.Label(new Rect(0.033f * (float)Screen.width, 0.48f * (float)Screen.height, 0.16f * (float)Screen.width, 0.075f * (float)Screen.height), "Inventory", "PartsText");
-					if (GUI.Button(new Rect(0.043f * (float)Screen.width, 0.545f * (float)Screen.height, 0.14f * (float)Screen.width, 0.075f * (float)Screen.height), "Install", "PartsButton"))
+					GUI.Label(new Rect(0.033f * Screen.width, 0.48f * Screen.height, 0.16f * Screen.width, 0.075f * Screen.height), "Inventory", "PartsText");
+					if (GUI.Button(new Rect(0.043f * Screen.width, 0.545f * Screen.height, 0.14f * Screen.width, 0.075f * Screen.height), "Install", "PartsButton"))
 					{
 						Memory.VehicleID = Memory.VehicleID.Substring(0, 44) + "4" + Memory.VehicleID.Substring(45, Memory.VehicleID.Length - 45);
 						ChassisMenu.VehicleID = Memory.VehicleID.Substring(0, 44) + "4" + Memory.VehicleID.Substring(45, Memory.VehicleID.Length - 45);
@@ -1174,8 +1174,8 @@ public class ChassisMenu : MonoBehaviour
 				}
 				else if (Memory.GoldCash >= 5 && Memory.VehicleID.Substring(44, 1) != "4")
 				{
-					GUI.Label(new Rect(0.033f * (float)Screen.width, 0.42f * (float)Screen.height, 0.16f * (float)Screen.width, 0.075f * (float)Screen.height), "$5 Gold", "GoldLabel");
-					if (GUI.Button(new Rect(0.043f * (float)Screen.width, 0.485f * (float)Screen.height, 0.14f * (float)Screen.width, 0.075f * (float)Screen.height), "Purchase", "PartsButton"))
+					GUI.Label(new Rect(0.033f * Screen.width, 0.42f * Screen.height, 0.16f * Screen.width, 0.075f * Screen.height), "$5 Gold", "GoldLabel");
+					if (GUI.Button(new Rect(0.043f * Screen.width, 0.485f * Screen.height, 0.14f * Screen.width, 0.075f * Screen.height), "Purchase", "PartsButton"))
 					{
 						Memory.GoldCash -= 5;
 						Memory.VehicleID = Memory.VehicleID.Substring(0, 44) + "4" + Memory.VehicleID.Substring(45, Memory.VehicleID.Length - 45);
@@ -1186,8 +1186,8 @@ public class ChassisMenu : MonoBehaviour
 				else if (Memory.VehicleID.Substring(44, 1) == "4")
 				{
 					flag4 = true;
-					GUI.Label(new Rect(0.033f * (float)Screen.width, 0.48f * (float)Screen.height, 0.16f * (float)Screen.width, 0.075f * (float)Screen.height), "Owned", "PartsText");
-					if (GUI.Button(new Rect(0.043f * (float)Screen.width, 0.545f * (float)Screen.height, 0.14f * (float)Screen.width, 0.075f * (float)Screen.height), "Remove", "PartsButton"))
+					GUI.Label(new Rect(0.033f * Screen.width, 0.48f * Screen.height, 0.16f * Screen.width, 0.075f * Screen.height), "Owned", "PartsText");
+					if (GUI.Button(new Rect(0.043f * Screen.width, 0.545f * Screen.height, 0.14f * Screen.width, 0.075f * Screen.height), "Remove", "PartsButton"))
 					{
 						// Removing the single chute writes "3", which leaves the dual-caliper
 						// brakes in place.
@@ -1198,16 +1198,16 @@ public class ChassisMenu : MonoBehaviour
 				}
 				else
 				{
-					GUI.Label(new Rect(0.033f * (float)Screen.width, 0.42f * (float)Screen.height, 0.16f * (float)Screen.width, 0.075f * (float)Screen.height), "$5 Gold", "GoldLabel");
-					if (GUI.Button(new Rect(0.043f * (float)Screen.width, 0.485f * (float)Screen.height, 0.14f * (float)Screen.width, 0.075f * (float)Screen.height), "Add Gold", "PartsButton"))
+					GUI.Label(new Rect(0.033f * Screen.width, 0.42f * Screen.height, 0.16f * Screen.width, 0.075f * Screen.height), "$5 Gold", "GoldLabel");
+					if (GUI.Button(new Rect(0.043f * Screen.width, 0.485f * Screen.height, 0.14f * Screen.width, 0.075f * Screen.height), "Add Gold", "PartsButton"))
 					{
 						Memory.GameScreen = "Gold";
 					}
 				}
 				if (!flag4)
 				{
-					GUI.Label(new Rect(0.033f * (float)Screen.width, 0.563f * (float)Screen.height, 0.16f * (float)Screen.width, 0.075f * (float)Screen.height), "$2500 Cash", "CashLabel");
-					if (GUI.Button(new Rect(0.043f * (float)Screen.width, 0.628f * (float)Screen.height, 0.14f * (float)Screen.width, 0.075f * (float)Screen.height), "Purchase", "PartsButton"))
+					GUI.Label(new Rect(0.033f * Screen.width, 0.563f * Screen.height, 0.16f * Screen.width, 0.075f * Screen.height), "$2500 Cash", "CashLabel");
+					if (GUI.Button(new Rect(0.043f * Screen.width, 0.628f * Screen.height, 0.14f * Screen.width, 0.075f * Screen.height), "Purchase", "PartsButton"))
 					{
 						if (Memory.ModCash >= 2500)
 						{
@@ -1229,19 +1229,19 @@ public class ChassisMenu : MonoBehaviour
 			}
 			if (this.ChuteType == 2)
 			{
-				if (GUI.Button(new Rect(-0.007f * (float)Screen.width, 0.365f * (float)Screen.height, (float)(Screen.width / 21), (float)(Screen.height / 5)), string.Empty, "LeftArrow"))
+				if (GUI.Button(new Rect(-0.007f * Screen.width, 0.365f * Screen.height, Screen.width / 21, Screen.height / 5), string.Empty, "LeftArrow"))
 				{
 					this.ChuteType = 1;
 				}
-				GUI.Label(new Rect(0.017f * (float)Screen.width, 0.155f * (float)Screen.height, 0.11f * (float)Screen.width, 0.11f * (float)Screen.height * 1.78f), string.Empty, "Brakes4");
-				GUI.Label(new Rect(0.1f * (float)Screen.width, 0.155f * (float)Screen.height, 0.11f * (float)Screen.width, 0.11f * (float)Screen.height * 1.78f), string.Empty, "Brakes4");
-				GUI.Label(new Rect(0.005f * (float)Screen.width, 0.0925f * (float)Screen.height, 0.195f * (float)Screen.width, 0.05f * (float)Screen.height), "Dual Parachutes", "MainTitle");
-				GUI.Label(new Rect(0.012f * (float)Screen.width, 0.365f * (float)Screen.height, 0.2f * (float)Screen.width, 0.05f * (float)Screen.height), "Required > 200 mph", "PartsText");
+				GUI.Label(new Rect(0.017f * Screen.width, 0.155f * Screen.height, 0.11f * Screen.width, 0.11f * Screen.height * 1.78f), string.Empty, "Brakes4");
+				GUI.Label(new Rect(0.1f * Screen.width, 0.155f * Screen.height, 0.11f * Screen.width, 0.11f * Screen.height * 1.78f), string.Empty, "Brakes4");
+				GUI.Label(new Rect(0.005f * Screen.width, 0.0925f * Screen.height, 0.195f * Screen.width, 0.05f * Screen.height), "Dual Parachutes", "MainTitle");
+				GUI.Label(new Rect(0.012f * Screen.width, 0.365f * Screen.height, 0.2f * Screen.width, 0.05f * Screen.height), "Required > 200 mph", "PartsText");
 				if (Convert.ToInt32(Memory.VehiclePartsInventory.Substring(44, 1)) == 5 && Memory.VehicleID.Substring(44, 1) != "5")
 				{
 					flag4 = true;
-					GUI.Label(new Rect(0.033f * (float)Screen.width, 0.48f * (float)Screen.height, 0.16f * (float)Screen.width, 0.075f * (float)Screen.height), "Inventory", "PartsText");
-					if (GUI.Button(new Rect(0.043f * (float)Screen.width, 0.545f * (float)Screen.height, 0.14f * (float)Screen.width, 0.075f * (float)Screen.height), "Install", "PartsButton"))
+					GUI.Label(new Rect(0.033f * Screen.width, 0.48f * Screen.height, 0.16f * Screen.width, 0.075f * Screen.height), "Inventory", "PartsText");
+					if (GUI.Button(new Rect(0.043f * Screen.width, 0.545f * Screen.height, 0.14f * Screen.width, 0.075f * Screen.height), "Install", "PartsButton"))
 					{
 						Memory.VehicleID = Memory.VehicleID.Substring(0, 44) + "5" + Memory.VehicleID.Substring(45, Memory.VehicleID.Length - 45);
 						ChassisMenu.VehicleID = Memory.VehicleID.Substring(0, 44) + "5" + Memory.VehicleID.Substring(45, Memory.VehicleID.Length - 45);
@@ -1250,8 +1250,8 @@ public class ChassisMenu : MonoBehaviour
 				}
 				else if (Memory.GoldCash >= 10 && Memory.VehicleID.Substring(44, 1) != "5")
 				{
-					GUI.Label(new Rect(0.033f * (float)Screen.width, 0.42f * (float)Screen.height, 0.16f * (float)Screen.width, 0.075f * (float)Screen.height), "$10 Gold", "GoldLabel");
-					if (GUI.Button(new Rect(0.043f * (float)Screen.width, 0.485f * (float)Screen.height, 0.14f * (float)Screen.width, 0.075f * (float)Screen.height), "Purchase", "PartsButton"))
+					GUI.Label(new Rect(0.033f * Screen.width, 0.42f * Screen.height, 0.16f * Screen.width, 0.075f * Screen.height), "$10 Gold", "GoldLabel");
+					if (GUI.Button(new Rect(0.043f * Screen.width, 0.485f * Screen.height, 0.14f * Screen.width, 0.075f * Screen.height), "Purchase", "PartsButton"))
 					{
 						Memory.GoldCash -= 10;
 						Memory.VehicleID = Memory.VehicleID.Substring(0, 44) + "5" + Memory.VehicleID.Substring(45, Memory.VehicleID.Length - 45);
@@ -1262,8 +1262,8 @@ public class ChassisMenu : MonoBehaviour
 				else if (Memory.VehicleID.Substring(44, 1) == "5")
 				{
 					flag4 = true;
-					GUI.Label(new Rect(0.033f * (float)Screen.width, 0.48f * (float)Screen.height, 0.16f * (float)Screen.width, 0.075f * (float)Screen.height), "Owned", "PartsText");
-					if (GUI.Button(new Rect(0.043f * (float)Screen.width, 0.545f * (float)Screen.height, 0.14f * (float)Screen.width, 0.075f * (float)Screen.height), "Remove", "PartsButton"))
+					GUI.Label(new Rect(0.033f * Screen.width, 0.48f * Screen.height, 0.16f * Screen.width, 0.075f * Screen.height), "Owned", "PartsText");
+					if (GUI.Button(new Rect(0.043f * Screen.width, 0.545f * Screen.height, 0.14f * Screen.width, 0.075f * Screen.height), "Remove", "PartsButton"))
 					{
 						// Removing dual chutes steps down to "4", the single chute, not to bare
 						// brakes.
@@ -1274,16 +1274,16 @@ public class ChassisMenu : MonoBehaviour
 				}
 				else
 				{
-					GUI.Label(new Rect(0.033f * (float)Screen.width, 0.42f * (float)Screen.height, 0.16f * (float)Screen.width, 0.075f * (float)Screen.height), "$10 Gold", "GoldLabel");
-					if (GUI.Button(new Rect(0.043f * (float)Screen.width, 0.485f * (float)Screen.height, 0.14f * (float)Screen.width, 0.075f * (float)Screen.height), "Add Gold", "PartsButton"))
+					GUI.Label(new Rect(0.033f * Screen.width, 0.42f * Screen.height, 0.16f * Screen.width, 0.075f * Screen.height), "$10 Gold", "GoldLabel");
+					if (GUI.Button(new Rect(0.043f * Screen.width, 0.485f * Screen.height, 0.14f * Screen.width, 0.075f * Screen.height), "Add Gold", "PartsButton"))
 					{
 						Memory.GameScreen = "Gold";
 					}
 				}
 				if (!flag4)
 				{
-					GUI.Label(new Rect(0.033f * (float)Screen.width, 0.563f * (float)Screen.height, 0.16f * (float)Screen.width, 0.075f * (float)Screen.height), "$5000 Cash", "CashLabel");
-					if (GUI.Button(new Rect(0.043f * (float)Screen.width, 0.628f * (float)Screen.height, 0.14f * (float)Screen.width, 0.075f * (float)Screen.height), "Purchase", "PartsButton"))
+					GUI.Label(new Rect(0.033f * Screen.width, 0.563f * Screen.height, 0.16f * Screen.width, 0.075f * Screen.height), "$5000 Cash", "CashLabel");
+					if (GUI.Button(new Rect(0.043f * Screen.width, 0.628f * Screen.height, 0.14f * Screen.width, 0.075f * Screen.height), "Purchase", "PartsButton"))
 					{
 						if (Memory.ModCash >= 5000)
 						{
@@ -1307,18 +1307,18 @@ public class ChassisMenu : MonoBehaviour
 			// screen still finds a style.
 			if (Memory.PartIndex == 1 || Memory.PartIndex == 2 || Memory.PartIndex == 3)
 			{
-				GUI.Label(new Rect(0.833f * (float)Screen.width, 0.155f * (float)Screen.height, 0.11f * (float)Screen.width, 0.11f * (float)Screen.height * 1.78f), string.Empty, "Brakes" + Memory.PartIndex.ToString("0"));
+				GUI.Label(new Rect(0.833f * Screen.width, 0.155f * Screen.height, 0.11f * Screen.width, 0.11f * Screen.height * 1.78f), string.Empty, "Brakes" + Memory.PartIndex.ToString("0"));
 			}
 			else
 			{
-				GUI.Label(new Rect(0.833f * (float)Screen.width, 0.155f * (float)Screen.height, 0.11f * (float)Screen.width, 0.11f * (float)Screen.height * 1.78f), string.Empty, "Brakes3");
+				GUI.Label(new Rect(0.833f * Screen.width, 0.155f * Screen.height, 0.11f * Screen.width, 0.11f * Screen.height * 1.78f), string.Empty, "Brakes3");
 			}
-			GUI.Label(new Rect(0.8f * (float)Screen.width, 0.0925f * (float)Screen.height, 0.195f * (float)Screen.width, 0.05f * (float)Screen.height), "Brake Packages", "MainTitle");
-			if (Memory.PartIndex > 1 && GUI.Button(new Rect(0.769f * (float)Screen.width, 0.365f * (float)Screen.height, (float)(Screen.width / 21), (float)(Screen.height / 5)), string.Empty, "LeftArrow"))
+			GUI.Label(new Rect(0.8f * Screen.width, 0.0925f * Screen.height, 0.195f * Screen.width, 0.05f * Screen.height), "Brake Packages", "MainTitle");
+			if (Memory.PartIndex > 1 && GUI.Button(new Rect(0.769f * Screen.width, 0.365f * Screen.height, Screen.width / 21, Screen.height / 5), string.Empty, "LeftArrow"))
 			{
 				Memory.PartIndex--;
 			}
-			if (Memory.PartIndex < 3 && GUI.Button(new Rect(0.96f * (float)Screen.width, 0.365f * (float)Screen.height, (float)(Screen.width / 21), (float)(Screen.height / 5)), string.Empty, "RightArrow"))
+			if (Memory.PartIndex < 3 && GUI.Button(new Rect(0.96f * Screen.width, 0.365f * Screen.height, Screen.width / 21, Screen.height / 5), string.Empty, "RightArrow"))
 			{
 				Memory.PartIndex++;
 			}
@@ -1341,34 +1341,34 @@ public class ChassisMenu : MonoBehaviour
 				this.CashPrice = 2000;
 			}
 			bool flag5 = false;
-			GUI.Label(new Rect(0.788f * (float)Screen.width, 0.365f * (float)Screen.height, 0.2f * (float)Screen.width, 0.05f * (float)Screen.height), this.PartName, "PartsText");
+			GUI.Label(new Rect(0.788f * Screen.width, 0.365f * Screen.height, 0.2f * Screen.width, 0.05f * Screen.height), this.PartName, "PartsText");
 			// With either parachute installed, brake package 3 shows as installed, because digits
 			// 4 and 5 include it.
 			if (Memory.VehicleID.Substring(44, 1) == "4" && Memory.PartIndex == 3)
 			{
 				flag5 = true;
-				GUI.Label(new Rect(0.807f * (float)Screen.width, 0.48f * (float)Screen.height, 0.16f * (float)Screen.width, 0.075f * (float)Screen.height), "Owned", "PartsText");
-				GUI.Label(new Rect(0.817f * (float)Screen.width, 0.545f * (float)Screen.height, 0.14f * (float)Screen.width, 0.075f * (float)Screen.height), "Installed", "PartsButton");
+				GUI.Label(new Rect(0.807f * Screen.width, 0.48f * Screen.height, 0.16f * Screen.width, 0.075f * Screen.height), "Owned", "PartsText");
+				GUI.Label(new Rect(0.817f * Screen.width, 0.545f * Screen.height, 0.14f * Screen.width, 0.075f * Screen.height), "Installed", "PartsButton");
 			}
 			else if (Memory.VehicleID.Substring(44, 1) == "5" && Memory.PartIndex == 3)
 			{
 				flag5 = true;
-				GUI.Label(new Rect(0.807f * (float)Screen.width, 0.48f * (float)Screen.height, 0.16f * (float)Screen.width, 0.075f * (float)Screen.height), "Owned", "PartsText");
-				GUI.Label(new Rect(0.817f * (float)Screen.width, 0.545f * (float)Screen.height, 0.14f * (float)Screen.width, 0.075f * (float)Screen.height), "Installed", "PartsButton");
+				GUI.Label(new Rect(0.807f * Screen.width, 0.48f * Screen.height, 0.16f * Screen.width, 0.075f * Screen.height), "Owned", "PartsText");
+				GUI.Label(new Rect(0.817f * Screen.width, 0.545f * Screen.height, 0.14f * Screen.width, 0.075f * Screen.height), "Installed", "PartsButton");
 			}
 			else if (Convert.ToInt32(Memory.VehiclePartsInventory.Substring(44, 1)) >= Memory.PartIndex && Memory.VehicleID.Substring(44, 1) != Memory.PartIndex.ToString("0"))
 			{
 				flag5 = true;
-				GUI.Label(new Rect(0.807f * (float)Screen.width, 0.48f * (float)Screen.height, 0.16f * (float)Screen.width, 0.075f * (float)Screen.height), "Inventory", "PartsText");
-				if (GUI.Button(new Rect(0.817f * (float)Screen.width, 0.545f * (float)Screen.height, 0.14f * (float)Screen.width, 0.075f * (float)Screen.height), "Install", "PartsButton"))
+				GUI.Label(new Rect(0.807f * Screen.width, 0.48f * Screen.height, 0.16f * Screen.width, 0.075f * Screen.height), "Inventory", "PartsText");
+				if (GUI.Button(new Rect(0.817f * Screen.width, 0.545f * Screen.height, 0.14f * Screen.width, 0.075f * Screen.height), "Install", "PartsButton"))
 				{
 					Memory.VehicleID = Memory.VehicleID.Substring(0, 44) + Memory.PartIndex.ToString("0") + Memory.VehicleID.Substring(45, Memory.VehicleID.Length - 45);
 				}
 			}
 			else if (Memory.GoldCash >= this.GoldPrice && Memory.VehicleID.Substring(44, 1) != Memory.PartIndex.ToString("0"))
 			{
-				GUI.Label(new Rect(0.807f * (float)Screen.width, 0.42f * (float)Screen.height, 0.16f * (float)Screen.width, 0.075f * (float)Screen.height), "$" + this.GoldPrice + " Gold", "GoldLabel");
-				if (GUI.Button(new Rect(0.817f * (float)Screen.width, 0.485f * (float)Screen.height, 0.14f * (float)Screen.width, 0.075f * (float)Screen.height), "Purchase", "PartsButton"))
+				GUI.Label(new Rect(0.807f * Screen.width, 0.42f * Screen.height, 0.16f * Screen.width, 0.075f * Screen.height), "$" + this.GoldPrice + " Gold", "GoldLabel");
+				if (GUI.Button(new Rect(0.817f * Screen.width, 0.485f * Screen.height, 0.14f * Screen.width, 0.075f * Screen.height), "Purchase", "PartsButton"))
 				{
 					Memory.GoldCash -= this.GoldPrice;
 					Memory.VehicleID = Memory.VehicleID.Substring(0, 44) + Memory.PartIndex.ToString("0") + Memory.VehicleID.Substring(45, Memory.VehicleID.Length - 45);
@@ -1377,19 +1377,19 @@ public class ChassisMenu : MonoBehaviour
 			else if (Memory.VehicleID.Substring(44, 1) == Memory.PartIndex.ToString("0"))
 			{
 				flag5 = true;
-				GUI.Label(new Rect(0.807f * (float)Screen.width, 0.48f * (float)Screen.height, 0.16f * (float)Screen.width, 0.075f * (float)Screen.height), "Owned", "PartsText");
-				GUI.Label(new Rect(0.817f * (float)Screen.width, 0.545f * (float)Screen.height, 0.14f * (float)Screen.width, 0.075f * (float)Screen.height), "Installed", "PartsButton");
+				GUI.Label(new Rect(0.807f * Screen.width, 0.48f * Screen.height, 0.16f * Screen.width, 0.075f * Screen.height), "Owned", "PartsText");
+				GUI.Label(new Rect(0.817f * Screen.width, 0.545f * Screen.height, 0.14f * Screen.width, 0.075f * Screen.height), "Installed", "PartsButton");
 			}
 			else if (Memory.VehicleID.Substring(44, 1) == "4" && Memory.PartIndex == 3)
 			{
 				flag5 = true;
-				GUI.Label(new Rect(0.807f * (float)Screen.width, 0.48f * (float)Screen.height, 0.16f * (float)Screen.width, 0.075f * (float)Screen.height), "Owned", "PartsText");
-				GUI.Label(new Rect(0.817f * (float)Screen.width, 0.545f * (float)Screen.height, 0.14f * (float)Screen.width, 0.075f * (float)Screen.height), "Installed", "PartsButton");
+				GUI.Label(new Rect(0.807f * Screen.width, 0.48f * Screen.height, 0.16f * Screen.width, 0.075f * Screen.height), "Owned", "PartsText");
+				GUI.Label(new Rect(0.817f * Screen.width, 0.545f * Screen.height, 0.14f * Screen.width, 0.075f * Screen.height), "Installed", "PartsButton");
 			}
 			else
 			{
-				GUI.Label(new Rect(0.807f * (float)Screen.width, 0.42f * (float)Screen.height, 0.16f * (float)Screen.width, 0.075f * (float)Screen.height), "$" + this.GoldPrice + " Gold", "GoldLabel");
-				if (GUI.Button(new Rect(0.817f * (float)Screen.width, 0.485f * (float)Screen.height, 0.14f * (float)Screen.width, 0.075f * (float)Screen.height), "Add Gold", "PartsButton"))
+				GUI.Label(new Rect(0.807f * Screen.width, 0.42f * Screen.height, 0.16f * Screen.width, 0.075f * Screen.height), "$" + this.GoldPrice + " Gold", "GoldLabel");
+				if (GUI.Button(new Rect(0.817f * Screen.width, 0.485f * Screen.height, 0.14f * Screen.width, 0.075f * Screen.height), "Add Gold", "PartsButton"))
 				{
 					Memory.GameScreen = "Gold";
 				}
@@ -1398,12 +1398,12 @@ public class ChassisMenu : MonoBehaviour
 			{
 				return;
 			}
-			GUI.Label(new Rect(0.807f * (float)Screen.width, 0.563f * (float)Screen.height, 0.16f * (float)Screen.width, 0.075f * (float)Screen.height), "$" + this.CashPrice + " Cash", "CashLabel");
+			GUI.Label(new Rect(0.807f * Screen.width, 0.563f * Screen.height, 0.16f * Screen.width, 0.075f * Screen.height), "$" + this.CashPrice + " Cash", "CashLabel");
 			// Cash purchase is allowed one level past the owned brake level. For example, owning
 			// level 1 unlocks item 2 but not item 3.
 			if (Convert.ToInt32(Memory.VehiclePartsInventory.Substring(44, 1)) + 1 >= Memory.PartIndex)
 			{
-				if (GUI.Button(new Rect(0.817f * (float)Screen.width, 0.628f * (float)Screen.height, 0.14f * (float)Screen.width, 0.075f * (float)Screen.height), "Purchase", "PartsButton"))
+				if (GUI.Button(new Rect(0.817f * Screen.width, 0.628f * Screen.height, 0.14f * Screen.width, 0.075f * Screen.height), "Purchase", "PartsButton"))
 				{
 					if (Memory.ModCash >= this.CashPrice)
 					{
@@ -1422,11 +1422,11 @@ public class ChassisMenu : MonoBehaviour
 			}
 			else if (Memory.VehicleID.Substring(44, 1) != Memory.PartIndex.ToString("0"))
 			{
-				GUI.Label(new Rect(0.817f * (float)Screen.width, 0.628f * (float)Screen.height, 0.14f * (float)Screen.width, 0.075f * (float)Screen.height), "Locked", "PartsButton");
+				GUI.Label(new Rect(0.817f * Screen.width, 0.628f * Screen.height, 0.14f * Screen.width, 0.075f * Screen.height), "Locked", "PartsButton");
 			}
 			else
 			{
-				GUI.Label(new Rect(0.817f * (float)Screen.width, 0.628f * (float)Screen.height, 0.14f * (float)Screen.width, 0.075f * (float)Screen.height), "Installed", "PartsButton");
+				GUI.Label(new Rect(0.817f * Screen.width, 0.628f * Screen.height, 0.14f * Screen.width, 0.075f * Screen.height), "Installed", "PartsButton");
 			}
 		}
 		else if (Memory.GameScreen == "ChassisTires")
@@ -1434,13 +1434,13 @@ public class ChassisMenu : MonoBehaviour
 			// Wheels items 1–13 pair up as standard and premium: odd indices are standard, even
 			// are premium, and 13 is a premium beadlock. num is the wheel style number, (index +
 			// 1) / 2. For example, index 7 gives num 4.
-			GUI.Label(new Rect(0.052f * (float)Screen.width, 0.155f * (float)Screen.height, 0.12f * (float)Screen.width, 0.11f * (float)Screen.height * 1.78f), string.Empty, "Wheels" + Memory.PartIndex.ToString("0"));
-			GUI.Label(new Rect(0.005f * (float)Screen.width, 0.0925f * (float)Screen.height, 0.195f * (float)Screen.width, 0.05f * (float)Screen.height), "Wheels", "MainTitle");
-			if (Memory.PartIndex > 1 && GUI.Button(new Rect(-0.007f * (float)Screen.width, 0.365f * (float)Screen.height, (float)(Screen.width / 21), (float)(Screen.height / 5)), string.Empty, "LeftArrow"))
+			GUI.Label(new Rect(0.052f * Screen.width, 0.155f * Screen.height, 0.12f * Screen.width, 0.11f * Screen.height * 1.78f), string.Empty, "Wheels" + Memory.PartIndex.ToString("0"));
+			GUI.Label(new Rect(0.005f * Screen.width, 0.0925f * Screen.height, 0.195f * Screen.width, 0.05f * Screen.height), "Wheels", "MainTitle");
+			if (Memory.PartIndex > 1 && GUI.Button(new Rect(-0.007f * Screen.width, 0.365f * Screen.height, Screen.width / 21, Screen.height / 5), string.Empty, "LeftArrow"))
 			{
 				Memory.PartIndex--;
 			}
-			if (Memory.PartIndex < 13 && GUI.Button(new Rect(0.183f * (float)Screen.width, 0.365f * (float)Screen.height, (float)(Screen.width / 21), (float)(Screen.height / 5)), string.Empty, "RightArrow"))
+			if (Memory.PartIndex < 13 && GUI.Button(new Rect(0.183f * Screen.width, 0.365f * Screen.height, Screen.width / 21, Screen.height / 5), string.Empty, "RightArrow"))
 			{
 				Memory.PartIndex++;
 			}
@@ -1473,7 +1473,7 @@ public class ChassisMenu : MonoBehaviour
 			{
 				num = 7;
 			}
-			GUI.Label(new Rect(0.012f * (float)Screen.width, 0.365f * (float)Screen.height, 0.2f * (float)Screen.width, 0.05f * (float)Screen.height), this.PartName, "PartsText");
+			GUI.Label(new Rect(0.012f * Screen.width, 0.365f * Screen.height, 0.2f * Screen.width, 0.05f * Screen.height), this.PartName, "PartsText");
 			// Standard wheels go in field 41 and premium wheels in field 42. Installing one zeroes
 			// the other field, so only one wheel is fitted at a time.
 			if (Memory.PartIndex == 1 || Memory.PartIndex == 3 || Memory.PartIndex == 5 || Memory.PartIndex == 7 || Memory.PartIndex == 9 || Memory.PartIndex == 11)
@@ -1484,8 +1484,8 @@ public class ChassisMenu : MonoBehaviour
 				{
 					// For standard wheels the price held in GoldPrice is charged as cash, so the
 					// label reads Cash.
-					GUI.Label(new Rect(0.033f * (float)Screen.width, 0.48f * (float)Screen.height, 0.16f * (float)Screen.width, 0.075f * (float)Screen.height), "$" + this.GoldPrice + " Cash", "CashLabel");
-					if (GUI.Button(new Rect(0.043f * (float)Screen.width, 0.545f * (float)Screen.height, 0.14f * (float)Screen.width, 0.075f * (float)Screen.height), "Purchase", "PartsButton"))
+					GUI.Label(new Rect(0.033f * Screen.width, 0.48f * Screen.height, 0.16f * Screen.width, 0.075f * Screen.height), "$" + this.GoldPrice + " Cash", "CashLabel");
+					if (GUI.Button(new Rect(0.043f * Screen.width, 0.545f * Screen.height, 0.14f * Screen.width, 0.075f * Screen.height), "Purchase", "PartsButton"))
 					{
 						if (Memory.ModCash >= this.GoldPrice)
 						{
@@ -1507,8 +1507,8 @@ public class ChassisMenu : MonoBehaviour
 				}
 				else if (Memory.VehicleID.Substring(41, 1) != num.ToString("0") && Memory.PremiumWheels.Substring(Memory.PartIndex - 1, 1) == "1")
 				{
-					GUI.Label(new Rect(0.033f * (float)Screen.width, 0.48f * (float)Screen.height, 0.16f * (float)Screen.width, 0.075f * (float)Screen.height), "Inventory", "PartsText");
-					if (GUI.Button(new Rect(0.043f * (float)Screen.width, 0.545f * (float)Screen.height, 0.14f * (float)Screen.width, 0.075f * (float)Screen.height), "Install", "PartsButton"))
+					GUI.Label(new Rect(0.033f * Screen.width, 0.48f * Screen.height, 0.16f * Screen.width, 0.075f * Screen.height), "Inventory", "PartsText");
+					if (GUI.Button(new Rect(0.043f * Screen.width, 0.545f * Screen.height, 0.14f * Screen.width, 0.075f * Screen.height), "Install", "PartsButton"))
 					{
 						Memory.VehicleID = string.Concat(new object[]
 						{
@@ -1521,14 +1521,14 @@ public class ChassisMenu : MonoBehaviour
 				}
 				else
 				{
-					GUI.Label(new Rect(0.033f * (float)Screen.width, 0.48f * (float)Screen.height, 0.16f * (float)Screen.width, 0.075f * (float)Screen.height), "Owned", "PartsText");
-					GUI.Label(new Rect(0.043f * (float)Screen.width, 0.545f * (float)Screen.height, 0.14f * (float)Screen.width, 0.075f * (float)Screen.height), "Installed", "PartsButton");
+					GUI.Label(new Rect(0.033f * Screen.width, 0.48f * Screen.height, 0.16f * Screen.width, 0.075f * Screen.height), "Owned", "PartsText");
+					GUI.Label(new Rect(0.043f * Screen.width, 0.545f * Screen.height, 0.14f * Screen.width, 0.075f * Screen.height), "Installed", "PartsButton");
 				}
 			}
 			else if (Memory.GoldCash >= this.GoldPrice && Memory.VehicleID.Substring(42, 1) != num.ToString("0") && Memory.PremiumWheels.Substring(Memory.PartIndex - 1, 1) != "1")
 			{
-				GUI.Label(new Rect(0.033f * (float)Screen.width, 0.48f * (float)Screen.height, 0.16f * (float)Screen.width, 0.075f * (float)Screen.height), "$" + this.GoldPrice + " Gold", "GoldLabel");
-				if (GUI.Button(new Rect(0.043f * (float)Screen.width, 0.545f * (float)Screen.height, 0.14f * (float)Screen.width, 0.075f * (float)Screen.height), "Purchase", "PartsButton"))
+				GUI.Label(new Rect(0.033f * Screen.width, 0.48f * Screen.height, 0.16f * Screen.width, 0.075f * Screen.height), "$" + this.GoldPrice + " Gold", "GoldLabel");
+				if (GUI.Button(new Rect(0.043f * Screen.width, 0.545f * Screen.height, 0.14f * Screen.width, 0.075f * Screen.height), "Purchase", "PartsButton"))
 				{
 					Memory.GoldCash -= this.GoldPrice;
 					Memory.VehicleID = string.Concat(new object[]
@@ -1543,8 +1543,8 @@ public class ChassisMenu : MonoBehaviour
 			}
 			else if (Memory.VehicleID.Substring(42, 1) != num.ToString("0") && Memory.PremiumWheels.Substring(Memory.PartIndex - 1, 1) == "1")
 			{
-				GUI.Label(new Rect(0.033f * (float)Screen.width, 0.48f * (float)Screen.height, 0.16f * (float)Screen.width, 0.075f * (float)Screen.height), "Inventory", "PartsText");
-				if (GUI.Button(new Rect(0.043f * (float)Screen.width, 0.545f * (float)Screen.height, 0.14f * (float)Screen.width, 0.075f * (float)Screen.height), "Install", "PartsButton"))
+				GUI.Label(new Rect(0.033f * Screen.width, 0.48f * Screen.height, 0.16f * Screen.width, 0.075f * Screen.height), "Inventory", "PartsText");
+				if (GUI.Button(new Rect(0.043f * Screen.width, 0.545f * Screen.height, 0.14f * Screen.width, 0.075f * Screen.height), "Install", "PartsButton"))
 				{
 					Memory.VehicleID = string.Concat(new object[]
 					{
@@ -1557,13 +1557,13 @@ public class ChassisMenu : MonoBehaviour
 			}
 			else if (Memory.VehicleID.Substring(42, 1) == num.ToString("0") && Memory.PremiumWheels.Substring(Memory.PartIndex - 1, 1) == "1")
 			{
-				GUI.Label(new Rect(0.033f * (float)Screen.width, 0.48f * (float)Screen.height, 0.16f * (float)Screen.width, 0.075f * (float)Screen.height), "Owned", "PartsText");
-				GUI.Label(new Rect(0.043f * (float)Screen.width, 0.545f * (float)Screen.height, 0.14f * (float)Screen.width, 0.075f * (float)Screen.height), "Installed", "PartsButton");
+				GUI.Label(new Rect(0.033f * Screen.width, 0.48f * Screen.height, 0.16f * Screen.width, 0.075f * Screen.height), "Owned", "PartsText");
+				GUI.Label(new Rect(0.043f * Screen.width, 0.545f * Screen.height, 0.14f * Screen.width, 0.075f * Screen.height), "Installed", "PartsButton");
 			}
 			else
 			{
-				GUI.Label(new Rect(0.033f * (float)Screen.width, 0.48f * (float)Screen.height, 0.16f * (float)Screen.width, 0.075f * (float)Screen.height), "$" + this.GoldPrice + " Gold", "GoldLabel");
-				if (GUI.Button(new Rect(0.043f * (float)Screen.width, 0.545f * (float)Screen.height, 0.14f * (float)Screen.width, 0.075f * (float)Screen.height), "Add Gold", "PartsButton"))
+				GUI.Label(new Rect(0.033f * Screen.width, 0.48f * Screen.height, 0.16f * Screen.width, 0.075f * Screen.height), "$" + this.GoldPrice + " Gold", "GoldLabel");
+				if (GUI.Button(new Rect(0.043f * Screen.width, 0.545f * Screen.height, 0.14f * Screen.width, 0.075f * Screen.height), "Add Gold", "PartsButton"))
 				{
 					Memory.GameScreen = "Gold";
 				}
@@ -1574,13 +1574,13 @@ public class ChassisMenu : MonoBehaviour
 			{
 				ChassisMenu.PartIndex = 3;
 			}
-			GUI.Label(new Rect(0.828f * (float)Screen.width, 0.155f * (float)Screen.height, 0.12f * (float)Screen.width, 0.11f * (float)Screen.height * 1.78f), string.Empty, "Tires" + ChassisMenu.PartIndex.ToString("0"));
-			GUI.Label(new Rect(0.8f * (float)Screen.width, 0.0925f * (float)Screen.height, 0.195f * (float)Screen.width, 0.05f * (float)Screen.height), "Rear Tires", "MainTitle");
-			if (ChassisMenu.PartIndex > 1 && GUI.Button(new Rect(0.769f * (float)Screen.width, 0.365f * (float)Screen.height, (float)(Screen.width / 21), (float)(Screen.height / 5)), string.Empty, "LeftArrow"))
+			GUI.Label(new Rect(0.828f * Screen.width, 0.155f * Screen.height, 0.12f * Screen.width, 0.11f * Screen.height * 1.78f), string.Empty, "Tires" + ChassisMenu.PartIndex.ToString("0"));
+			GUI.Label(new Rect(0.8f * Screen.width, 0.0925f * Screen.height, 0.195f * Screen.width, 0.05f * Screen.height), "Rear Tires", "MainTitle");
+			if (ChassisMenu.PartIndex > 1 && GUI.Button(new Rect(0.769f * Screen.width, 0.365f * Screen.height, Screen.width / 21, Screen.height / 5), string.Empty, "LeftArrow"))
 			{
 				ChassisMenu.PartIndex--;
 			}
-			if (ChassisMenu.PartIndex < 3 && GUI.Button(new Rect(0.96f * (float)Screen.width, 0.365f * (float)Screen.height, (float)(Screen.width / 21), (float)(Screen.height / 5)), string.Empty, "RightArrow"))
+			if (ChassisMenu.PartIndex < 3 && GUI.Button(new Rect(0.96f * Screen.width, 0.365f * Screen.height, Screen.width / 21, Screen.height / 5), string.Empty, "RightArrow"))
 			{
 				ChassisMenu.PartIndex++;
 			}
@@ -1600,7 +1600,7 @@ public class ChassisMenu : MonoBehaviour
 				this.PartName = "Drag Slicks";
 				this.CashPrice = 500;
 			}
-			GUI.Label(new Rect(0.788f * (float)Screen.width, 0.365f * (float)Screen.height, 0.2f * (float)Screen.width, 0.05f * (float)Screen.height), this.PartName, "PartsText");
+			GUI.Label(new Rect(0.788f * Screen.width, 0.365f * Screen.height, 0.2f * Screen.width, 0.05f * Screen.height), this.PartName, "PartsText");
 			if (Memory.PartIndex == 1 || Memory.PartIndex == 3 || Memory.PartIndex == 5 || Memory.PartIndex == 7 || Memory.PartIndex == 9 || Memory.PartIndex == 11)
 			{
 				// The preview combines the browsed wheel and the browsed tire. The prices and
@@ -1627,12 +1627,12 @@ public class ChassisMenu : MonoBehaviour
 				this.PartName = "Red Beadlocks";
 				this.GoldPrice = 3;
 			}
-			GUI.Label(new Rect(0.807f * (float)Screen.width, 0.48f * (float)Screen.height, 0.16f * (float)Screen.width, 0.075f * (float)Screen.height), "$" + this.CashPrice + " Cash", "CashLabel");
+			GUI.Label(new Rect(0.807f * Screen.width, 0.48f * Screen.height, 0.16f * Screen.width, 0.075f * Screen.height), "$" + this.CashPrice + " Cash", "CashLabel");
 			// Tires are owned only while installed. Browsing to another tire and back offers
 			// purchase again, even if the tire was bought before.
 			if (Memory.VehicleID.Substring(43, 1) != this.PartNumber.ToString("0"))
 			{
-				if (GUI.Button(new Rect(0.817f * (float)Screen.width, 0.545f * (float)Screen.height, 0.14f * (float)Screen.width, 0.075f * (float)Screen.height), "Purchase", "PartsButton"))
+				if (GUI.Button(new Rect(0.817f * Screen.width, 0.545f * Screen.height, 0.14f * Screen.width, 0.075f * Screen.height), "Purchase", "PartsButton"))
 				{
 					if (Memory.ModCash >= this.CashPrice)
 					{
@@ -1647,7 +1647,7 @@ public class ChassisMenu : MonoBehaviour
 			}
 			else
 			{
-				GUI.Label(new Rect(0.817f * (float)Screen.width, 0.545f * (float)Screen.height, 0.14f * (float)Screen.width, 0.075f * (float)Screen.height), "Installed", "PartsButton");
+				GUI.Label(new Rect(0.817f * Screen.width, 0.545f * Screen.height, 0.14f * Screen.width, 0.075f * Screen.height), "Installed", "PartsButton");
 			}
 		}
 		else if (Memory.GameScreen == "ChassisTrans")
@@ -1658,32 +1658,32 @@ public class ChassisMenu : MonoBehaviour
 			if (Screen.width == 1024 || Screen.width == 2048)
 			{
 				GUI.matrix = Matrix4x4.TRS(new Vector3(0f, 0f, 0f), Quaternion.identity, new Vector3(1f, 1f, 1f));
-				GUI.Label(new Rect(0f, 0.044f * (float)Screen.height, (float)Screen.width, 0.76f * (float)Screen.height), string.Empty, "TransmissionBackground");
-				GUI.matrix = Matrix4x4.TRS(new Vector3(0f, 0.1f * (float)Screen.height, 0f), Quaternion.identity, new Vector3(1f, 0.8f, 1f));
+				GUI.Label(new Rect(0f, 0.044f * Screen.height, Screen.width, 0.76f * Screen.height), string.Empty, "TransmissionBackground");
+				GUI.matrix = Matrix4x4.TRS(new Vector3(0f, 0.1f * Screen.height, 0f), Quaternion.identity, new Vector3(1f, 0.8f, 1f));
 			}
 			else
 			{
-				GUI.Label(new Rect(0f, 0.044f * (float)Screen.height, (float)Screen.width, 0.72f * (float)Screen.height), string.Empty, "TransmissionBackground");
+				GUI.Label(new Rect(0f, 0.044f * Screen.height, Screen.width, 0.72f * Screen.height), string.Empty, "TransmissionBackground");
 			}
-			GUI.Label(new Rect(0.012f * (float)Screen.width, 0.08f * (float)Screen.height, 0.2f * (float)Screen.width, 0.66f * (float)Screen.height), string.Empty, "PartsFrameReversed");
-			GUI.Label(new Rect(0.788f * (float)Screen.width, 0.08f * (float)Screen.height, 0.2f * (float)Screen.width, 0.66f * (float)Screen.height), string.Empty, "PartsFrame");
+			GUI.Label(new Rect(0.012f * Screen.width, 0.08f * Screen.height, 0.2f * Screen.width, 0.66f * Screen.height), string.Empty, "PartsFrameReversed");
+			GUI.Label(new Rect(0.788f * Screen.width, 0.08f * Screen.height, 0.2f * Screen.width, 0.66f * Screen.height), string.Empty, "PartsFrame");
 			// Transmission items: 1, 3 and 5 are transmissions, 2 and 4 are stall converters, and
 			// 6–9 are 3- to 6-speed modules. The left panel's wording switches between gear and
 			// RPM modules to match.
 			if (Memory.PartIndex == 2 || Memory.PartIndex == 4)
 			{
-				GUI.Label(new Rect(0.005f * (float)Screen.width, 0.0925f * (float)Screen.height, 0.195f * (float)Screen.width, 0.05f * (float)Screen.height), "RPM Modules", "MainTitle");
+				GUI.Label(new Rect(0.005f * Screen.width, 0.0925f * Screen.height, 0.195f * Screen.width, 0.05f * Screen.height), "RPM Modules", "MainTitle");
 			}
 			else
 			{
-				GUI.Label(new Rect(0.005f * (float)Screen.width, 0.0925f * (float)Screen.height, 0.195f * (float)Screen.width, 0.05f * (float)Screen.height), "Gear Modules", "MainTitle");
+				GUI.Label(new Rect(0.005f * Screen.width, 0.0925f * Screen.height, 0.195f * Screen.width, 0.05f * Screen.height), "Gear Modules", "MainTitle");
 			}
 			// Module browser, 1–4. It is reset to 1 whenever the transmission item changes.
-			if (ChassisMenu.PartIndex > 1 && GUI.Button(new Rect(-0.007f * (float)Screen.width, 0.365f * (float)Screen.height, (float)(Screen.width / 21), (float)(Screen.height / 5)), string.Empty, "LeftArrow"))
+			if (ChassisMenu.PartIndex > 1 && GUI.Button(new Rect(-0.007f * Screen.width, 0.365f * Screen.height, Screen.width / 21, Screen.height / 5), string.Empty, "LeftArrow"))
 			{
 				ChassisMenu.PartIndex--;
 			}
-			if (ChassisMenu.PartIndex < 4 && GUI.Button(new Rect(0.183f * (float)Screen.width, 0.365f * (float)Screen.height, (float)(Screen.width / 21), (float)(Screen.height / 5)), string.Empty, "RightArrow"))
+			if (ChassisMenu.PartIndex < 4 && GUI.Button(new Rect(0.183f * Screen.width, 0.365f * Screen.height, Screen.width / 21, Screen.height / 5), string.Empty, "RightArrow"))
 			{
 				ChassisMenu.PartIndex++;
 			}
@@ -1722,58 +1722,58 @@ public class ChassisMenu : MonoBehaviour
 			}
 			if (Screen.width == 1024 || Screen.width == 2048)
 			{
-				GUI.Label(new Rect(0.012f * (float)Screen.width, 0.155f * (float)Screen.height, 0.2f * (float)Screen.width, 0.05f * (float)Screen.height), text, "MainTitle");
+				GUI.Label(new Rect(0.012f * Screen.width, 0.155f * Screen.height, 0.2f * Screen.width, 0.05f * Screen.height), text, "MainTitle");
 			}
 			else
 			{
-				GUI.Label(new Rect(0.012f * (float)Screen.width, 0.18f * (float)Screen.height, 0.2f * (float)Screen.width, 0.05f * (float)Screen.height), text, "MainTitle");
+				GUI.Label(new Rect(0.012f * Screen.width, 0.18f * Screen.height, 0.2f * Screen.width, 0.05f * Screen.height), text, "MainTitle");
 			}
-			GUI.Label(new Rect(0.237f * (float)Screen.width, 0.116f * (float)Screen.height, 0.55f * (float)Screen.width, 0.15f * (float)Screen.height), "Part Description", "TitleShadow");
-			GUI.Label(new Rect(0.234f * (float)Screen.width, 0.11f * (float)Screen.height, 0.55f * (float)Screen.width, 0.15f * (float)Screen.height), "Part Description", "Title");
-			GUI.Label(new Rect(0.225f * (float)Screen.width, 0.218f * (float)Screen.height, 0.2f * (float)Screen.width, 0.04f * (float)Screen.height), string.Empty, "Underscore");
+			GUI.Label(new Rect(0.237f * Screen.width, 0.116f * Screen.height, 0.55f * Screen.width, 0.15f * Screen.height), "Part Description", "TitleShadow");
+			GUI.Label(new Rect(0.234f * Screen.width, 0.11f * Screen.height, 0.55f * Screen.width, 0.15f * Screen.height), "Part Description", "Title");
+			GUI.Label(new Rect(0.225f * Screen.width, 0.218f * Screen.height, 0.2f * Screen.width, 0.04f * Screen.height), string.Empty, "Underscore");
 			if (Memory.PartIndex == 2 || Memory.PartIndex == 4)
 			{
-				GUI.Label(new Rect(0.237f * (float)Screen.width, 0.316f * (float)Screen.height, 0.55f * (float)Screen.width, 0.15f * (float)Screen.height), "Custom RPM Limits", "TitleShadow");
-				GUI.Label(new Rect(0.234f * (float)Screen.width, 0.31f * (float)Screen.height, 0.55f * (float)Screen.width, 0.15f * (float)Screen.height), "Custom RPM Limits", "Title");
-				GUI.Label(new Rect(0.225f * (float)Screen.width, 0.418f * (float)Screen.height, 0.21f * (float)Screen.width, 0.04f * (float)Screen.height), string.Empty, "Underscore");
+				GUI.Label(new Rect(0.237f * Screen.width, 0.316f * Screen.height, 0.55f * Screen.width, 0.15f * Screen.height), "Custom RPM Limits", "TitleShadow");
+				GUI.Label(new Rect(0.234f * Screen.width, 0.31f * Screen.height, 0.55f * Screen.width, 0.15f * Screen.height), "Custom RPM Limits", "Title");
+				GUI.Label(new Rect(0.225f * Screen.width, 0.418f * Screen.height, 0.21f * Screen.width, 0.04f * Screen.height), string.Empty, "Underscore");
 			}
 			else
 			{
-				GUI.Label(new Rect(0.237f * (float)Screen.width, 0.316f * (float)Screen.height, 0.55f * (float)Screen.width, 0.15f * (float)Screen.height), "Custom Gear Ratios", "TitleShadow");
-				GUI.Label(new Rect(0.234f * (float)Screen.width, 0.31f * (float)Screen.height, 0.55f * (float)Screen.width, 0.15f * (float)Screen.height), "Custom Gear Ratios", "Title");
-				GUI.Label(new Rect(0.225f * (float)Screen.width, 0.418f * (float)Screen.height, 0.225f * (float)Screen.width, 0.04f * (float)Screen.height), string.Empty, "Underscore");
+				GUI.Label(new Rect(0.237f * Screen.width, 0.316f * Screen.height, 0.55f * Screen.width, 0.15f * Screen.height), "Custom Gear Ratios", "TitleShadow");
+				GUI.Label(new Rect(0.234f * Screen.width, 0.31f * Screen.height, 0.55f * Screen.width, 0.15f * Screen.height), "Custom Gear Ratios", "Title");
+				GUI.Label(new Rect(0.225f * Screen.width, 0.418f * Screen.height, 0.225f * Screen.width, 0.04f * Screen.height), string.Empty, "Underscore");
 			}
-			GUI.Label(new Rect(0.237f * (float)Screen.width, 0.236f * (float)Screen.height, 0.532f * (float)Screen.width, 0.13f * (float)Screen.height), this.PartDescription, "TextBodyShadow");
-			GUI.Label(new Rect(0.234f * (float)Screen.width, 0.23f * (float)Screen.height, 0.532f * (float)Screen.width, 0.13f * (float)Screen.height), this.PartDescription, "TextBody");
-			GUI.Label(new Rect(0.237f * (float)Screen.width, 0.436f * (float)Screen.height, 0.532f * (float)Screen.width, 0.13f * (float)Screen.height), "Drag Standard Modules To Spaces Below Or Tap Each For Custom Keyboard Gear Ratio Entry.", "TextBodyShadow");
-			GUI.Label(new Rect(0.234f * (float)Screen.width, 0.43f * (float)Screen.height, 0.532f * (float)Screen.width, 0.13f * (float)Screen.height), "Drag Standard Modules To Spaces Below Or Tap Each For Custom Keyboard Gear Ratio Entry.", "TextBody");
+			GUI.Label(new Rect(0.237f * Screen.width, 0.236f * Screen.height, 0.532f * Screen.width, 0.13f * Screen.height), this.PartDescription, "TextBodyShadow");
+			GUI.Label(new Rect(0.234f * Screen.width, 0.23f * Screen.height, 0.532f * Screen.width, 0.13f * Screen.height), this.PartDescription, "TextBody");
+			GUI.Label(new Rect(0.237f * Screen.width, 0.436f * Screen.height, 0.532f * Screen.width, 0.13f * Screen.height), "Drag Standard Modules To Spaces Below Or Tap Each For Custom Keyboard Gear Ratio Entry.", "TextBodyShadow");
+			GUI.Label(new Rect(0.234f * Screen.width, 0.43f * Screen.height, 0.532f * Screen.width, 0.13f * Screen.height), "Drag Standard Modules To Spaces Below Or Tap Each For Custom Keyboard Gear Ratio Entry.", "TextBody");
 			if (Memory.PartIndex == 1 || Memory.PartIndex == 3 || Memory.PartIndex == 5)
 			{
-				GUI.Label(new Rect(0.813f * (float)Screen.width, 0.16f * (float)Screen.height, 0.15f * (float)Screen.width, 0.1f * (float)Screen.height * 1.78f), string.Empty, "Trans" + Memory.PartIndex.ToString("0"));
+				GUI.Label(new Rect(0.813f * Screen.width, 0.16f * Screen.height, 0.15f * Screen.width, 0.1f * Screen.height * 1.78f), string.Empty, "Trans" + Memory.PartIndex.ToString("0"));
 			}
 			else if (Memory.PartIndex == 2)
 			{
-				GUI.Label(new Rect(0.833f * (float)Screen.width, 0.15f * (float)Screen.height, 0.12f * (float)Screen.width, 0.11f * (float)Screen.height * 1.78f), string.Empty, "Trans" + Memory.PartIndex.ToString("0"));
+				GUI.Label(new Rect(0.833f * Screen.width, 0.15f * Screen.height, 0.12f * Screen.width, 0.11f * Screen.height * 1.78f), string.Empty, "Trans" + Memory.PartIndex.ToString("0"));
 			}
 			else if (Memory.PartIndex == 4)
 			{
-				GUI.Label(new Rect(0.838f * (float)Screen.width, 0.155f * (float)Screen.height, 0.11f * (float)Screen.width, 0.11f * (float)Screen.height * 1.78f), string.Empty, "Trans" + Memory.PartIndex.ToString("0"));
+				GUI.Label(new Rect(0.838f * Screen.width, 0.155f * Screen.height, 0.11f * Screen.width, 0.11f * Screen.height * 1.78f), string.Empty, "Trans" + Memory.PartIndex.ToString("0"));
 			}
 			else if (Memory.PartIndex == 6 || Memory.PartIndex == 8)
 			{
-				GUI.Label(new Rect(0.83f * (float)Screen.width, 0.175f * (float)Screen.height, 0.12f * (float)Screen.width, 0.09f * (float)Screen.height * 1.78f), string.Empty, "Trans6");
+				GUI.Label(new Rect(0.83f * Screen.width, 0.175f * Screen.height, 0.12f * Screen.width, 0.09f * Screen.height * 1.78f), string.Empty, "Trans6");
 			}
 			else
 			{
-				GUI.Label(new Rect(0.95f * (float)Screen.width, 0.175f * (float)Screen.height, -0.12f * (float)Screen.width, 0.09f * (float)Screen.height * 1.78f), string.Empty, "Trans6");
+				GUI.Label(new Rect(0.95f * Screen.width, 0.175f * Screen.height, -0.12f * Screen.width, 0.09f * Screen.height * 1.78f), string.Empty, "Trans6");
 			}
-			GUI.Label(new Rect(0.8f * (float)Screen.width, 0.0925f * (float)Screen.height, 0.195f * (float)Screen.width, 0.05f * (float)Screen.height), "Transmission", "MainTitle");
-			if (Memory.PartIndex > 1 && GUI.Button(new Rect(0.769f * (float)Screen.width, 0.365f * (float)Screen.height, (float)(Screen.width / 21), (float)(Screen.height / 5)), string.Empty, "LeftArrow"))
+			GUI.Label(new Rect(0.8f * Screen.width, 0.0925f * Screen.height, 0.195f * Screen.width, 0.05f * Screen.height), "Transmission", "MainTitle");
+			if (Memory.PartIndex > 1 && GUI.Button(new Rect(0.769f * Screen.width, 0.365f * Screen.height, Screen.width / 21, Screen.height / 5), string.Empty, "LeftArrow"))
 			{
 				ChassisMenu.PartIndex = 1;
 				Memory.PartIndex--;
 			}
-			if (Memory.PartIndex < 9 && GUI.Button(new Rect(0.96f * (float)Screen.width, 0.365f * (float)Screen.height, (float)(Screen.width / 21), (float)(Screen.height / 5)), string.Empty, "RightArrow"))
+			if (Memory.PartIndex < 9 && GUI.Button(new Rect(0.96f * Screen.width, 0.365f * Screen.height, Screen.width / 21, Screen.height / 5), string.Empty, "RightArrow"))
 			{
 				ChassisMenu.PartIndex = 1;
 				Memory.PartIndex++;
@@ -1912,7 +1912,7 @@ public class ChassisMenu : MonoBehaviour
 				this.CashPrice = 9000;
 			}
 			bool flag = false;
-			GUI.Label(new Rect(0.788f * (float)Screen.width, 0.365f * (float)Screen.height, 0.2f * (float)Screen.width, 0.05f * (float)Screen.height), this.PartName, "PartsText");
+			GUI.Label(new Rect(0.788f * Screen.width, 0.365f * Screen.height, 0.2f * Screen.width, 0.05f * Screen.height), this.PartName, "PartsText");
 			// Inventory at 51 holds the highest transmission item owned, so every lower item
 			// counts as owned.
 			if (Convert.ToInt32(Memory.VehiclePartsInventory.Substring(51, 1)) >= Memory.PartIndex && Memory.VehicleID.Substring(51, 1) != Memory.PartIndex.ToString("0"))
@@ -1922,33 +1922,33 @@ public class ChassisMenu : MonoBehaviour
 				// same progression. For example, stall 2 shows as installed while 3 is fitted.
 				if (Memory.PartIndex == 1 && Convert.ToInt32(Memory.VehicleID.Substring(51, 1)) == 2)
 				{
-					GUI.Label(new Rect(0.807f * (float)Screen.width, 0.42f * (float)Screen.height, 0.16f * (float)Screen.width, 0.075f * (float)Screen.height), "Owned", "PartsText");
-					GUI.Label(new Rect(0.817f * (float)Screen.width, 0.485f * (float)Screen.height, 0.14f * (float)Screen.width, 0.075f * (float)Screen.height), "Installed", "PartsButton");
+					GUI.Label(new Rect(0.807f * Screen.width, 0.42f * Screen.height, 0.16f * Screen.width, 0.075f * Screen.height), "Owned", "PartsText");
+					GUI.Label(new Rect(0.817f * Screen.width, 0.485f * Screen.height, 0.14f * Screen.width, 0.075f * Screen.height), "Installed", "PartsButton");
 				}
 				else if (Memory.PartIndex == 2 && Convert.ToInt32(Memory.VehicleID.Substring(51, 1)) == 3)
 				{
-					GUI.Label(new Rect(0.807f * (float)Screen.width, 0.42f * (float)Screen.height, 0.16f * (float)Screen.width, 0.075f * (float)Screen.height), "Owned", "PartsText");
-					GUI.Label(new Rect(0.817f * (float)Screen.width, 0.485f * (float)Screen.height, 0.14f * (float)Screen.width, 0.075f * (float)Screen.height), "Installed", "PartsButton");
+					GUI.Label(new Rect(0.807f * Screen.width, 0.42f * Screen.height, 0.16f * Screen.width, 0.075f * Screen.height), "Owned", "PartsText");
+					GUI.Label(new Rect(0.817f * Screen.width, 0.485f * Screen.height, 0.14f * Screen.width, 0.075f * Screen.height), "Installed", "PartsButton");
 				}
 				else if (Memory.PartIndex == 3 && Convert.ToInt32(Memory.VehicleID.Substring(51, 1)) == 4)
 				{
-					GUI.Label(new Rect(0.807f * (float)Screen.width, 0.42f * (float)Screen.height, 0.16f * (float)Screen.width, 0.075f * (float)Screen.height), "Owned", "PartsText");
-					GUI.Label(new Rect(0.817f * (float)Screen.width, 0.485f * (float)Screen.height, 0.14f * (float)Screen.width, 0.075f * (float)Screen.height), "Installed", "PartsButton");
+					GUI.Label(new Rect(0.807f * Screen.width, 0.42f * Screen.height, 0.16f * Screen.width, 0.075f * Screen.height), "Owned", "PartsText");
+					GUI.Label(new Rect(0.817f * Screen.width, 0.485f * Screen.height, 0.14f * Screen.width, 0.075f * Screen.height), "Installed", "PartsButton");
 				}
 				else if (Memory.PartIndex == 4 && Convert.ToInt32(Memory.VehicleID.Substring(51, 1)) >= 5)
 				{
-					GUI.Label(new Rect(0.807f * (float)Screen.width, 0.42f * (float)Screen.height, 0.16f * (float)Screen.width, 0.075f * (float)Screen.height), "Owned", "PartsText");
-					GUI.Label(new Rect(0.817f * (float)Screen.width, 0.485f * (float)Screen.height, 0.14f * (float)Screen.width, 0.075f * (float)Screen.height), "Installed", "PartsButton");
+					GUI.Label(new Rect(0.807f * Screen.width, 0.42f * Screen.height, 0.16f * Screen.width, 0.075f * Screen.height), "Owned", "PartsText");
+					GUI.Label(new Rect(0.817f * Screen.width, 0.485f * Screen.height, 0.14f * Screen.width, 0.075f * Screen.height), "Installed", "PartsButton");
 				}
 				else if (Memory.PartIndex == 5 && Convert.ToInt32(Memory.VehicleID.Substring(51, 1)) >= 5)
 				{
-					GUI.Label(new Rect(0.807f * (float)Screen.width, 0.42f * (float)Screen.height, 0.16f * (float)Screen.width, 0.075f * (float)Screen.height), "Owned", "PartsText");
-					GUI.Label(new Rect(0.817f * (float)Screen.width, 0.485f * (float)Screen.height, 0.14f * (float)Screen.width, 0.075f * (float)Screen.height), "Installed", "PartsButton");
+					GUI.Label(new Rect(0.807f * Screen.width, 0.42f * Screen.height, 0.16f * Screen.width, 0.075f * Screen.height), "Owned", "PartsText");
+					GUI.Label(new Rect(0.817f * Screen.width, 0.485f * Screen.height, 0.14f * Screen.width, 0.075f * Screen.height), "Installed", "PartsButton");
 				}
 				else if (Memory.PartIndex == 6 && Convert.ToInt32(Memory.VehicleID.Substring(51, 1)) >= 6)
 				{
-					GUI.Label(new Rect(0.807f * (float)Screen.width, 0.42f * (float)Screen.height, 0.16f * (float)Screen.width, 0.075f * (float)Screen.height), "Owned", "PartsText");
-					if (GUI.Button(new Rect(0.817f * (float)Screen.width, 0.485f * (float)Screen.height, 0.14f * (float)Screen.width, 0.075f * (float)Screen.height), "Remove", "PartsButton"))
+					GUI.Label(new Rect(0.807f * Screen.width, 0.42f * Screen.height, 0.16f * Screen.width, 0.075f * Screen.height), "Owned", "PartsText");
+					if (GUI.Button(new Rect(0.817f * Screen.width, 0.485f * Screen.height, 0.14f * Screen.width, 0.075f * Screen.height), "Remove", "PartsButton"))
 					{
 						// Removing a module steps down one level. The browser index is moved down
 						// with it so the display follows the car.
@@ -1958,8 +1958,8 @@ public class ChassisMenu : MonoBehaviour
 				}
 				else if (Memory.PartIndex == 7 && Convert.ToInt32(Memory.VehicleID.Substring(51, 1)) >= 7)
 				{
-					GUI.Label(new Rect(0.807f * (float)Screen.width, 0.42f * (float)Screen.height, 0.16f * (float)Screen.width, 0.075f * (float)Screen.height), "Owned", "PartsText");
-					if (GUI.Button(new Rect(0.817f * (float)Screen.width, 0.485f * (float)Screen.height, 0.14f * (float)Screen.width, 0.075f * (float)Screen.height), "Remove", "PartsButton"))
+					GUI.Label(new Rect(0.807f * Screen.width, 0.42f * Screen.height, 0.16f * Screen.width, 0.075f * Screen.height), "Owned", "PartsText");
+					if (GUI.Button(new Rect(0.817f * Screen.width, 0.485f * Screen.height, 0.14f * Screen.width, 0.075f * Screen.height), "Remove", "PartsButton"))
 					{
 						Memory.PartIndex--;
 						Memory.VehicleID = Memory.VehicleID.Substring(0, 51) + "63252152100100100100" + Memory.VehicleID.Substring(71, Memory.VehicleID.Length - 71);
@@ -1967,8 +1967,8 @@ public class ChassisMenu : MonoBehaviour
 				}
 				else if (Memory.PartIndex == 8 && Convert.ToInt32(Memory.VehicleID.Substring(51, 1)) >= 8)
 				{
-					GUI.Label(new Rect(0.807f * (float)Screen.width, 0.42f * (float)Screen.height, 0.16f * (float)Screen.width, 0.075f * (float)Screen.height), "Owned", "PartsText");
-					if (GUI.Button(new Rect(0.817f * (float)Screen.width, 0.485f * (float)Screen.height, 0.14f * (float)Screen.width, 0.075f * (float)Screen.height), "Remove", "PartsButton"))
+					GUI.Label(new Rect(0.807f * Screen.width, 0.42f * Screen.height, 0.16f * Screen.width, 0.075f * Screen.height), "Owned", "PartsText");
+					if (GUI.Button(new Rect(0.817f * Screen.width, 0.485f * Screen.height, 0.14f * Screen.width, 0.075f * Screen.height), "Remove", "PartsButton"))
 					{
 						Memory.PartIndex--;
 						Memory.VehicleID = Memory.VehicleID.Substring(0, 51) + "74252188148100100100" + Memory.VehicleID.Substring(71, Memory.VehicleID.Length - 71);
@@ -1976,8 +1976,8 @@ public class ChassisMenu : MonoBehaviour
 				}
 				else if (Memory.PartIndex == 9 && Convert.ToInt32(Memory.VehicleID.Substring(51, 1)) >= 9)
 				{
-					GUI.Label(new Rect(0.807f * (float)Screen.width, 0.42f * (float)Screen.height, 0.16f * (float)Screen.width, 0.075f * (float)Screen.height), "Owned", "PartsText");
-					if (GUI.Button(new Rect(0.817f * (float)Screen.width, 0.485f * (float)Screen.height, 0.14f * (float)Screen.width, 0.075f * (float)Screen.height), "Remove", "PartsButton"))
+					GUI.Label(new Rect(0.807f * Screen.width, 0.42f * Screen.height, 0.16f * Screen.width, 0.075f * Screen.height), "Owned", "PartsText");
+					if (GUI.Button(new Rect(0.817f * Screen.width, 0.485f * Screen.height, 0.14f * Screen.width, 0.075f * Screen.height), "Remove", "PartsButton"))
 					{
 						Memory.PartIndex--;
 						Memory.VehicleID = Memory.VehicleID.Substring(0, 51) + "85266208150122100100" + Memory.VehicleID.Substring(71, Memory.VehicleID.Length - 71);
@@ -1985,8 +1985,8 @@ public class ChassisMenu : MonoBehaviour
 				}
 				else
 				{
-					GUI.Label(new Rect(0.807f * (float)Screen.width, 0.42f * (float)Screen.height, 0.16f * (float)Screen.width, 0.075f * (float)Screen.height), "Inventory", "PartsText");
-					if (GUI.Button(new Rect(0.817f * (float)Screen.width, 0.485f * (float)Screen.height, 0.14f * (float)Screen.width, 0.075f * (float)Screen.height), "Install", "PartsButton"))
+					GUI.Label(new Rect(0.807f * Screen.width, 0.42f * Screen.height, 0.16f * Screen.width, 0.075f * Screen.height), "Inventory", "PartsText");
+					if (GUI.Button(new Rect(0.817f * Screen.width, 0.485f * Screen.height, 0.14f * Screen.width, 0.075f * Screen.height), "Install", "PartsButton"))
 					{
 						// A stall only replaces the digit at 51. A transmission or module rewrites
 						// 51–70 with its own default gear block, discarding custom ratios.
@@ -2027,8 +2027,8 @@ public class ChassisMenu : MonoBehaviour
 			}
 			else if (Memory.GoldCash >= this.GoldPrice && Memory.VehicleID.Substring(51, 1) != Memory.PartIndex.ToString("0"))
 			{
-				GUI.Label(new Rect(0.807f * (float)Screen.width, 0.42f * (float)Screen.height, 0.16f * (float)Screen.width, 0.075f * (float)Screen.height), "$" + this.GoldPrice + " Gold", "GoldLabel");
-				if (GUI.Button(new Rect(0.817f * (float)Screen.width, 0.485f * (float)Screen.height, 0.14f * (float)Screen.width, 0.075f * (float)Screen.height), "Purchase", "PartsButton"))
+				GUI.Label(new Rect(0.807f * Screen.width, 0.42f * Screen.height, 0.16f * Screen.width, 0.075f * Screen.height), "$" + this.GoldPrice + " Gold", "GoldLabel");
+				if (GUI.Button(new Rect(0.817f * Screen.width, 0.485f * Screen.height, 0.14f * Screen.width, 0.075f * Screen.height), "Purchase", "PartsButton"))
 				{
 					Memory.GoldCash -= this.GoldPrice;
 					if (Memory.PartIndex == 2 || Memory.PartIndex == 4)
@@ -2078,10 +2078,10 @@ public class ChassisMenu : MonoBehaviour
 			else if (Memory.VehicleID.Substring(51, 1) == Memory.PartIndex.ToString("0"))
 			{
 				flag = true;
-				GUI.Label(new Rect(0.807f * (float)Screen.width, 0.42f * (float)Screen.height, 0.16f * (float)Screen.width, 0.075f * (float)Screen.height), "Owned", "PartsText");
+				GUI.Label(new Rect(0.807f * Screen.width, 0.42f * Screen.height, 0.16f * Screen.width, 0.075f * Screen.height), "Owned", "PartsText");
 				if (Memory.PartIndex == 6)
 				{
-					if (GUI.Button(new Rect(0.817f * (float)Screen.width, 0.485f * (float)Screen.height, 0.14f * (float)Screen.width, 0.075f * (float)Screen.height), "Remove", "PartsButton"))
+					if (GUI.Button(new Rect(0.817f * Screen.width, 0.485f * Screen.height, 0.14f * Screen.width, 0.075f * Screen.height), "Remove", "PartsButton"))
 					{
 						Memory.PartIndex--;
 						Memory.VehicleID = Memory.VehicleID.Substring(0, 51) + "53252152100100100100" + Memory.VehicleID.Substring(71, Memory.VehicleID.Length - 71);
@@ -2089,7 +2089,7 @@ public class ChassisMenu : MonoBehaviour
 				}
 				else if (Memory.PartIndex == 7)
 				{
-					if (GUI.Button(new Rect(0.817f * (float)Screen.width, 0.485f * (float)Screen.height, 0.14f * (float)Screen.width, 0.075f * (float)Screen.height), "Remove", "PartsButton"))
+					if (GUI.Button(new Rect(0.817f * Screen.width, 0.485f * Screen.height, 0.14f * Screen.width, 0.075f * Screen.height), "Remove", "PartsButton"))
 					{
 						Memory.PartIndex--;
 						Memory.VehicleID = Memory.VehicleID.Substring(0, 51) + "63252152100100100100" + Memory.VehicleID.Substring(71, Memory.VehicleID.Length - 71);
@@ -2097,7 +2097,7 @@ public class ChassisMenu : MonoBehaviour
 				}
 				else if (Memory.PartIndex == 8)
 				{
-					if (GUI.Button(new Rect(0.817f * (float)Screen.width, 0.485f * (float)Screen.height, 0.14f * (float)Screen.width, 0.075f * (float)Screen.height), "Remove", "PartsButton"))
+					if (GUI.Button(new Rect(0.817f * Screen.width, 0.485f * Screen.height, 0.14f * Screen.width, 0.075f * Screen.height), "Remove", "PartsButton"))
 					{
 						Memory.PartIndex--;
 						Memory.VehicleID = Memory.VehicleID.Substring(0, 51) + "74252188148100100100" + Memory.VehicleID.Substring(71, Memory.VehicleID.Length - 71);
@@ -2105,7 +2105,7 @@ public class ChassisMenu : MonoBehaviour
 				}
 				else if (Memory.PartIndex == 9)
 				{
-					if (GUI.Button(new Rect(0.817f * (float)Screen.width, 0.485f * (float)Screen.height, 0.14f * (float)Screen.width, 0.075f * (float)Screen.height), "Remove", "PartsButton"))
+					if (GUI.Button(new Rect(0.817f * Screen.width, 0.485f * Screen.height, 0.14f * Screen.width, 0.075f * Screen.height), "Remove", "PartsButton"))
 					{
 						Memory.PartIndex--;
 						Memory.VehicleID = Memory.VehicleID.Substring(0, 51) + "85266208150122100100" + Memory.VehicleID.Substring(71, Memory.VehicleID.Length - 71);
@@ -2113,13 +2113,13 @@ public class ChassisMenu : MonoBehaviour
 				}
 				else
 				{
-					GUI.Label(new Rect(0.817f * (float)Screen.width, 0.485f * (float)Screen.height, 0.14f * (float)Screen.width, 0.075f * (float)Screen.height), "Installed", "PartsButton");
+					GUI.Label(new Rect(0.817f * Screen.width, 0.485f * Screen.height, 0.14f * Screen.width, 0.075f * Screen.height), "Installed", "PartsButton");
 				}
 			}
 			else
 			{
-				GUI.Label(new Rect(0.807f * (float)Screen.width, 0.42f * (float)Screen.height, 0.16f * (float)Screen.width, 0.075f * (float)Screen.height), "$" + this.GoldPrice + " Gold", "GoldLabel");
-				if (GUI.Button(new Rect(0.817f * (float)Screen.width, 0.485f * (float)Screen.height, 0.14f * (float)Screen.width, 0.075f * (float)Screen.height), "Add Gold", "PartsButton"))
+				GUI.Label(new Rect(0.807f * Screen.width, 0.42f * Screen.height, 0.16f * Screen.width, 0.075f * Screen.height), "$" + this.GoldPrice + " Gold", "GoldLabel");
+				if (GUI.Button(new Rect(0.817f * Screen.width, 0.485f * Screen.height, 0.14f * Screen.width, 0.075f * Screen.height), "Add Gold", "PartsButton"))
 				{
 					Memory.GameScreen = "Gold";
 				}
@@ -2128,15 +2128,15 @@ public class ChassisMenu : MonoBehaviour
 			{
 				if (Memory.PartIndex == 2 || Memory.PartIndex == 4)
 				{
-					GUI.Label(new Rect(0.807f * (float)Screen.width, 0.563f * (float)Screen.height, 0.16f * (float)Screen.width, 0.075f * (float)Screen.height), "Default Limits", "PartsText");
+					GUI.Label(new Rect(0.807f * Screen.width, 0.563f * Screen.height, 0.16f * Screen.width, 0.075f * Screen.height), "Default Limits", "PartsText");
 				}
 				else
 				{
-					GUI.Label(new Rect(0.807f * (float)Screen.width, 0.563f * (float)Screen.height, 0.16f * (float)Screen.width, 0.075f * (float)Screen.height), "Default Gears", "PartsText");
+					GUI.Label(new Rect(0.807f * Screen.width, 0.563f * Screen.height, 0.16f * Screen.width, 0.075f * Screen.height), "Default Gears", "PartsText");
 				}
 				// Reset restores the defaults of the browsed item. For stalls this is the RPM
 				// fields only, and for the others it is the gear block at 51–70.
-				if (GUI.Button(new Rect(0.817f * (float)Screen.width, 0.628f * (float)Screen.height, 0.14f * (float)Screen.width, 0.075f * (float)Screen.height), "Reset", "PartsButton"))
+				if (GUI.Button(new Rect(0.817f * Screen.width, 0.628f * Screen.height, 0.14f * Screen.width, 0.075f * Screen.height), "Reset", "PartsButton"))
 				{
 					if (Memory.PartIndex == 1)
 					{
@@ -2177,11 +2177,11 @@ public class ChassisMenu : MonoBehaviour
 				}
 				return;
 			}
-			GUI.Label(new Rect(0.807f * (float)Screen.width, 0.563f * (float)Screen.height, 0.16f * (float)Screen.width, 0.075f * (float)Screen.height), "$" + this.CashPrice + " Cash", "CashLabel");
+			GUI.Label(new Rect(0.807f * Screen.width, 0.563f * Screen.height, 0.16f * Screen.width, 0.075f * Screen.height), "$" + this.CashPrice + " Cash", "CashLabel");
 			// Cash purchase is allowed one level past the owned transmission level.
 			if (Convert.ToInt32(Memory.VehiclePartsInventory.Substring(51, 1)) + 1 >= Memory.PartIndex)
 			{
-				if (GUI.Button(new Rect(0.817f * (float)Screen.width, 0.628f * (float)Screen.height, 0.14f * (float)Screen.width, 0.075f * (float)Screen.height), "Purchase", "PartsButton"))
+				if (GUI.Button(new Rect(0.817f * Screen.width, 0.628f * Screen.height, 0.14f * Screen.width, 0.075f * Screen.height), "Purchase", "PartsButton"))
 				{
 					if (Memory.ModCash >= this.CashPrice)
 					{
@@ -2239,11 +2239,11 @@ public class ChassisMenu : MonoBehaviour
 			}
 			else if (Memory.VehicleID.Substring(51, 1) != Memory.PartIndex.ToString("0"))
 			{
-				GUI.Label(new Rect(0.817f * (float)Screen.width, 0.628f * (float)Screen.height, 0.14f * (float)Screen.width, 0.075f * (float)Screen.height), "Locked", "PartsButton");
+				GUI.Label(new Rect(0.817f * Screen.width, 0.628f * Screen.height, 0.14f * Screen.width, 0.075f * Screen.height), "Locked", "PartsButton");
 			}
 			else
 			{
-				GUI.Label(new Rect(0.817f * (float)Screen.width, 0.628f * (float)Screen.height, 0.14f * (float)Screen.width, 0.075f * (float)Screen.height), "Installed", "PartsButton");
+				GUI.Label(new Rect(0.817f * Screen.width, 0.628f * Screen.height, 0.14f * Screen.width, 0.075f * Screen.height), "Installed", "PartsButton");
 			}
 		}
 	}
