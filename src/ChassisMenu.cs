@@ -38,11 +38,11 @@ public class ChassisMenu : MonoBehaviour
 		// bought and then removed can be installed again.
 		if (Memory.CarIndex != 99 && Memory.VehicleID.Substring(0, 2) != "00")
 		{
-			foreach (int num in new int[] { 39, 40, 44, 50, 51 })
+			foreach (int field in new int[] { 39, 40, 44, 50, 51 })
 			{
-				if (Convert.ToInt32(Memory.VehicleID.Substring(num, 1)) > Convert.ToInt32(Memory.VehiclePartsInventory.Substring(num, 1)))
+				if (Convert.ToInt32(Memory.VehicleID.Substring(field, 1)) > Convert.ToInt32(Memory.VehiclePartsInventory.Substring(field, 1)))
 				{
-					Memory.VehiclePartsInventory = Memory.VehiclePartsInventory.Substring(0, num) + Memory.VehicleID.Substring(num, 1) + Memory.VehiclePartsInventory.Substring(num + 1, Memory.VehiclePartsInventory.Length - num - 1);
+					Memory.VehiclePartsInventory = Memory.VehiclePartsInventory.Substring(0, field) + Memory.VehicleID.Substring(field, 1) + Memory.VehiclePartsInventory.Substring(field + 1, Memory.VehiclePartsInventory.Length - field - 1);
 				}
 			}
 		}
@@ -54,7 +54,7 @@ public class ChassisMenu : MonoBehaviour
 	/// </summary>
 	private void DropTrigger(DragDropSystem dragdrop)
 	{
-		int num = 0;
+		int fieldValue = 0;
 		// PartIndex 2 and 4 are the stall converters, which take RPM limits. The other indices
 		// take gear ratios.
 		if (Memory.PartIndex == 2 || Memory.PartIndex == 4)
@@ -62,18 +62,18 @@ public class ChassisMenu : MonoBehaviour
 			// RPM values arrive in RPM and are stored in hundreds, as two digits. For example,
 			// 5200 / 100 gives 52 and is written as "52". Convert.ToInt32 on a float rounds to the
 			// nearest integer, with ties going to even.
-			num = Convert.ToInt32(dragdrop.droppedItemValue / 100f);
+			fieldValue = Convert.ToInt32(dragdrop.droppedItemValue / 100f);
 			// The slot is written only when the transmission digit at 51 is above 1. Otherwise the
 			// drop is ignored.
 			if (dragdrop.destinationSlot == 0 && Convert.ToInt32(Memory.VehicleID.Substring(51, 1)) > 1)
 			{
 				// Slots 0 and 1 are capped at 80 so that the written value stays at two characters
 				// and within the range this screen allows.
-				if (num <= 80)
+				if (fieldValue <= 80)
 				{
 					// Slot 0 is the field at 76–77 and slot 1 is the field at 74–75, so the slot
 					// order does not follow string order.
-					Memory.VehicleID = Memory.VehicleID.Substring(0, 76) + num.ToString("00") + Memory.VehicleID.Substring(78, Memory.VehicleID.Length - 78);
+					Memory.VehicleID = Memory.VehicleID.Substring(0, 76) + fieldValue.ToString("00") + Memory.VehicleID.Substring(78, Memory.VehicleID.Length - 78);
 				}
 				else
 				{
@@ -82,9 +82,9 @@ public class ChassisMenu : MonoBehaviour
 			}
 			else if (dragdrop.destinationSlot == 1 && Convert.ToInt32(Memory.VehicleID.Substring(51, 1)) > 1)
 			{
-				if (num <= 80)
+				if (fieldValue <= 80)
 				{
-					Memory.VehicleID = Memory.VehicleID.Substring(0, 74) + num.ToString("00") + Memory.VehicleID.Substring(76, Memory.VehicleID.Length - 76);
+					Memory.VehicleID = Memory.VehicleID.Substring(0, 74) + fieldValue.ToString("00") + Memory.VehicleID.Substring(76, Memory.VehicleID.Length - 76);
 				}
 				else
 				{
@@ -95,11 +95,11 @@ public class ChassisMenu : MonoBehaviour
 			{
 				// Slots 2 and 3 have no cap. A value of 100 or more would print three digits and
 				// shift everything after it.
-				Memory.VehicleID = Memory.VehicleID.Substring(0, 80) + num.ToString("00") + Memory.VehicleID.Substring(82, Memory.VehicleID.Length - 82);
+				Memory.VehicleID = Memory.VehicleID.Substring(0, 80) + fieldValue.ToString("00") + Memory.VehicleID.Substring(82, Memory.VehicleID.Length - 82);
 			}
 			else if (dragdrop.destinationSlot == 3 && Convert.ToInt32(Memory.VehicleID.Substring(51, 1)) > 1)
 			{
-				Memory.VehicleID = Memory.VehicleID.Substring(0, 78) + num.ToString("00") + Memory.VehicleID.Substring(80, Memory.VehicleID.Length - 80);
+				Memory.VehicleID = Memory.VehicleID.Substring(0, 78) + fieldValue.ToString("00") + Memory.VehicleID.Substring(80, Memory.VehicleID.Length - 80);
 			}
 		}
 		else
@@ -107,36 +107,36 @@ public class ChassisMenu : MonoBehaviour
 			// Gear ratios arrive as decimals and are stored times 100 as three digits. For
 			// example, 3.52 becomes 352 and is written as "352". The value must stay within 0–999
 			// to keep the field width.
-			num = Convert.ToInt32(dragdrop.droppedItemValue * 100f);
+			fieldValue = Convert.ToInt32(dragdrop.droppedItemValue * 100f);
 			// Slots 0 and 1, the first two gears, are always writable. Higher slots open only when
 			// the transmission digit at 51 allows that many gears.
 			if (dragdrop.destinationSlot == 0)
 			{
-				Memory.VehicleID = Memory.VehicleID.Substring(0, 53) + num.ToString("000") + Memory.VehicleID.Substring(56, Memory.VehicleID.Length - 56);
+				Memory.VehicleID = Memory.VehicleID.Substring(0, 53) + fieldValue.ToString("000") + Memory.VehicleID.Substring(56, Memory.VehicleID.Length - 56);
 			}
 			else if (dragdrop.destinationSlot == 1)
 			{
-				Memory.VehicleID = Memory.VehicleID.Substring(0, 56) + num.ToString("000") + Memory.VehicleID.Substring(59, Memory.VehicleID.Length - 59);
+				Memory.VehicleID = Memory.VehicleID.Substring(0, 56) + fieldValue.ToString("000") + Memory.VehicleID.Substring(59, Memory.VehicleID.Length - 59);
 			}
 			else if (dragdrop.destinationSlot == 2 && Memory.VehicleID.Substring(52, 1) == "3")
 			{
-				Memory.VehicleID = Memory.VehicleID.Substring(0, 59) + num.ToString("000") + Memory.VehicleID.Substring(62, Memory.VehicleID.Length - 62);
+				Memory.VehicleID = Memory.VehicleID.Substring(0, 59) + fieldValue.ToString("000") + Memory.VehicleID.Substring(62, Memory.VehicleID.Length - 62);
 			}
 			else if (dragdrop.destinationSlot == 2 && Convert.ToInt32(Memory.VehicleID.Substring(51, 1)) > 5)
 			{
-				Memory.VehicleID = Memory.VehicleID.Substring(0, 59) + num.ToString("000") + Memory.VehicleID.Substring(62, Memory.VehicleID.Length - 62);
+				Memory.VehicleID = Memory.VehicleID.Substring(0, 59) + fieldValue.ToString("000") + Memory.VehicleID.Substring(62, Memory.VehicleID.Length - 62);
 			}
 			else if (dragdrop.destinationSlot == 3 && Convert.ToInt32(Memory.VehicleID.Substring(51, 1)) > 6)
 			{
-				Memory.VehicleID = Memory.VehicleID.Substring(0, 62) + num.ToString("000") + Memory.VehicleID.Substring(65, Memory.VehicleID.Length - 65);
+				Memory.VehicleID = Memory.VehicleID.Substring(0, 62) + fieldValue.ToString("000") + Memory.VehicleID.Substring(65, Memory.VehicleID.Length - 65);
 			}
 			else if (dragdrop.destinationSlot == 4 && Convert.ToInt32(Memory.VehicleID.Substring(51, 1)) > 7)
 			{
-				Memory.VehicleID = Memory.VehicleID.Substring(0, 65) + num.ToString("000") + Memory.VehicleID.Substring(68, Memory.VehicleID.Length - 68);
+				Memory.VehicleID = Memory.VehicleID.Substring(0, 65) + fieldValue.ToString("000") + Memory.VehicleID.Substring(68, Memory.VehicleID.Length - 68);
 			}
 			else if (dragdrop.destinationSlot == 5 && Convert.ToInt32(Memory.VehicleID.Substring(51, 1)) > 8)
 			{
-				Memory.VehicleID = Memory.VehicleID.Substring(0, 68) + num.ToString("000") + Memory.VehicleID.Substring(71, Memory.VehicleID.Length - 71);
+				Memory.VehicleID = Memory.VehicleID.Substring(0, 68) + fieldValue.ToString("000") + Memory.VehicleID.Substring(71, Memory.VehicleID.Length - 71);
 			}
 		}
 	}
@@ -250,26 +250,26 @@ public class ChassisMenu : MonoBehaviour
 				}
 			}
 			// Tier from item index: 1–3 gives 1, 4–6 gives 2, 7–9 gives 3.
-			int num = 0;
+			int tier = 0;
 			if (Memory.PartIndex < 4)
 			{
-				num = 1;
+				tier = 1;
 			}
 			else if (Memory.PartIndex < 7)
 			{
-				num = 2;
+				tier = 2;
 			}
 			else
 			{
-				num = 3;
+				tier = 3;
 			}
-			if (num < 3)
+			if (tier < 3)
 			{
-				GUI.Label(new Rect(0.803f * Screen.width, 0.16f * Screen.height, 0.17f * Screen.width, 0.11f * Screen.height * 1.78f), string.Empty, "Chassis" + num.ToString("0"));
+				GUI.Label(new Rect(0.803f * Screen.width, 0.16f * Screen.height, 0.17f * Screen.width, 0.11f * Screen.height * 1.78f), string.Empty, "Chassis" + tier.ToString("0"));
 			}
 			else
 			{
-				GUI.Label(new Rect(0.803f * Screen.width, 0.165f * Screen.height, 0.17f * Screen.width, 0.1f * Screen.height * 1.78f), string.Empty, "Chassis" + num.ToString("0"));
+				GUI.Label(new Rect(0.803f * Screen.width, 0.165f * Screen.height, 0.17f * Screen.width, 0.1f * Screen.height * 1.78f), string.Empty, "Chassis" + tier.ToString("0"));
 			}
 			GUI.Label(new Rect(0.8f * Screen.width, 0.0925f * Screen.height, 0.195f * Screen.width, 0.05f * Screen.height), "Chassis / Cage", "MainTitle");
 			// The arrows step by 3, changing tier and keeping the paint. The limits keep the index
@@ -284,32 +284,32 @@ public class ChassisMenu : MonoBehaviour
 			}
 			// Previews the browsed cage at 40 without committing it.
 			ChassisMenu.VehicleID = Memory.VehicleID.Substring(0, 40) + Memory.PartIndex.ToString("0") + Memory.VehicleID.Substring(41, Memory.VehicleID.Length - 41);
-			if (num == 1)
+			if (tier == 1)
 			{
 				this.PartName = "Roll Bar";
 				this.GoldPrice = 1;
 				this.CashPrice = 1500;
 			}
-			else if (num == 2)
+			else if (tier == 2)
 			{
 				this.PartName = "Roll Cage";
 				this.GoldPrice = 2;
 				this.CashPrice = 2500;
 			}
-			else if (num == 3)
+			else if (tier == 3)
 			{
 				this.PartName = "Full Tube Chassis";
 				this.GoldPrice = 3;
 				this.CashPrice = 20000;
 			}
-			bool flag = false;
+			bool owned = false;
 			GUI.Label(new Rect(0.788f * Screen.width, 0.365f * Screen.height, 0.2f * Screen.width, 0.05f * Screen.height), this.PartName, "PartsText");
 			// Inventory at 40 holds the highest cage index owned. Rounding it up to a whole tier
 			// lets any paint of an owned tier be installed for free. For example, an inventory
 			// value of 4 gives ceil(4/3)*3 = 6, so items 1–6 show Install.
 			if (Mathf.Ceil(Convert.ToInt32(Memory.VehiclePartsInventory.Substring(40, 1)) / 3f) * 3f >= Memory.PartIndex && Memory.VehicleID.Substring(40, 1) != Memory.PartIndex.ToString("0"))
 			{
-				flag = true;
+				owned = true;
 				GUI.Label(new Rect(0.807f * Screen.width, 0.48f * Screen.height, 0.16f * Screen.width, 0.075f * Screen.height), "Inventory", "PartsText");
 				if (GUI.Button(new Rect(0.817f * Screen.width, 0.545f * Screen.height, 0.14f * Screen.width, 0.075f * Screen.height), "Install", "PartsButton"))
 				{
@@ -327,7 +327,7 @@ public class ChassisMenu : MonoBehaviour
 			}
 			else if (Memory.VehicleID.Substring(40, 1) == Memory.PartIndex.ToString("0"))
 			{
-				flag = true;
+				owned = true;
 				GUI.Label(new Rect(0.807f * Screen.width, 0.48f * Screen.height, 0.16f * Screen.width, 0.075f * Screen.height), "Installed", "PartsText");
 				if (GUI.Button(new Rect(0.817f * Screen.width, 0.545f * Screen.height, 0.14f * Screen.width, 0.075f * Screen.height), "Remove", "PartsButton"))
 				{
@@ -344,7 +344,7 @@ public class ChassisMenu : MonoBehaviour
 				}
 			}
 			// Install and Remove states hide the cash price below.
-			if (flag)
+			if (owned)
 			{
 				return;
 			}
@@ -621,7 +621,7 @@ public class ChassisMenu : MonoBehaviour
 				this.GoldPrice = 3;
 				this.CashPrice = 5000;
 			}
-			bool flag2 = false;
+			bool owned = false;
 			GUI.Label(new Rect(0.788f * Screen.width, 0.365f * Screen.height, 0.2f * Screen.width, 0.05f * Screen.height), this.PartName, "PartsText");
 			if (Memory.PartIndex == 1)
 			{
@@ -629,7 +629,7 @@ public class ChassisMenu : MonoBehaviour
 				// families below, any installed digit in the family's range counts as installed.
 				if (Convert.ToInt32(Memory.VehiclePartsInventory.Substring(50, 1)) >= Memory.PartIndex && Memory.VehicleID.Substring(50, 1) != Memory.PartIndex.ToString("0"))
 				{
-					flag2 = true;
+					owned = true;
 					GUI.Label(new Rect(0.807f * Screen.width, 0.48f * Screen.height, 0.16f * Screen.width, 0.075f * Screen.height), "Inventory", "PartsText");
 					if (GUI.Button(new Rect(0.817f * Screen.width, 0.545f * Screen.height, 0.14f * Screen.width, 0.075f * Screen.height), "Install", "PartsButton"))
 					{
@@ -647,7 +647,7 @@ public class ChassisMenu : MonoBehaviour
 				}
 				else if (Memory.VehicleID.Substring(50, 1) == Memory.PartIndex.ToString("0"))
 				{
-					flag2 = true;
+					owned = true;
 					GUI.Label(new Rect(0.807f * Screen.width, 0.48f * Screen.height, 0.16f * Screen.width, 0.075f * Screen.height), "Owned", "PartsText");
 					GUI.Label(new Rect(0.817f * Screen.width, 0.545f * Screen.height, 0.14f * Screen.width, 0.075f * Screen.height), "Installed", "PartsButton");
 				}
@@ -659,7 +659,7 @@ public class ChassisMenu : MonoBehaviour
 						Memory.GameScreen = "Gold";
 					}
 				}
-				if (flag2)
+				if (owned)
 				{
 					return;
 				}
@@ -698,7 +698,7 @@ public class ChassisMenu : MonoBehaviour
 			{
 				if (Convert.ToInt32(Memory.VehiclePartsInventory.Substring(50, 1)) >= 2 && Memory.VehicleID.Substring(50, 1) != "2" && Memory.VehicleID.Substring(50, 1) != "3" && Memory.VehicleID.Substring(50, 1) != "4")
 				{
-					flag2 = true;
+					owned = true;
 					GUI.Label(new Rect(0.807f * Screen.width, 0.48f * Screen.height, 0.16f * Screen.width, 0.075f * Screen.height), "Inventory", "PartsText");
 					if (GUI.Button(new Rect(0.817f * Screen.width, 0.545f * Screen.height, 0.14f * Screen.width, 0.075f * Screen.height), "Install", "PartsButton"))
 					{
@@ -716,7 +716,7 @@ public class ChassisMenu : MonoBehaviour
 				}
 				else if (Memory.VehicleID.Substring(50, 1) == "2" || Memory.VehicleID.Substring(50, 1) == "3" || Memory.VehicleID.Substring(50, 1) == "4")
 				{
-					flag2 = true;
+					owned = true;
 					GUI.Label(new Rect(0.807f * Screen.width, 0.48f * Screen.height, 0.16f * Screen.width, 0.075f * Screen.height), "Owned", "PartsText");
 					GUI.Label(new Rect(0.817f * Screen.width, 0.545f * Screen.height, 0.14f * Screen.width, 0.075f * Screen.height), "Installed", "PartsButton");
 				}
@@ -728,7 +728,7 @@ public class ChassisMenu : MonoBehaviour
 						Memory.GameScreen = "Gold";
 					}
 				}
-				if (flag2)
+				if (owned)
 				{
 					return;
 				}
@@ -759,7 +759,7 @@ public class ChassisMenu : MonoBehaviour
 			{
 				if (Convert.ToInt32(Memory.VehiclePartsInventory.Substring(50, 1)) >= 5 && Memory.VehicleID.Substring(50, 1) != "5" && Memory.VehicleID.Substring(50, 1) != "6" && Memory.VehicleID.Substring(50, 1) != "7" && Memory.VehicleID.Substring(50, 1) != "8" && Memory.VehicleID.Substring(50, 1) != "9")
 				{
-					flag2 = true;
+					owned = true;
 					GUI.Label(new Rect(0.807f * Screen.width, 0.48f * Screen.height, 0.16f * Screen.width, 0.075f * Screen.height), "Inventory", "PartsText");
 					if (GUI.Button(new Rect(0.817f * Screen.width, 0.545f * Screen.height, 0.14f * Screen.width, 0.075f * Screen.height), "Install", "PartsButton"))
 					{
@@ -777,7 +777,7 @@ public class ChassisMenu : MonoBehaviour
 				}
 				else if (Memory.VehicleID.Substring(50, 1) == "5" || Memory.VehicleID.Substring(50, 1) == "6" || Memory.VehicleID.Substring(50, 1) == "7" || Memory.VehicleID.Substring(50, 1) == "8" || Memory.VehicleID.Substring(50, 1) == "9")
 				{
-					flag2 = true;
+					owned = true;
 					GUI.Label(new Rect(0.807f * Screen.width, 0.48f * Screen.height, 0.16f * Screen.width, 0.075f * Screen.height), "Owned", "PartsText");
 					GUI.Label(new Rect(0.817f * Screen.width, 0.545f * Screen.height, 0.14f * Screen.width, 0.075f * Screen.height), "Installed", "PartsButton");
 				}
@@ -789,7 +789,7 @@ public class ChassisMenu : MonoBehaviour
 						Memory.GameScreen = "Gold";
 					}
 				}
-				if (flag2)
+				if (owned)
 				{
 					return;
 				}
@@ -1006,7 +1006,7 @@ public class ChassisMenu : MonoBehaviour
 				this.GoldPrice = 1;
 				this.CashPrice = 500;
 			}
-			bool flag3 = false;
+			bool owned = false;
 			GUI.Label(new Rect(0.788f * Screen.width, 0.365f * Screen.height, 0.2f * Screen.width, 0.05f * Screen.height), this.PartName, "PartsText");
 			if (Memory.PartIndex < 5)
 			{
@@ -1014,7 +1014,7 @@ public class ChassisMenu : MonoBehaviour
 				// single bar below needs 5–8.
 				if (Convert.ToInt32(Memory.VehiclePartsInventory.Substring(39, 1)) >= 1 && Convert.ToInt32(Memory.VehiclePartsInventory.Substring(39, 1)) < 9 && Memory.VehicleID.Substring(39, 1) != "1" && Memory.VehicleID.Substring(39, 1) != "2" && Memory.VehicleID.Substring(39, 1) != "3" && Memory.VehicleID.Substring(39, 1) != "4")
 				{
-					flag3 = true;
+					owned = true;
 					GUI.Label(new Rect(0.807f * Screen.width, 0.48f * Screen.height, 0.16f * Screen.width, 0.075f * Screen.height), "Inventory", "PartsText");
 					if (GUI.Button(new Rect(0.817f * Screen.width, 0.545f * Screen.height, 0.14f * Screen.width, 0.075f * Screen.height), "Install", "PartsButton"))
 					{
@@ -1032,7 +1032,7 @@ public class ChassisMenu : MonoBehaviour
 				}
 				else if (Memory.VehicleID.Substring(39, 1) == "1" || Memory.VehicleID.Substring(39, 1) == "2" || Memory.VehicleID.Substring(39, 1) == "3" || Memory.VehicleID.Substring(39, 1) == "4")
 				{
-					flag3 = true;
+					owned = true;
 					GUI.Label(new Rect(0.807f * Screen.width, 0.48f * Screen.height, 0.16f * Screen.width, 0.075f * Screen.height), "Owned", "PartsText");
 					if (GUI.Button(new Rect(0.817f * Screen.width, 0.545f * Screen.height, 0.14f * Screen.width, 0.075f * Screen.height), "Remove", "PartsButton"))
 					{
@@ -1048,7 +1048,7 @@ public class ChassisMenu : MonoBehaviour
 						Memory.GameScreen = "Gold";
 					}
 				}
-				if (flag3)
+				if (owned)
 				{
 					return;
 				}
@@ -1074,7 +1074,7 @@ public class ChassisMenu : MonoBehaviour
 			{
 				if (Convert.ToInt32(Memory.VehiclePartsInventory.Substring(39, 1)) >= 5 && Convert.ToInt32(Memory.VehiclePartsInventory.Substring(39, 1)) < 9 && Memory.VehicleID.Substring(39, 1) != "5" && Memory.VehicleID.Substring(39, 1) != "6" && Memory.VehicleID.Substring(39, 1) != "7" && Memory.VehicleID.Substring(39, 1) != "8")
 				{
-					flag3 = true;
+					owned = true;
 					GUI.Label(new Rect(0.807f * Screen.width, 0.48f * Screen.height, 0.16f * Screen.width, 0.075f * Screen.height), "Inventory", "PartsText");
 					if (GUI.Button(new Rect(0.817f * Screen.width, 0.545f * Screen.height, 0.14f * Screen.width, 0.075f * Screen.height), "Install", "PartsButton"))
 					{
@@ -1092,7 +1092,7 @@ public class ChassisMenu : MonoBehaviour
 				}
 				else if (Memory.VehicleID.Substring(39, 1) == "5" || Memory.VehicleID.Substring(39, 1) == "6" || Memory.VehicleID.Substring(39, 1) == "7" || Memory.VehicleID.Substring(39, 1) == "8")
 				{
-					flag3 = true;
+					owned = true;
 					GUI.Label(new Rect(0.807f * Screen.width, 0.48f * Screen.height, 0.16f * Screen.width, 0.075f * Screen.height), "Owned", "PartsText");
 					if (GUI.Button(new Rect(0.817f * Screen.width, 0.545f * Screen.height, 0.14f * Screen.width, 0.075f * Screen.height), "Remove", "PartsButton"))
 					{
@@ -1107,7 +1107,7 @@ public class ChassisMenu : MonoBehaviour
 						Memory.GameScreen = "Gold";
 					}
 				}
-				if (flag3)
+				if (owned)
 				{
 					return;
 				}
@@ -1135,7 +1135,7 @@ public class ChassisMenu : MonoBehaviour
 			// Brakes screen. The left panel sells parachutes, kept in the same digit at 44 as the
 			// brakes: 4 is a single chute and 5 is dual chutes. Values above 3 are treated as
 			// already including the top brake package.
-			bool flag4 = false;
+			bool chuteOwned = false;
 			// ChuteType is a per-instance view toggle (1 single, 2 dual). It is not saved.
 			if (this.ChuteType == 1)
 			{
@@ -1150,7 +1150,7 @@ public class ChassisMenu : MonoBehaviour
 				// single chute installable.
 				if (Convert.ToInt32(Memory.VehiclePartsInventory.Substring(44, 1)) == 4 && Memory.VehicleID.Substring(44, 1) != "4")
 				{
-					flag4 = true;
+					chuteOwned = true;
 					GUI.Label(new Rect(0.033f * Screen.width, 0.48f * Screen.height, 0.16f * Screen.width, 0.075f * Screen.height), "Inventory", "PartsText");
 					if (GUI.Button(new Rect(0.043f * Screen.width, 0.545f * Screen.height, 0.14f * Screen.width, 0.075f * Screen.height), "Install", "PartsButton"))
 					{
@@ -1163,7 +1163,7 @@ public class ChassisMenu : MonoBehaviour
 				}
 				else if (Convert.ToInt32(Memory.VehiclePartsInventory.Substring(44, 1)) == 5 && Memory.VehicleID.Substring(44, 1) != "4")
 				{
-					flag4 = true;
+					chuteOwned = true;
 					GUI.Label(new Rect(0.033f * Screen.width, 0.48f * Screen.height, 0.16f * Screen.width, 0.075f * Screen.height), "Inventory", "PartsText");
 					if (GUI.Button(new Rect(0.043f * Screen.width, 0.545f * Screen.height, 0.14f * Screen.width, 0.075f * Screen.height), "Install", "PartsButton"))
 					{
@@ -1185,7 +1185,7 @@ public class ChassisMenu : MonoBehaviour
 				}
 				else if (Memory.VehicleID.Substring(44, 1) == "4")
 				{
-					flag4 = true;
+					chuteOwned = true;
 					GUI.Label(new Rect(0.033f * Screen.width, 0.48f * Screen.height, 0.16f * Screen.width, 0.075f * Screen.height), "Owned", "PartsText");
 					if (GUI.Button(new Rect(0.043f * Screen.width, 0.545f * Screen.height, 0.14f * Screen.width, 0.075f * Screen.height), "Remove", "PartsButton"))
 					{
@@ -1204,7 +1204,7 @@ public class ChassisMenu : MonoBehaviour
 						Memory.GameScreen = "Gold";
 					}
 				}
-				if (!flag4)
+				if (!chuteOwned)
 				{
 					GUI.Label(new Rect(0.033f * Screen.width, 0.563f * Screen.height, 0.16f * Screen.width, 0.075f * Screen.height), "$2500 Cash", "CashLabel");
 					if (GUI.Button(new Rect(0.043f * Screen.width, 0.628f * Screen.height, 0.14f * Screen.width, 0.075f * Screen.height), "Purchase", "PartsButton"))
@@ -1239,7 +1239,7 @@ public class ChassisMenu : MonoBehaviour
 				GUI.Label(new Rect(0.012f * Screen.width, 0.365f * Screen.height, 0.2f * Screen.width, 0.05f * Screen.height), "Required > 200 mph", "PartsText");
 				if (Convert.ToInt32(Memory.VehiclePartsInventory.Substring(44, 1)) == 5 && Memory.VehicleID.Substring(44, 1) != "5")
 				{
-					flag4 = true;
+					chuteOwned = true;
 					GUI.Label(new Rect(0.033f * Screen.width, 0.48f * Screen.height, 0.16f * Screen.width, 0.075f * Screen.height), "Inventory", "PartsText");
 					if (GUI.Button(new Rect(0.043f * Screen.width, 0.545f * Screen.height, 0.14f * Screen.width, 0.075f * Screen.height), "Install", "PartsButton"))
 					{
@@ -1261,7 +1261,7 @@ public class ChassisMenu : MonoBehaviour
 				}
 				else if (Memory.VehicleID.Substring(44, 1) == "5")
 				{
-					flag4 = true;
+					chuteOwned = true;
 					GUI.Label(new Rect(0.033f * Screen.width, 0.48f * Screen.height, 0.16f * Screen.width, 0.075f * Screen.height), "Owned", "PartsText");
 					if (GUI.Button(new Rect(0.043f * Screen.width, 0.545f * Screen.height, 0.14f * Screen.width, 0.075f * Screen.height), "Remove", "PartsButton"))
 					{
@@ -1280,7 +1280,7 @@ public class ChassisMenu : MonoBehaviour
 						Memory.GameScreen = "Gold";
 					}
 				}
-				if (!flag4)
+				if (!chuteOwned)
 				{
 					GUI.Label(new Rect(0.033f * Screen.width, 0.563f * Screen.height, 0.16f * Screen.width, 0.075f * Screen.height), "$5000 Cash", "CashLabel");
 					if (GUI.Button(new Rect(0.043f * Screen.width, 0.628f * Screen.height, 0.14f * Screen.width, 0.075f * Screen.height), "Purchase", "PartsButton"))
@@ -1340,25 +1340,25 @@ public class ChassisMenu : MonoBehaviour
 				this.GoldPrice = 3;
 				this.CashPrice = 2000;
 			}
-			bool flag5 = false;
+			bool owned = false;
 			GUI.Label(new Rect(0.788f * Screen.width, 0.365f * Screen.height, 0.2f * Screen.width, 0.05f * Screen.height), this.PartName, "PartsText");
 			// With either parachute installed, brake package 3 shows as installed, because digits
 			// 4 and 5 include it.
 			if (Memory.VehicleID.Substring(44, 1) == "4" && Memory.PartIndex == 3)
 			{
-				flag5 = true;
+				owned = true;
 				GUI.Label(new Rect(0.807f * Screen.width, 0.48f * Screen.height, 0.16f * Screen.width, 0.075f * Screen.height), "Owned", "PartsText");
 				GUI.Label(new Rect(0.817f * Screen.width, 0.545f * Screen.height, 0.14f * Screen.width, 0.075f * Screen.height), "Installed", "PartsButton");
 			}
 			else if (Memory.VehicleID.Substring(44, 1) == "5" && Memory.PartIndex == 3)
 			{
-				flag5 = true;
+				owned = true;
 				GUI.Label(new Rect(0.807f * Screen.width, 0.48f * Screen.height, 0.16f * Screen.width, 0.075f * Screen.height), "Owned", "PartsText");
 				GUI.Label(new Rect(0.817f * Screen.width, 0.545f * Screen.height, 0.14f * Screen.width, 0.075f * Screen.height), "Installed", "PartsButton");
 			}
 			else if (Convert.ToInt32(Memory.VehiclePartsInventory.Substring(44, 1)) >= Memory.PartIndex && Memory.VehicleID.Substring(44, 1) != Memory.PartIndex.ToString("0"))
 			{
-				flag5 = true;
+				owned = true;
 				GUI.Label(new Rect(0.807f * Screen.width, 0.48f * Screen.height, 0.16f * Screen.width, 0.075f * Screen.height), "Inventory", "PartsText");
 				if (GUI.Button(new Rect(0.817f * Screen.width, 0.545f * Screen.height, 0.14f * Screen.width, 0.075f * Screen.height), "Install", "PartsButton"))
 				{
@@ -1376,13 +1376,13 @@ public class ChassisMenu : MonoBehaviour
 			}
 			else if (Memory.VehicleID.Substring(44, 1) == Memory.PartIndex.ToString("0"))
 			{
-				flag5 = true;
+				owned = true;
 				GUI.Label(new Rect(0.807f * Screen.width, 0.48f * Screen.height, 0.16f * Screen.width, 0.075f * Screen.height), "Owned", "PartsText");
 				GUI.Label(new Rect(0.817f * Screen.width, 0.545f * Screen.height, 0.14f * Screen.width, 0.075f * Screen.height), "Installed", "PartsButton");
 			}
 			else if (Memory.VehicleID.Substring(44, 1) == "4" && Memory.PartIndex == 3)
 			{
-				flag5 = true;
+				owned = true;
 				GUI.Label(new Rect(0.807f * Screen.width, 0.48f * Screen.height, 0.16f * Screen.width, 0.075f * Screen.height), "Owned", "PartsText");
 				GUI.Label(new Rect(0.817f * Screen.width, 0.545f * Screen.height, 0.14f * Screen.width, 0.075f * Screen.height), "Installed", "PartsButton");
 			}
@@ -1394,7 +1394,7 @@ public class ChassisMenu : MonoBehaviour
 					Memory.GameScreen = "Gold";
 				}
 			}
-			if (flag5)
+			if (owned)
 			{
 				return;
 			}
@@ -1432,8 +1432,8 @@ public class ChassisMenu : MonoBehaviour
 		else if (Memory.GameScreen == "ChassisTires")
 		{
 			// Wheels items 1–13 pair up as standard and premium: odd indices are standard, even
-			// are premium, and 13 is a premium beadlock. num is the wheel style number, (index +
-			// 1) / 2. For example, index 7 gives num 4.
+			// are premium, and 13 is a premium beadlock. wheelNumber is the wheel style number, (index +
+			// 1) / 2. For example, index 7 gives wheelNumber 4.
 			GUI.Label(new Rect(0.052f * Screen.width, 0.155f * Screen.height, 0.12f * Screen.width, 0.11f * Screen.height * 1.78f), string.Empty, "Wheels" + Memory.PartIndex.ToString("0"));
 			GUI.Label(new Rect(0.005f * Screen.width, 0.0925f * Screen.height, 0.195f * Screen.width, 0.05f * Screen.height), "Wheels", "MainTitle");
 			if (Memory.PartIndex > 1 && GUI.Button(new Rect(-0.007f * Screen.width, 0.365f * Screen.height, Screen.width / 21, Screen.height / 5), string.Empty, "LeftArrow"))
@@ -1444,34 +1444,34 @@ public class ChassisMenu : MonoBehaviour
 			{
 				Memory.PartIndex++;
 			}
-			int num;
+			int wheelNumber;
 			if (Memory.PartIndex == 1 || Memory.PartIndex == 2)
 			{
-				num = 1;
+				wheelNumber = 1;
 			}
 			else if (Memory.PartIndex == 3 || Memory.PartIndex == 4)
 			{
-				num = 2;
+				wheelNumber = 2;
 			}
 			else if (Memory.PartIndex == 5 || Memory.PartIndex == 6)
 			{
-				num = 3;
+				wheelNumber = 3;
 			}
 			else if (Memory.PartIndex == 7 || Memory.PartIndex == 8)
 			{
-				num = 4;
+				wheelNumber = 4;
 			}
 			else if (Memory.PartIndex == 9 || Memory.PartIndex == 10)
 			{
-				num = 5;
+				wheelNumber = 5;
 			}
 			else if (Memory.PartIndex == 11 || Memory.PartIndex == 12)
 			{
-				num = 6;
+				wheelNumber = 6;
 			}
 			else
 			{
-				num = 7;
+				wheelNumber = 7;
 			}
 			GUI.Label(new Rect(0.012f * Screen.width, 0.365f * Screen.height, 0.2f * Screen.width, 0.05f * Screen.height), this.PartName, "PartsText");
 			// Standard wheels go in field 41 and premium wheels in field 42. Installing one zeroes
@@ -1480,7 +1480,7 @@ public class ChassisMenu : MonoBehaviour
 			{
 				// PremiumWheels holds one ownership flag character per wheel index, at position
 				// index − 1. A "1" means owned.
-				if (Memory.VehicleID.Substring(41, 1) != num.ToString("0") && Memory.PremiumWheels.Substring(Memory.PartIndex - 1, 1) != "1")
+				if (Memory.VehicleID.Substring(41, 1) != wheelNumber.ToString("0") && Memory.PremiumWheels.Substring(Memory.PartIndex - 1, 1) != "1")
 				{
 					// For standard wheels the price held in GoldPrice is charged as cash, so the
 					// label reads Cash.
@@ -1493,7 +1493,7 @@ public class ChassisMenu : MonoBehaviour
 							Memory.VehicleID = string.Concat(new object[]
 							{
 								Memory.VehicleID.Substring(0, 41),
-								num,
+								wheelNumber,
 								"0",
 								Memory.VehicleID.Substring(43, Memory.VehicleID.Length - 43)
 							});
@@ -1505,7 +1505,7 @@ public class ChassisMenu : MonoBehaviour
 						}
 					}
 				}
-				else if (Memory.VehicleID.Substring(41, 1) != num.ToString("0") && Memory.PremiumWheels.Substring(Memory.PartIndex - 1, 1) == "1")
+				else if (Memory.VehicleID.Substring(41, 1) != wheelNumber.ToString("0") && Memory.PremiumWheels.Substring(Memory.PartIndex - 1, 1) == "1")
 				{
 					GUI.Label(new Rect(0.033f * Screen.width, 0.48f * Screen.height, 0.16f * Screen.width, 0.075f * Screen.height), "Inventory", "PartsText");
 					if (GUI.Button(new Rect(0.043f * Screen.width, 0.545f * Screen.height, 0.14f * Screen.width, 0.075f * Screen.height), "Install", "PartsButton"))
@@ -1513,7 +1513,7 @@ public class ChassisMenu : MonoBehaviour
 						Memory.VehicleID = string.Concat(new object[]
 						{
 							Memory.VehicleID.Substring(0, 41),
-							num,
+							wheelNumber,
 							"0",
 							Memory.VehicleID.Substring(43, Memory.VehicleID.Length - 43)
 						});
@@ -1525,7 +1525,7 @@ public class ChassisMenu : MonoBehaviour
 					GUI.Label(new Rect(0.043f * Screen.width, 0.545f * Screen.height, 0.14f * Screen.width, 0.075f * Screen.height), "Installed", "PartsButton");
 				}
 			}
-			else if (Memory.GoldCash >= this.GoldPrice && Memory.VehicleID.Substring(42, 1) != num.ToString("0") && Memory.PremiumWheels.Substring(Memory.PartIndex - 1, 1) != "1")
+			else if (Memory.GoldCash >= this.GoldPrice && Memory.VehicleID.Substring(42, 1) != wheelNumber.ToString("0") && Memory.PremiumWheels.Substring(Memory.PartIndex - 1, 1) != "1")
 			{
 				GUI.Label(new Rect(0.033f * Screen.width, 0.48f * Screen.height, 0.16f * Screen.width, 0.075f * Screen.height), "$" + this.GoldPrice + " Gold", "GoldLabel");
 				if (GUI.Button(new Rect(0.043f * Screen.width, 0.545f * Screen.height, 0.14f * Screen.width, 0.075f * Screen.height), "Purchase", "PartsButton"))
@@ -1535,13 +1535,13 @@ public class ChassisMenu : MonoBehaviour
 					{
 						Memory.VehicleID.Substring(0, 41),
 						"0",
-						num,
+						wheelNumber,
 						Memory.VehicleID.Substring(43, Memory.VehicleID.Length - 43)
 					});
 					Memory.PremiumWheels = Memory.PremiumWheels.Substring(0, Memory.PartIndex - 1) + "1" + Memory.PremiumWheels.Substring(Memory.PartIndex, Memory.PremiumWheels.Length - Memory.PartIndex);
 				}
 			}
-			else if (Memory.VehicleID.Substring(42, 1) != num.ToString("0") && Memory.PremiumWheels.Substring(Memory.PartIndex - 1, 1) == "1")
+			else if (Memory.VehicleID.Substring(42, 1) != wheelNumber.ToString("0") && Memory.PremiumWheels.Substring(Memory.PartIndex - 1, 1) == "1")
 			{
 				GUI.Label(new Rect(0.033f * Screen.width, 0.48f * Screen.height, 0.16f * Screen.width, 0.075f * Screen.height), "Inventory", "PartsText");
 				if (GUI.Button(new Rect(0.043f * Screen.width, 0.545f * Screen.height, 0.14f * Screen.width, 0.075f * Screen.height), "Install", "PartsButton"))
@@ -1550,12 +1550,12 @@ public class ChassisMenu : MonoBehaviour
 					{
 						Memory.VehicleID.Substring(0, 41),
 						"0",
-						num,
+						wheelNumber,
 						Memory.VehicleID.Substring(43, Memory.VehicleID.Length - 43)
 					});
 				}
 			}
-			else if (Memory.VehicleID.Substring(42, 1) == num.ToString("0") && Memory.PremiumWheels.Substring(Memory.PartIndex - 1, 1) == "1")
+			else if (Memory.VehicleID.Substring(42, 1) == wheelNumber.ToString("0") && Memory.PremiumWheels.Substring(Memory.PartIndex - 1, 1) == "1")
 			{
 				GUI.Label(new Rect(0.033f * Screen.width, 0.48f * Screen.height, 0.16f * Screen.width, 0.075f * Screen.height), "Owned", "PartsText");
 				GUI.Label(new Rect(0.043f * Screen.width, 0.545f * Screen.height, 0.14f * Screen.width, 0.075f * Screen.height), "Installed", "PartsButton");
@@ -1605,25 +1605,25 @@ public class ChassisMenu : MonoBehaviour
 			{
 				// The preview combines the browsed wheel and the browsed tire. The prices and
 				// names set here are read by the drawing code above on the next pass.
-				ChassisMenu.VehicleID = Memory.VehicleID.Substring(0, 41) + num.ToString("0") + "0" + this.PartNumber.ToString("0") + Memory.VehicleID.Substring(44, Memory.VehicleID.Length - 44);
-				this.PartName = "Standard Wheel " + num;
+				ChassisMenu.VehicleID = Memory.VehicleID.Substring(0, 41) + wheelNumber.ToString("0") + "0" + this.PartNumber.ToString("0") + Memory.VehicleID.Substring(44, Memory.VehicleID.Length - 44);
+				this.PartName = "Standard Wheel " + wheelNumber;
 				this.GoldPrice = 500;
 			}
 			else if (Memory.PartIndex == 2 || Memory.PartIndex == 4 || Memory.PartIndex == 6 || Memory.PartIndex == 8 || Memory.PartIndex == 10)
 			{
-				ChassisMenu.VehicleID = Memory.VehicleID.Substring(0, 41) + "0" + num.ToString("0") + this.PartNumber.ToString("0") + Memory.VehicleID.Substring(44, Memory.VehicleID.Length - 44);
-				this.PartName = "Premium Wheel " + num;
+				ChassisMenu.VehicleID = Memory.VehicleID.Substring(0, 41) + "0" + wheelNumber.ToString("0") + this.PartNumber.ToString("0") + Memory.VehicleID.Substring(44, Memory.VehicleID.Length - 44);
+				this.PartName = "Premium Wheel " + wheelNumber;
 				this.GoldPrice = 1;
 			}
 			else if (Memory.PartIndex == 12)
 			{
-				ChassisMenu.VehicleID = Memory.VehicleID.Substring(0, 41) + "0" + num.ToString("0") + this.PartNumber.ToString("0") + Memory.VehicleID.Substring(44, Memory.VehicleID.Length - 44);
+				ChassisMenu.VehicleID = Memory.VehicleID.Substring(0, 41) + "0" + wheelNumber.ToString("0") + this.PartNumber.ToString("0") + Memory.VehicleID.Substring(44, Memory.VehicleID.Length - 44);
 				this.PartName = "Gold Beadlocks";
 				this.GoldPrice = 3;
 			}
 			else
 			{
-				ChassisMenu.VehicleID = Memory.VehicleID.Substring(0, 41) + "0" + num.ToString("0") + this.PartNumber.ToString("0") + Memory.VehicleID.Substring(44, Memory.VehicleID.Length - 44);
+				ChassisMenu.VehicleID = Memory.VehicleID.Substring(0, 41) + "0" + wheelNumber.ToString("0") + this.PartNumber.ToString("0") + Memory.VehicleID.Substring(44, Memory.VehicleID.Length - 44);
 				this.PartName = "Red Beadlocks";
 				this.GoldPrice = 3;
 			}
@@ -1911,13 +1911,13 @@ public class ChassisMenu : MonoBehaviour
 				this.GoldPrice = 7;
 				this.CashPrice = 9000;
 			}
-			bool flag = false;
+			bool owned = false;
 			GUI.Label(new Rect(0.788f * Screen.width, 0.365f * Screen.height, 0.2f * Screen.width, 0.05f * Screen.height), this.PartName, "PartsText");
 			// Inventory at 51 holds the highest transmission item owned, so every lower item
 			// counts as owned.
 			if (Convert.ToInt32(Memory.VehiclePartsInventory.Substring(51, 1)) >= Memory.PartIndex && Memory.VehicleID.Substring(51, 1) != Memory.PartIndex.ToString("0"))
 			{
-				flag = true;
+				owned = true;
 				// A lower item reads as installed when the installed digit is beyond it in the
 				// same progression. For example, stall 2 shows as installed while 3 is fitted.
 				if (Memory.PartIndex == 1 && Convert.ToInt32(Memory.VehicleID.Substring(51, 1)) == 2)
@@ -2077,7 +2077,7 @@ public class ChassisMenu : MonoBehaviour
 			}
 			else if (Memory.VehicleID.Substring(51, 1) == Memory.PartIndex.ToString("0"))
 			{
-				flag = true;
+				owned = true;
 				GUI.Label(new Rect(0.807f * Screen.width, 0.42f * Screen.height, 0.16f * Screen.width, 0.075f * Screen.height), "Owned", "PartsText");
 				if (Memory.PartIndex == 6)
 				{
@@ -2124,7 +2124,7 @@ public class ChassisMenu : MonoBehaviour
 					Memory.GameScreen = "Gold";
 				}
 			}
-			if (flag)
+			if (owned)
 			{
 				if (Memory.PartIndex == 2 || Memory.PartIndex == 4)
 				{
