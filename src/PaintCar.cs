@@ -1387,7 +1387,7 @@ public class PaintCar : Photon.MonoBehaviour
                 	r.material.shader = shaderBody;
 				}
                 r.material.SetColor("_BodyColor", new Color(ColorRed, ColorGreen, ColorBlue));
-                r.material.SetTexture("_Lettering1", this.Lettering1Texture as Texture);
+                r.material.SetTexture("_Lettering1", this.Lettering1Texture);
                 r.material.SetColor("_Lettering1Color", new Color(Lettering1Red, Lettering1Green, Lettering1Blue));
 				
                 // The offsets and scales are read from PaintID, not from the fields. This means
@@ -1398,7 +1398,7 @@ public class PaintCar : Photon.MonoBehaviour
                 r.material.SetTextureOffset("_Lettering1", new Vector2((int.Parse (PaintID.Substring(29,4)))/1000f, (int.Parse (PaintID.Substring(36,4)))/1000f - 1));
                 r.material.SetTextureScale("_Lettering1", new Vector2((int.Parse (PaintID.Substring(26,3)))/100f, (int.Parse (PaintID.Substring(33,3)))/100f));
 
-                r.material.SetTexture("_Lettering2", this.Lettering2Texture as Texture);
+                r.material.SetTexture("_Lettering2", this.Lettering2Texture);
                 r.material.SetColor("_Lettering2Color", new Color(Lettering2Red, Lettering2Green, Lettering2Blue));
                 
                 r.material.SetTextureOffset("_Lettering2", new Vector2((int.Parse (PaintID.Substring(57,4)))/1000f, (int.Parse (PaintID.Substring(64,4)))/1000f - 1));
@@ -1455,7 +1455,7 @@ public class PaintCar : Photon.MonoBehaviour
                 }
 
                 r.material.SetColor("_BodyColor", new Color(ColorRed, ColorGreen, ColorBlue));
-                r.material.SetTexture("_Lettering1", this.Scoop1Texture as Texture);
+                r.material.SetTexture("_Lettering1", this.Scoop1Texture);
                 r.material.SetColor("_Lettering1Color", new Color(Scoop1Red, Scoop1Green, Scoop1Blue));
                 
                 r.material.SetTextureOffset("_Lettering1", new Vector2((int.Parse (PaintID.Substring(85,4)))/1000f, (int.Parse (PaintID.Substring(92,4)))/1000f - 1));
@@ -1464,7 +1464,7 @@ public class PaintCar : Photon.MonoBehaviour
 				// material already had, while its colour, offset and scale are still updated.
 				if(Lettering2 <= 36)
 				{
-                	r.material.SetTexture("_Lettering2", this.Scoop2Texture as Texture);
+                	r.material.SetTexture("_Lettering2", this.Scoop2Texture);
 				}
                 r.material.SetColor("_Lettering2Color", new Color(Scoop2Red, Scoop2Green, Scoop2Blue));
                 
@@ -1485,7 +1485,7 @@ public class PaintCar : Photon.MonoBehaviour
 			else if (r.CompareTag("Wing"))
 			{
                 r.material.SetColor("_BodyColor", new Color(ColorRed, ColorGreen, ColorBlue));
-                r.material.SetTexture("_Lettering1", this.Wing1Texture as Texture);
+                r.material.SetTexture("_Lettering1", this.Wing1Texture);
                 r.material.SetColor("_Lettering1Color", new Color(Wing1Red, Wing1Green, Wing1Blue));
                 
                 r.material.SetTextureOffset("_Lettering1", new Vector2((int.Parse (PaintID.Substring(141,4)))/1000f, (int.Parse (PaintID.Substring(148,4)))/1000f - 1));
@@ -1494,7 +1494,7 @@ public class PaintCar : Photon.MonoBehaviour
 				// when lettering 2 is above 36.
 				if(Lettering2 <= 36)
 				{
-                	r.material.SetTexture("_Lettering2", this.Wing2Texture as Texture);
+                	r.material.SetTexture("_Lettering2", this.Wing2Texture);
 				}
                 r.material.SetColor("_Lettering2Color", new Color(Wing2Red, Wing2Green, Wing2Blue));
                 
