@@ -169,27 +169,27 @@ public partial class Header : MonoBehaviour
         //power adders
         if (Memory.VehicleID.Substring(95, 1) == "1")
         {
-            Memory.Horsepower = System.Convert.ToInt32((float)Memory.Horsepower * 0.155f) * 10;
+            Memory.Horsepower = System.Convert.ToInt32(Memory.Horsepower * 0.155f) * 10;
         }
         else if (Memory.VehicleID.Substring(95, 1) == "2")
         {
-            Memory.Horsepower = System.Convert.ToInt32((float)Memory.Horsepower * 0.194f) * 10;
+            Memory.Horsepower = System.Convert.ToInt32(Memory.Horsepower * 0.194f) * 10;
         }
         else if (Memory.VehicleID.Substring(95, 1) == "3")
         {
-            Memory.Horsepower = System.Convert.ToInt32((float)Memory.Horsepower * 0.194f) * 10;
+            Memory.Horsepower = System.Convert.ToInt32(Memory.Horsepower * 0.194f) * 10;
         }
         else if (Memory.VehicleID.Substring(95, 1) == "4")
         {
-            Memory.Horsepower = System.Convert.ToInt32((float)Memory.Horsepower * 0.271f) * 10;
+            Memory.Horsepower = System.Convert.ToInt32(Memory.Horsepower * 0.271f) * 10;
         }
         else if (Memory.VehicleID.Substring(95, 1) == "5")
         {
-            Memory.Horsepower = System.Convert.ToInt32((float)Memory.Horsepower * 0.21f) * 10;
+            Memory.Horsepower = System.Convert.ToInt32(Memory.Horsepower * 0.21f) * 10;
         }
         else if (Memory.VehicleID.Substring(95, 1) == "6")
         {
-            Memory.Horsepower = System.Convert.ToInt32((float)Memory.Horsepower * 0.294f) * 10;
+            Memory.Horsepower = System.Convert.ToInt32(Memory.Horsepower * 0.294f) * 10;
         }
 
     }
@@ -248,9 +248,9 @@ public partial class Header : MonoBehaviour
 
         PlayFabId = result.PlayFabId;
 
-        GetUserDataRequest a = new GetUserDataRequest { PlayFabId = PlayFabId, Keys = null};
+        GetUserDataRequest request = new GetUserDataRequest { PlayFabId = PlayFabId, Keys = null};
 
-        PlayFabClientAPI.GetUserData(a, result2 =>
+        PlayFabClientAPI.GetUserData(request, result2 =>
         {
         }, error =>
         {
@@ -277,9 +277,9 @@ public partial class Header : MonoBehaviour
 
         PlayFabId = result.PlayFabId;
 
-        GetUserDataRequest a = new GetUserDataRequest { PlayFabId = PlayFabId, Keys = null};
+        GetUserDataRequest request = new GetUserDataRequest { PlayFabId = PlayFabId, Keys = null};
 
-        PlayFabClientAPI.GetUserData(a, result2 =>
+        PlayFabClientAPI.GetUserData(request, result2 =>
         {
         }, error =>
         {

@@ -149,7 +149,7 @@ public partial class Header : MonoBehaviour
                 TitleId = "YOUR_TITLE_ID"
             };
 
-            PlayFab.PlayFabClientAPI.LoginWithPlayFab(requestL, this.OnLoginResult, new System.Action<PlayFabError>(this.OnPlayFabError), null, null);
+            PlayFab.PlayFabClientAPI.LoginWithPlayFab(requestL, this.OnLoginResult, this.OnPlayFabError, null, null);
         }
     }
 

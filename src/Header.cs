@@ -204,7 +204,7 @@ public partial class Header : MonoBehaviour
 			// a leaderboard reading either lane must use these exact strings.
 			var request = new UpdatePlayerStatisticsRequest {
 				Statistics = new List<StatisticUpdate> {
-					new StatisticUpdate {StatisticName = "Round2", Value = (int)Memory.Round2LeftPosition},
+					new StatisticUpdate {StatisticName = "Round2", Value = Memory.Round2LeftPosition},
 				}
 			};	            
 		PlayFabClientAPI.UpdatePlayerStatistics(request,
@@ -221,7 +221,7 @@ public partial class Header : MonoBehaviour
 		{
 			var request = new UpdatePlayerStatisticsRequest {
 				Statistics = new List<StatisticUpdate> {
-					new StatisticUpdate {StatisticName = "Round3", Value = (int)Memory.Round3LeftPosition},
+					new StatisticUpdate {StatisticName = "Round3", Value = Memory.Round3LeftPosition},
 				}
 			};	            
 		PlayFabClientAPI.UpdatePlayerStatistics(request,
@@ -238,7 +238,7 @@ public partial class Header : MonoBehaviour
 		{
 			var request = new UpdatePlayerStatisticsRequest {
 				Statistics = new List<StatisticUpdate> {
-					new StatisticUpdate {StatisticName = "Round4", Value = (int)Memory.Round4LeftPosition},
+					new StatisticUpdate {StatisticName = "Round4", Value = Memory.Round4LeftPosition},
 				}
 			};	            
 		PlayFabClientAPI.UpdatePlayerStatistics(request,
@@ -255,7 +255,7 @@ public partial class Header : MonoBehaviour
 		{
 			var request = new UpdatePlayerStatisticsRequest {
 				Statistics = new List<StatisticUpdate> {
-					new StatisticUpdate {StatisticName = "Round5", Value = (int)Memory.Round5LeftPosition},
+					new StatisticUpdate {StatisticName = "Round5", Value = Memory.Round5LeftPosition},
 				}
 			};	            
 		PlayFabClientAPI.UpdatePlayerStatistics(request,
@@ -272,7 +272,7 @@ public partial class Header : MonoBehaviour
 		{
 			var request = new UpdatePlayerStatisticsRequest {
 				Statistics = new List<StatisticUpdate> {
-					new StatisticUpdate {StatisticName = "Round2Ladder", Value = (int)Memory.Round2RightPosition},
+					new StatisticUpdate {StatisticName = "Round2Ladder", Value = Memory.Round2RightPosition},
 				}
 			};	            
 		PlayFabClientAPI.UpdatePlayerStatistics(request,
@@ -289,7 +289,7 @@ public partial class Header : MonoBehaviour
 		{
 			var request = new UpdatePlayerStatisticsRequest {
 				Statistics = new List<StatisticUpdate> {
-					new StatisticUpdate {StatisticName = "Round3Ladder", Value = (int)Memory.Round3RightPosition},
+					new StatisticUpdate {StatisticName = "Round3Ladder", Value = Memory.Round3RightPosition},
 				}
 			};	            
 		PlayFabClientAPI.UpdatePlayerStatistics(request,
@@ -306,7 +306,7 @@ public partial class Header : MonoBehaviour
 		{
 			var request = new UpdatePlayerStatisticsRequest {
 				Statistics = new List<StatisticUpdate> {
-					new StatisticUpdate {StatisticName = "Round4Ladder", Value = (int)Memory.Round4RightPosition},
+					new StatisticUpdate {StatisticName = "Round4Ladder", Value = Memory.Round4RightPosition},
 				}
 			};	            
 		PlayFabClientAPI.UpdatePlayerStatistics(request,
@@ -323,7 +323,7 @@ public partial class Header : MonoBehaviour
 		{
 			var request = new UpdatePlayerStatisticsRequest {
 				Statistics = new List<StatisticUpdate> {
-					new StatisticUpdate {StatisticName = "Round5Ladder", Value = (int)Memory.Round5RightPosition},
+					new StatisticUpdate {StatisticName = "Round5Ladder", Value = Memory.Round5RightPosition},
 				}
 			};	            
 		PlayFabClientAPI.UpdatePlayerStatistics(request,
@@ -344,7 +344,7 @@ public partial class Header : MonoBehaviour
 		{
 			var request = new UpdatePlayerStatisticsRequest {
 				Statistics = new List<StatisticUpdate> {
-					new StatisticUpdate {StatisticName = "BracketPoints", Value = (int)Memory.BracketPoints},
+					new StatisticUpdate {StatisticName = "BracketPoints", Value = Memory.BracketPoints},
 				}
 			};	            
 		PlayFabClientAPI.UpdatePlayerStatistics(request,
@@ -361,7 +361,7 @@ public partial class Header : MonoBehaviour
 		{
 			var request = new UpdatePlayerStatisticsRequest {
 				Statistics = new List<StatisticUpdate> {
-					new StatisticUpdate {StatisticName = "IndexPoints", Value = (int)Memory.IndexPoints},
+					new StatisticUpdate {StatisticName = "IndexPoints", Value = Memory.IndexPoints},
 				}
 			};	            
 		PlayFabClientAPI.UpdatePlayerStatistics(request,
@@ -378,7 +378,7 @@ public partial class Header : MonoBehaviour
 		{
 			var request = new UpdatePlayerStatisticsRequest {
 				Statistics = new List<StatisticUpdate> {
-					new StatisticUpdate {StatisticName = "x275Points", Value = (int)Memory.x275Points},
+					new StatisticUpdate {StatisticName = "x275Points", Value = Memory.x275Points},
 				}
 			};	            
 		PlayFabClientAPI.UpdatePlayerStatistics(request,
@@ -395,7 +395,7 @@ public partial class Header : MonoBehaviour
 		{
 			var request = new UpdatePlayerStatisticsRequest {
 				Statistics = new List<StatisticUpdate> {
-					new StatisticUpdate {StatisticName = "NitrousXPoints", Value = (int)Memory.NXPoints},
+					new StatisticUpdate {StatisticName = "NitrousXPoints", Value = Memory.NXPoints},
 				}
 			};	            
 		PlayFabClientAPI.UpdatePlayerStatistics(request,
@@ -412,7 +412,7 @@ public partial class Header : MonoBehaviour
 		{
 			var request = new UpdatePlayerStatisticsRequest {
 				Statistics = new List<StatisticUpdate> {
-					new StatisticUpdate {StatisticName = "USPoints", Value = (int)Memory.USPoints},
+					new StatisticUpdate {StatisticName = "USPoints", Value = Memory.USPoints},
 				}
 			};	            
 		PlayFabClientAPI.UpdatePlayerStatistics(request,
@@ -429,7 +429,7 @@ public partial class Header : MonoBehaviour
 		{
 			var request = new UpdatePlayerStatisticsRequest {
 				Statistics = new List<StatisticUpdate> {
-					new StatisticUpdate {StatisticName = "NTPoints", Value = (int)Memory.NTPoints},
+					new StatisticUpdate {StatisticName = "NTPoints", Value = Memory.NTPoints},
 				}
 			};	            
 		PlayFabClientAPI.UpdatePlayerStatistics(request,
@@ -446,7 +446,7 @@ public partial class Header : MonoBehaviour
 		{
 			var request = new UpdatePlayerStatisticsRequest {
 				Statistics = new List<StatisticUpdate> {
-					new StatisticUpdate {StatisticName = "ODRPoints", Value = (int)Memory.ODRPoints},
+					new StatisticUpdate {StatisticName = "ODRPoints", Value = Memory.ODRPoints},
 				}
 			};	            
 		PlayFabClientAPI.UpdatePlayerStatistics(request,
@@ -463,7 +463,7 @@ public partial class Header : MonoBehaviour
 		{
 			var request = new UpdatePlayerStatisticsRequest {
 				Statistics = new List<StatisticUpdate> {
-					new StatisticUpdate {StatisticName = "OPMPoints", Value = (int)Memory.OPMPoints},
+					new StatisticUpdate {StatisticName = "OPMPoints", Value = Memory.OPMPoints},
 				}
 			};	            
 		PlayFabClientAPI.UpdatePlayerStatistics(request,
